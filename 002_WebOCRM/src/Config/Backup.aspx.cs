@@ -5,6 +5,7 @@ namespace WebOCRM.Config
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
+	using WebOCRM.include;
 
 	/// <summary>
 	///		Backup 的摘要说明。

@@ -6,6 +6,7 @@ namespace WebOCRM.Crm
 	using System.Data.OleDb;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
+	using WebOCRM.include;
 
 	/// <summary>
 	///		Action 的摘要说明。

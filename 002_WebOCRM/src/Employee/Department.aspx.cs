@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 using ClassPub.OLEDBonline;
+using WebOCRM.include;
 
 namespace WebOCRM.Employee
 {

@@ -7,6 +7,7 @@ namespace WebOCRM.Employee
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using FreeTextBoxControls;
+	using WebOCRM.include;
 	/// <summary>
 	///		EmBargainEdit 的摘要说明。
 	/// </summary>

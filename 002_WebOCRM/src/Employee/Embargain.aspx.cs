@@ -5,6 +5,7 @@ namespace WebOCRM.Employee
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
+	using WebOCRM.include;
 
 	/// <summary>
 	///		Embargain 的摘要说明。

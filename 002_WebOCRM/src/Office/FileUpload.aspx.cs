@@ -10,6 +10,7 @@ using System.Data.OleDb;
 using System.Text;
 
 using ClassPub;
+using WebOCRM.include;
 
 namespace WebOCRM.Office
 {

@@ -77,7 +77,7 @@ namespace WebOCRM.Office
 						}
 					}
 					//较少不应具有的权限
-					if (ClassPub.GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||ClassPub.GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
 					{
 						Btcopy.Enabled = false;
 						BtSubmit.Enabled = false;

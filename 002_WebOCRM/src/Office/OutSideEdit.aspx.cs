@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FreeTextBoxControls;
+using WebOCRM.include;
 
 namespace WebOCRM.Office
 {

@@ -5,7 +5,6 @@ namespace WebOCRM.include
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using ClassCollection;
 
 	/// <summary>
 	///		NavMenu1 的摘要说明。

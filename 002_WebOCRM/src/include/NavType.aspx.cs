@@ -4,7 +4,6 @@ namespace WebOCRM.include
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using ClassCollection;
 
 	/// <summary>
 	///		NavType 的摘要说明。
