@@ -38,6 +38,7 @@ namespace WebOCRM.Message
 				if (Request.QueryString["type"]=="Re")
 				{
 					Button2.Text = "回复消息";
+					Melvovex_StarCRM_From.Text = Session["Name"].ToString();
 					this.Melvovex_StarCRM_Employee.Text = Request.QueryString["from"];
 					this.Melvovex_StarCRM_Title.Text = "Re: " + Request.QueryString["title"];
 				}
@@ -100,7 +101,7 @@ namespace WebOCRM.Message
 				mail.Subject= this.Melvovex_StarCRM_Title.Text;
 				mail.BodyFormat= System.Web.Mail.MailFormat.Text;
 				mail.Body= this.Melvovex_StarCRM_Info.Text; 
-				System.Web.Mail.SmtpMail.SmtpServer= "smtp.21cn.com";
+				System.Web.Mail.SmtpMail.SmtpServer= System.Configuration.ConfigurationSettings.AppSettings["SmtpServer"];
 				try
 				{
 					SmtpMail.Send(mail);
