@@ -151,7 +151,7 @@ namespace WebOCRM.Crm
 			{
 				objTable.Columns.Add(new DataColumn(DataGrid1.Columns[i].HeaderText));
 			}
-			for(int ir=0;ir<objDataSet.Tables[0].Rows.Count;ir++)
+			for(int ir=0;ir<DataGrid1.Items.Count;ir++)
 			{
 				DataRow objRow=objTable.NewRow();
 				for(int ic=0;ic<DataGrid1.Columns.Count;ic++)

@@ -124,7 +124,7 @@ namespace WebOCRM.Crm
             {
                 table.Columns.Add(new DataColumn(this.DataGrid1.Columns[i].HeaderText, typeof(string)));
             }
-            for (int j = 0; j < dataSet.Tables[0].Rows.Count; j++)
+            for (int j = 0; j < this.DataGrid1.Items.Count; j++)
             {
                 DataRow row = table.NewRow();
                 for (int k = 0; k < this.DataGrid1.Columns.Count; k++)
@@ -237,6 +237,7 @@ namespace WebOCRM.Crm
             this.Button5.Click += new EventHandler(this.Button5_Click);
             this.ImBtAdd.Click += new EventHandler(this.ImBtAdd_Click);
             this.BtnDelete.Click += new EventHandler(this.BtnDelete_Click);
+            this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged);
             this.ExportPowerPoint.Click += new EventHandler(this.ExportPowerPoint_Click);
             this.ExportWord.Click += new EventHandler(this.ExportWord_Click);
             this.ExportExcel.Click += new EventHandler(this.ExportExcel_Click);
