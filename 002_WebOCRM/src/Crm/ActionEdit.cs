@@ -173,6 +173,10 @@ namespace WebOCRM.Crm
             this.Button3.Click += new EventHandler(this.Button3_Click);
             this.Button2.Click += new EventHandler(this.Button2_Click);
             this.BtPrint.Click += new EventHandler(this.BtPrint_Click);
+            this.Button1.Click += new EventHandler(this.Button1_Click);
+            this.Button5.Click += new EventHandler(this.Button5_Click);
+            this.Imagebutton2.Click += new ImageClickEventHandler(this.Imagebutton2_Click);
+            this.Imagebutton3.Click += new ImageClickEventHandler(this.Imagebutton3_Click);
             base.Load += new EventHandler(this.Page_Load);
         }
 

@@ -108,6 +108,10 @@ namespace WebOCRM.Crm
 			this.Btcopy.Click += new System.EventHandler(this.Btcopy_Click);
 			this.Back.Click += new System.EventHandler(this.Back_Click);
 			this.Button3.Click += new System.EventHandler(this.Button3_Click);
+			this.Button1.Click += new System.EventHandler(this.Button1_Click);
+			this.Button2.Click += new System.EventHandler(this.Button2_Click);
+			this.ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton1_Click);
+			this.Imagebutton2.Click += new System.Web.UI.ImageClickEventHandler(this.Imagebutton2_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
