@@ -38,6 +38,7 @@ namespace WebOCRM.Office
 					ViewFile(fileId,false);
 					break;
 				case "delete":
+					DeleteFile(fileId);
 					break;
 				case "download":
 					ViewFile(fileId,true);

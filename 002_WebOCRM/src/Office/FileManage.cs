@@ -24,7 +24,6 @@ namespace WebOCRM.Office
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Response.End();
 			allFiles.InnerHtml=GetFilesFromDb();
 		}
 

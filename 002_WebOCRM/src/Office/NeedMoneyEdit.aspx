@@ -1,0 +1,48 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="WebOCRM.Office.NeedMoneyEdit" %>
+<%@ Register TagPrefix="FTB" Namespace="FreeTextBoxControls" Assembly="FreeTextBox" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN">
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<title>申请用款登记</title>
+</head>
+<body>
+<form id="Form1" method="post" runat="server">
+<h3>申请用款登记</h3>
+<table>
+<tr><td>编号：</td><td><asp:TextBox id="Melvovex_StarCRM_Id" runat="server" ReadOnly="True"></asp:TextBox></td></tr>
+<tr><td>申请用款类型：</td><td><asp:TextBox id="Melvovex_StarCRM_Type" runat="server"></asp:TextBox></td></tr>
+<tr><td>申请用款事由：</td><td><asp:TextBox id="Melvovex_StarCRM_Title" runat="server"></asp:TextBox></td></tr>
+<tr><td>申请人：</td><td><asp:TextBox id="Melvovex_StarCRM_Author" runat="server"></asp:TextBox></td></tr>
+<tr><td>申请日期：</td><td><asp:TextBox id="Melvovex_StarCRM_Time" runat="server"></asp:TextBox> <asp:ImageButton id="ImageButton1" runat="server" ImageUrl="../image/blank.gif" AlternateText="时间追踪"></asp:ImageButton></td></tr>
+<tr><td>所在部门：</td><td><asp:TextBox id="Melvovex_StarCRM_Department" runat="server"></asp:TextBox></td></tr>
+</table>
+<asp:Button id="Button1" runat="server" Text="其他选项"></asp:Button>
+<asp:Panel id="Panel1" runat="server">
+<table>
+<tr><td></td><td><asp:CheckBox id="Melvovex_StarCRM_IsPublic" runat="server" Text="公开"></asp:CheckBox></td></tr>
+<tr><td></td><td><asp:CheckBox id="DeleteFlag" runat="server" Text="放入回收站"></asp:CheckBox></td></tr>
+<tr><td></td><td><asp:CheckBox id="Melvovex_StarCRM_IsChecked" runat="server" Text="已批准"></asp:CheckBox></td></tr>
+<tr><td>批准人：</td><td><asp:TextBox id="Melvovex_StarCRM_OKMan" runat="server"></asp:TextBox></td></tr>
+<tr><td>批准日期：</td><td><asp:TextBox id="Melvovex_StarCRM_OKTime" runat="server"></asp:TextBox> <asp:ImageButton id="ImageButton4" runat="server" ImageUrl="../image/blank.gif" AlternateText="时间追踪"></asp:ImageButton></td></tr>
+</table>
+</asp:Panel>
+<asp:Button id="Button5" runat="server" Text="详情"></asp:Button>
+<asp:Panel id="Panel3" runat="server" Visible="False">
+<FTB:FreeTextBox id="Melvovex_StarCRM_Info" runat="server"></FTB:FreeTextBox>
+</asp:Panel>
+<p>
+<asp:Button id="BtSubmit" runat="server" Text="保存"></asp:Button>
+<asp:Button id="Btcopy" runat="server" Text="复制为新记录"></asp:Button>
+<asp:DropDownList id="PrintList" runat="server">
+<asp:ListItem Value="0">表格打印</asp:ListItem>
+<asp:ListItem Value="1">打印到Word</asp:ListItem>
+</asp:DropDownList>
+<asp:Button id="BtPrint" runat="server" Text="打印"></asp:Button>
+<asp:Button id="Button2" runat="server" Text="返回列表"></asp:Button>
+</p>
+<asp:Label id="Msg" runat="server"></asp:Label>
+<asp:DataGrid id="DGValidate" runat="server" AutoGenerateColumns="True" Visible="False"></asp:DataGrid>
+</form>
+</body>
+</html>
