@@ -192,7 +192,7 @@ namespace WebOCRM.Tests
 				{
 					body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(field.Key)).Append('=').Append(HttpUtility.UrlEncode(field.Value));
 				}
-				content = new StringContent(body.ToString(), Encoding.ASCII, "application/x-www-form-urlencoded");
+				content = new StringContent(body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
 			}
 			else
 			{
