@@ -1,0 +1,1 @@
+Embargain.aspx
