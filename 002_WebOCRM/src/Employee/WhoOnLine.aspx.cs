@@ -37,6 +37,7 @@ namespace WebOCRM.Employee
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.DataGrid1.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
