@@ -24,7 +24,7 @@
 <asp:Button id="Button1" runat="server" Text="其他选项"></asp:Button>
 <asp:Panel id="Panel1" runat="server">
 <table>
-<tr><td></td><td><asp:CheckBox id="Melvovex_StarCRM_IsPublic" runat="server" Text="公开"></asp:CheckBox></td></tr>
+<tr><td></td><td><asp:CheckBox id="Melvovex_StarCRM_IsPublic" runat="server" Text="公开" Checked="True"></asp:CheckBox></td></tr>
 <tr><td></td><td><asp:CheckBox id="DeleteFlag" runat="server" Text="放入回收站"></asp:CheckBox></td></tr>
 </table>
 </asp:Panel>
