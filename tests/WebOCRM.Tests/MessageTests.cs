@@ -179,7 +179,7 @@ namespace WebOCRM.Tests
 			Page info = b.Get("Message/Info.aspx?id=" + Id("打印标题"));
 			Page print = AsBrowserReadsIt(b, b.Submit(info, "Button3"));
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
-			Assert.Contains("在线消息", print.Html);
+			Assert.Contains(">在线消息<", print.Html);
 			foreach (string text in new[] { "发信人", "打印辛", "收信人", "打印壬", "消息标题", "打印标题", "内容", "打印内容" })
 			{
 				Assert.Contains(text, print.Html);
