@@ -17,7 +17,6 @@
 <asp:BoundColumn DataField="Melvovex_StarCRM_Department" HeaderText="相关部门"></asp:BoundColumn>
 </Columns>
 </asp:DataGrid>
-<asp:Label id="Lgrid" runat="server"></asp:Label>
 </form>
 </body>
 </html>

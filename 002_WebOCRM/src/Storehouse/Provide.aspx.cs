@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using System.Web;
-using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using WebOCRM.include;
@@ -14,7 +12,6 @@ namespace WebOCRM.Storehouse
 	public class Provide : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Button ImBtAdd;
-		protected System.Web.UI.WebControls.Label Lgrid;
 		protected System.Web.UI.WebControls.DataGrid DataGrid1;
 
 		#region 绑定数据源
@@ -30,7 +27,6 @@ namespace WebOCRM.Storehouse
 			DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeB"].ToString());
 			DataGrid1.DataSource=ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();
-			Lgrid.Text="当前页有"+this.DataGrid1.Items.Count.ToString()+"条记录; 当前设置"+this.DataGrid1.PageSize.ToString()+"条记录/每页";
 		}
 		#endregion
 
