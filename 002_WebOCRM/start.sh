@@ -16,7 +16,7 @@ if [ "$root" != "$here/src" ]; then
     cp "$here"/src/bin/*.dll "$root/bin/"
 fi
 if [ ! -f "$root/App_Data/WebOCRM.db" ]; then
-    sqlite3 "$root/App_Data/WebOCRM.db" < "$here/src/App_Data/WebOCRM.sql"
+    sqlite3 "$root/App_Data/WebOCRM.db" < "$here/src/App_Data/WebOCRM.sql" > /dev/null
 fi
 
 run=$(mktemp -d /tmp/webocrm.XXXXXX)
