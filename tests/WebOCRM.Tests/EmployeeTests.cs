@@ -177,6 +177,8 @@ namespace WebOCRM.Tests
 			Page month = browser.PostBack(browser.Get("Employee/LogsCal.aspx"), "MonthSelect", "", V("YearSelect", "2025", "MonthSelect", "4"));
 			Assert.Contains(">8</a><br>E5写日志:<a href=LogsEdit.aspx?id=" + id + "&mode=edit >E5拜访</a>", month.Html);
 			Assert.Contains(id, Ids(browser.Get("Employee/Logs.aspx"), "LogsEdit.aspx"));
+			site.AddEmployee("E5别部门", "pw", "人事", "录入员", "E5别的部");
+			Assert.DoesNotContain(id, Ids(LoginAs("E5别部门").Get("Employee/Logs.aspx"), "LogsEdit.aspx"));
 		}
 
 		[Fact]

@@ -65,7 +65,7 @@
 </tr>
 <tr>
 <td><asp:Label id="Label11" runat="server">问题及解决方法</asp:Label></td>
-<td><asp:TextBox id="Melvovex_StarCRM_Problem" runat="server" TextMode="MultiLine" Rows="3" Columns="60"></asp:TextBox></td>
+<td><asp:TextBox id="Melvovex_StarCRM_Problem" runat="server" Columns="60"></asp:TextBox></td>
 </tr>
 <tr>
 <td>任务内容</td>

@@ -56,7 +56,7 @@
 <table>
 <tr>
 <td>详情</td>
-<td><asp:TextBox id="Info" runat="server" TextMode="MultiLine" Rows="6" Columns="60"></asp:TextBox></td>
+<td><asp:TextBox id="Info" runat="server" Columns="60"></asp:TextBox></td>
 </tr>
 </table>
 </asp:Panel>

@@ -40,8 +40,8 @@
 <tr>
 <td>菜单样式</td>
 <td><asp:DropDownList id="NavType" runat="server">
-<asp:ListItem Value="menu">分类菜单</asp:ListItem>
-<asp:ListItem Value="menu1">展开菜单</asp:ListItem>
+<asp:ListItem Value="menu">菜单</asp:ListItem>
+<asp:ListItem Value="menu1">菜单一</asp:ListItem>
 </asp:DropDownList></td>
 </tr>
 <tr>

@@ -54,7 +54,7 @@
 </tr>
 <tr>
 <td><asp:Label id="Label2" runat="server">问题及解决方法</asp:Label></td>
-<td><asp:TextBox id="Melvovex_StarCRM_Problem" runat="server" TextMode="MultiLine" Rows="3" Columns="40"></asp:TextBox></td>
+<td><asp:TextBox id="Melvovex_StarCRM_Problem" runat="server" Columns="40"></asp:TextBox></td>
 <td><asp:Label id="Label3" runat="server">任务接收者填写时间</asp:Label></td>
 <td><asp:TextBox id="Melvovex_StarCRM_WriteTime" runat="server"></asp:TextBox></td>
 </tr>
