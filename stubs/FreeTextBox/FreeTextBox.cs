@@ -1,5 +1,7 @@
 // Stand-in for the third-party FreeTextBoxControls.FreeTextBox rich-text editor, which no package
 // registry serves: a plain multi-line text box with only the members the pages call.
+using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 
 namespace FreeTextBoxControls
@@ -20,6 +22,16 @@ namespace FreeTextBoxControls
 			TextMode = TextBoxMode.MultiLine;
 			Rows = 10;
 			Columns = 60;
+		}
+
+		/// <summary>
+		/// The text alone after the tag's newline: an indented writer would put tabs before it, and a
+		/// browser would send them back as part of the text.
+		/// </summary>
+		protected override void RenderContents(HtmlTextWriter writer)
+		{
+			writer.Write("\r\n");
+			HttpUtility.HtmlEncode(Text, writer);
 		}
 
 		/// <summary>The style sheet the real editor applies in design mode; kept, not rendered.</summary>
