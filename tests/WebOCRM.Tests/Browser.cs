@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace WebOCRM.Tests
 {
@@ -55,7 +55,7 @@ namespace WebOCRM.Tests
 				{
 					if (Attr(option.Groups[1].Value, "selected") != null || !fields.ContainsKey(name))
 					{
-						fields[name] = Attr(option.Groups[1].Value, "value") ?? HttpUtility.HtmlDecode(option.Groups[2].Value);
+						fields[name] = Attr(option.Groups[1].Value, "value") ?? WebUtility.HtmlDecode(option.Groups[2].Value);
 					}
 				}
 			}
@@ -64,7 +64,7 @@ namespace WebOCRM.Tests
 				string name = Attr(area.Groups[1].Value, "name");
 				if (name != null && Attr(area.Groups[1].Value, "disabled") == null)
 				{
-					fields[name] = HttpUtility.HtmlDecode(area.Groups[2].Value).TrimStart('\r').TrimStart('\n');
+					fields[name] = WebUtility.HtmlDecode(area.Groups[2].Value).TrimStart('\r').TrimStart('\n');
 				}
 			}
 			return fields;
@@ -84,7 +84,7 @@ namespace WebOCRM.Tests
 			{
 				return null;
 			}
-			return HttpUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+			return WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
 		}
 	}
 
@@ -102,7 +102,7 @@ namespace WebOCRM.Tests
 			this.site = site;
 			HttpClientHandler handler = new HttpClientHandler();
 			handler.CookieContainer = new CookieContainer();
-			handler.AllowAutoRedirect = true;
+			handler.AllowAutoRedirect = false;
 			client = new HttpClient(handler);
 			client.Timeout = TimeSpan.FromMinutes(3);
 		}
@@ -110,7 +110,7 @@ namespace WebOCRM.Tests
 		/// <summary>Opens a path relative to the site's root, e.g. "Crm/Client.aspx?id=1".</summary>
 		public Page Get(string path)
 		{
-			return Read(client.GetAsync(new Uri(new Uri(site.BaseUrl), path)).Result);
+			return Follow(client.GetAsync(new Uri(new Uri(site.BaseUrl), path)).Result);
 		}
 
 		public Page Login(string name, string password)
@@ -190,7 +190,7 @@ namespace WebOCRM.Tests
 				StringBuilder body = new StringBuilder();
 				foreach (KeyValuePair<string, string> field in fields)
 				{
-					body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(field.Key)).Append('=').Append(HttpUtility.UrlEncode(field.Value));
+					body.Append(body.Length == 0 ? "" : "&").Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value));
 				}
 				content = new StringContent(body.ToString(), Encoding.UTF8, "application/x-www-form-urlencoded");
 			}
@@ -209,7 +209,23 @@ namespace WebOCRM.Tests
 				}
 				content = multipart;
 			}
-			return Read(client.PostAsync(target, content).Result);
+			return Follow(client.PostAsync(target, content).Result);
+		}
+
+		/// <summary>
+		/// Follows redirects. The site sends a Location with Chinese as raw UTF-8 bytes, which browsers
+		/// read as UTF-8 and this client as Latin-1.
+		/// </summary>
+		private Page Follow(HttpResponseMessage response)
+		{
+			IEnumerable<string> location;
+			while ((int)response.StatusCode / 100 == 3 && response.Headers.TryGetValues("Location", out location))
+			{
+				string url = Uri.UnescapeDataString(string.Join("", location));
+				url = url.Any(c => c > 255) || !url.Any(c => c > 127) ? string.Join("", location) : Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(url));
+				response = client.GetAsync(new Uri(response.RequestMessage.RequestUri, url)).Result;
+			}
+			return Read(response);
 		}
 
 		private static Page Read(HttpResponseMessage response)

@@ -44,16 +44,6 @@ namespace WebOCRM.Tests
 			return browser.Submit(form, "Button2", Values("Melvovex_StarCRM_Employee", to, "Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_Info", info, "Melvovex_StarCRM_Email", email));
 		}
 
-		/// <summary>
-		/// Info redirects with Chinese left unencoded in the Location header; browsers read those bytes
-		/// as UTF-8, HttpClient as Latin-1. Opens the target again as a browser reads it.
-		/// </summary>
-		private static Page AsBrowserReadsIt(Browser browser, Page redirected)
-		{
-			string url = Uri.UnescapeDataString(redirected.Url.PathAndQuery).TrimStart('/');
-			return browser.Get(Uri.EscapeUriString(Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(url))));
-		}
-
 		/// <summary>The grid row (tr) that holds the text, or null.</summary>
 		private static string Row(Page page, string text)
 		{
@@ -113,7 +103,7 @@ namespace WebOCRM.Tests
 			Browser a = User("问者丙"), b = User("答者丁");
 			Send(a, "答者丁", "报价问题", "请确认报价");
 			Page info = b.Get("Message/Info.aspx?id=" + Id("报价问题"));
-			Page reply = AsBrowserReadsIt(b, b.Submit(info, "Button2"));
+			Page reply = b.Submit(info, "Button2");
 			Assert.Contains("AddMsg.aspx", reply.Url.AbsolutePath, StringComparison.OrdinalIgnoreCase);
 			Dictionary<string, string> fields = reply.Fields();
 			Assert.Equal("问者丙", fields["Melvovex_StarCRM_Employee"]);
@@ -177,7 +167,7 @@ namespace WebOCRM.Tests
 			Browser a = User("打印辛"), b = User("打印壬");
 			Send(a, "打印壬", "打印标题", "打印内容");
 			Page info = b.Get("Message/Info.aspx?id=" + Id("打印标题"));
-			Page print = AsBrowserReadsIt(b, b.Submit(info, "Button3"));
+			Page print = b.Submit(info, "Button3");
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
 			Assert.Contains(">在线消息<", print.Html);
 			foreach (string text in new[] { "发信人", "打印辛", "收信人", "打印壬", "消息标题", "打印标题", "内容", "打印内容" })

@@ -143,8 +143,7 @@ namespace WebOCRM.Tests
 
 			Page print = browser.Submit(edited, "BtPrint");
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
-			// The redirect sends 供应商 as raw UTF-8, as browsers read it; this client took it for Latin-1.
-			Assert.Equal("?title=供应商", Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(Uri.UnescapeDataString(print.Url.Query))));
+			Assert.Equal("?title=供应商", Uri.UnescapeDataString(print.Url.Query));
 			Assert.Contains("八号供应商", print.Html);
 
 			Page list = browser.Get("Storehouse/Provide.aspx");

@@ -1,6 +1,4 @@
 -- WebOCRM schema (SQLite): one table for each table the code names, with seed rows.
--- Write-ahead log: pages that leave a reader open must not block the next write.
-PRAGMA journal_mode=WAL;
 CREATE TABLE Melvovex_StarCRM_Company (
   Melvovex_StarCRM_Id INTEGER PRIMARY KEY,
   Melvovex_StarCRM_Name TEXT,

@@ -23,8 +23,16 @@ namespace WebOCRM.include
 
 		public void Export(string FileName)
 		{
-			m_Grid.AllowPaging = false;
-			m_Grid.DataBind();
+			if (m_Grid.DataSource != null)
+			{
+				m_Grid.AllowPaging = false;
+				m_Grid.DataBind();
+			}
+			else
+			{
+				// The rows shown, from view state; the pager's links render only inside a form.
+				m_Grid.PagerStyle.Visible = false;
+			}
 			StringWriter stringWrite = new StringWriter();
 			HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
 			m_Grid.RenderControl(htmlWrite);
