@@ -1,5 +1,4 @@
 using System;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI.WebControls;
 
@@ -59,14 +58,7 @@ namespace WebOCRM
 		/// </summary>
 		private void SetOnline(string EmployeeCode)
 		{
-			new ClassPub.DataBaseClass();
-			using (OleDbConnection cn = new OleDbConnection(ClassPub.DataBaseClass.ConStr))
-			using (OleDbCommand cmd = new OleDbCommand("update Melvovex_StarCRM_Employee set IsOnline='Y' where Melvovex_StarCRM_Id=?", cn))
-			{
-				cmd.Parameters.Add("@Id", OleDbType.VarChar, 50).Value = EmployeeCode;
-				cn.Open();
-				cmd.ExecuteNonQuery();
-			}
+			new WebOCRM.include.ADOHelper().ExecuteUpdate("update Melvovex_StarCRM_Employee set IsOnline='Y' where Melvovex_StarCRM_Id=?", EmployeeCode);
 		}
 	}
 }

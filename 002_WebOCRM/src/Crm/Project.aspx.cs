@@ -2,7 +2,6 @@ namespace WebOCRM.Crm
 {
 	using System;
 	using System.Data;
-	using System.Data.OleDb;
 	using System.Web.UI.WebControls;
 	using WebOCRM.include;
 
@@ -16,21 +15,9 @@ namespace WebOCRM.Crm
 
 		private void BindDbGrid()
 		{
-			string sqlStr="select * from Melvovex_StarCRM_Project where DeleteFlag='N'";
+			string sqlStr="select * from Melvovex_StarCRM_Project where DeleteFlag='N' and (ifnull(?,'')='' or Melvovex_StarCRM_Client=?) order by ProjectId desc";
 			string strClient=Request.QueryString["strClient"];
-			OleDbCommand myCommand=new OleDbCommand();
-			if(strClient!=string.Empty&&strClient!=null)
-			{
-				sqlStr=sqlStr+" and Melvovex_StarCRM_Client=?";
-				myCommand.Parameters.Add("@Client",OleDbType.VarChar,100).Value=strClient;
-			}
-			myCommand.CommandText=sqlStr+" order by ProjectId desc";
-			DataSet myDataSet=new DataSet();
-			using(OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			{
-				myCommand.Connection=cn;
-				new OleDbDataAdapter(myCommand).Fill(myDataSet);
-			}
+			DataSet myDataSet=new ADOHelper().ExecuteGet(sqlStr,strClient,strClient);
 			DataGrid1.PageSize=System.Convert.ToInt32(Session["PageSizeB"].ToString());
 			DataGrid1.DataSource=myDataSet.Tables[0].DefaultView;
 			DataGrid1.DataBind();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI.WebControls;
 using WebOCRM.include;
@@ -84,29 +83,22 @@ namespace WebOCRM.Employee
 		private bool ReadData(string name)
 		{
 			bool found=false;
-			using (OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			using (OleDbCommand cmd=new OleDbCommand("select * from Melvovex_StarCRM_Employee where Melvovex_StarCRM_Name=?",cn))
+			DataSet ds=new ADOHelper().ExecuteGet("select * from Melvovex_StarCRM_Employee where Melvovex_StarCRM_Name=?",name);
+			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
-				cmd.Parameters.Add("@Name",OleDbType.VarChar,50).Value=name;
-				cn.Open();
-				OleDbDataReader dr=cmd.ExecuteReader();
-				while (dr.Read())
+				found=true;
+				Melvovex_StarCRM_Id.Text=dr["Melvovex_StarCRM_Id"].ToString();
+				Melvovex_StarCRM_Name.Text=dr["Melvovex_StarCRM_Name"].ToString();
+				Melvovex_StarCRM_Department.Text=dr["Melvovex_StarCRM_Department"].ToString();
+				RoleCode.Text=dr["RoleCode"].ToString();
+				RightCode.Text=dr["RightCode"].ToString();
+				PageSizeB.Text=dr["PageSizeB"].ToString();
+				PageSizeS.Text=dr["PageSizeS"].ToString();
+				if (NavType.Items.FindByValue(dr["NavType"].ToString())!=null)
 				{
-					found=true;
-					Melvovex_StarCRM_Id.Text=dr["Melvovex_StarCRM_Id"].ToString();
-					Melvovex_StarCRM_Name.Text=dr["Melvovex_StarCRM_Name"].ToString();
-					Melvovex_StarCRM_Department.Text=dr["Melvovex_StarCRM_Department"].ToString();
-					RoleCode.Text=dr["RoleCode"].ToString();
-					RightCode.Text=dr["RightCode"].ToString();
-					PageSizeB.Text=dr["PageSizeB"].ToString();
-					PageSizeS.Text=dr["PageSizeS"].ToString();
-					if (NavType.Items.FindByValue(dr["NavType"].ToString())!=null)
-					{
-						NavType.SelectedValue=dr["NavType"].ToString();
-					}
-					Melvovex_StarCRM_IsPublic.Checked=("Y"==dr["Melvovex_StarCRM_IsPublic"].ToString());
+					NavType.SelectedValue=dr["NavType"].ToString();
 				}
-				dr.Close();
+				Melvovex_StarCRM_IsPublic.Checked=("Y"==dr["Melvovex_StarCRM_IsPublic"].ToString());
 			}
 			return found;
 		}
@@ -126,28 +118,8 @@ namespace WebOCRM.Employee
 			string sql=add
 				?"insert into Melvovex_StarCRM_Employee (Melvovex_StarCRM_Name,Melvovex_StarCRM_Department,RoleCode,RightCode,PageSizeB,PageSizeS,NavType,Melvovex_StarCRM_IsPublic,PassWord) values (?,?,?,?,?,?,?,?,?)"
 				:"update Melvovex_StarCRM_Employee set Melvovex_StarCRM_Name=?,Melvovex_StarCRM_Department=?,RoleCode=?,RightCode=?,PageSizeB=?,PageSizeS=?,NavType=?,Melvovex_StarCRM_IsPublic=? where Melvovex_StarCRM_Id=?";
-			using (OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			using (OleDbCommand cmd=new OleDbCommand(sql,cn))
-			{
-				cmd.Parameters.Add("@Name",OleDbType.VarChar,50).Value=Melvovex_StarCRM_Name.Text.Trim();
-				cmd.Parameters.Add("@Department",OleDbType.VarChar,50).Value=Melvovex_StarCRM_Department.Text;
-				cmd.Parameters.Add("@RoleCode",OleDbType.VarChar,50).Value=RoleCode.Text;
-				cmd.Parameters.Add("@RightCode",OleDbType.VarChar,200).Value=RightCode.Text;
-				cmd.Parameters.Add("@PageSizeB",OleDbType.VarChar,10).Value=PageSizeB.Text.Trim();
-				cmd.Parameters.Add("@PageSizeS",OleDbType.VarChar,10).Value=PageSizeS.Text.Trim();
-				cmd.Parameters.Add("@NavType",OleDbType.VarChar,10).Value=NavType.SelectedValue;
-				cmd.Parameters.Add("@IsPublic",OleDbType.VarChar,1).Value=Melvovex_StarCRM_IsPublic.Checked?"Y":"N";
-				if (add)
-				{
-					cmd.Parameters.Add("@PassWord",OleDbType.VarChar,50).Value=PassWord.Text;
-				}
-				else
-				{
-					cmd.Parameters.Add("@Id",OleDbType.VarChar,10).Value=Melvovex_StarCRM_Id.Text;
-				}
-				cn.Open();
-				cmd.ExecuteNonQuery();
-			}
+			new ADOHelper().ExecuteUpdate(sql,Melvovex_StarCRM_Name.Text.Trim(),Melvovex_StarCRM_Department.Text,RoleCode.Text,RightCode.Text,
+				PageSizeB.Text.Trim(),PageSizeS.Text.Trim(),NavType.SelectedValue,Melvovex_StarCRM_IsPublic.Checked?"Y":"N",add?PassWord.Text:Melvovex_StarCRM_Id.Text);
 			if (add)
 			{
 				Response.Redirect("EmployeeEdit.aspx?StrName="+Server.UrlEncode(Melvovex_StarCRM_Name.Text.Trim()));

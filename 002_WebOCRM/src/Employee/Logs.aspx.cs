@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI.WebControls;
 using WebOCRM.include;
@@ -44,23 +43,8 @@ namespace WebOCRM.Employee
 		private void BindDbGrid()
 		{
 			string client=Request.QueryString["Client"];
-			string sql="select * from Melvovex_StarCRM_WorkLogs where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?)";
-			if (client!=null && client!="")
-			{
-				sql+=" and Melvovex_StarCRM_Client=?";
-			}
-			sql+=" order by Melvovex_StarCRM_Id desc";
-			DataSet ds=new DataSet();
-			using (OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			using (OleDbCommand cmd=new OleDbCommand(sql,cn))
-			{
-				cmd.Parameters.Add("@Department",OleDbType.VarChar,50).Value=Session["Department"].ToString();
-				if (client!=null && client!="")
-				{
-					cmd.Parameters.Add("@Client",OleDbType.VarChar,100).Value=client;
-				}
-				new OleDbDataAdapter(cmd).Fill(ds);
-			}
+			string sql="select * from Melvovex_StarCRM_WorkLogs where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?) and (ifnull(?,'')='' or Melvovex_StarCRM_Client=?) order by Melvovex_StarCRM_Id desc";
+			DataSet ds=new ADOHelper().ExecuteGet(sql,Session["Department"].ToString(),client,client);
 			DataGrid1.DataSource=ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI.WebControls;
 using WebOCRM.include;
@@ -44,24 +43,8 @@ namespace WebOCRM.Employee
 		private void BindDbGrid()
 		{
 			string client=Request.QueryString["Client"];
-			string sql="select * from Melvovex_StarCRM_Task where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_TO=? or Melvovex_StarCRM_From=?)";
-			if (client!=null && client!="")
-			{
-				sql+=" and Melvovex_StarCRM_Client=?";
-			}
-			sql+=" order by Melvovex_StarCRM_Id desc";
-			DataSet ds=new DataSet();
-			using (OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			using (OleDbCommand cmd=new OleDbCommand(sql,cn))
-			{
-				cmd.Parameters.Add("@To",OleDbType.VarChar,50).Value=Session["Name"].ToString();
-				cmd.Parameters.Add("@From",OleDbType.VarChar,50).Value=Session["Name"].ToString();
-				if (client!=null && client!="")
-				{
-					cmd.Parameters.Add("@Client",OleDbType.VarChar,100).Value=client;
-				}
-				new OleDbDataAdapter(cmd).Fill(ds);
-			}
+			string sql="select * from Melvovex_StarCRM_Task where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_TO=? or Melvovex_StarCRM_From=?) and (ifnull(?,'')='' or Melvovex_StarCRM_Client=?) order by Melvovex_StarCRM_Id desc";
+			DataSet ds=new ADOHelper().ExecuteGet(sql,Session["Name"].ToString(),Session["Name"].ToString(),client,client);
 			DataGrid1.DataSource=ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();
 		}

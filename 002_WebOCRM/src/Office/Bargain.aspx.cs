@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -17,20 +16,10 @@ namespace WebOCRM.Office
 		{
 			string strSQL="select * from Melvovex_StarCRM_Bargain where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?)";
 			//从客户页面进入时只列出甲方或乙方是该客户的合同
-			if(Request.QueryString["Client"]!=null)
-			{
-				strSQL=strSQL+" and (Melvovex_StarCRM_A=? or Melvovex_StarCRM_B=?)";
-			}
+			string client=Request.QueryString["Client"];
+			strSQL=strSQL+" and (? is null or Melvovex_StarCRM_A=? or Melvovex_StarCRM_B=?)";
 			strSQL=strSQL+" order by Melvovex_StarCRM_Id desc";
-			OleDbCommand cmd=new OleDbCommand(strSQL,new OleDbConnection(ADOHelper.ConnectionString()));
-			cmd.Parameters.Add("@Melvovex_StarCRM_Department",OleDbType.VarChar,50).Value=Session["Department"].ToString();
-			if(Request.QueryString["Client"]!=null)
-			{
-				cmd.Parameters.Add("@Melvovex_StarCRM_A",OleDbType.VarChar,50).Value=Request.QueryString["Client"];
-				cmd.Parameters.Add("@Melvovex_StarCRM_B",OleDbType.VarChar,50).Value=Request.QueryString["Client"];
-			}
-			DataSet objDataSet=new DataSet();
-			new OleDbDataAdapter(cmd).Fill(objDataSet);
+			DataSet objDataSet=new ADOHelper().ExecuteGet(strSQL,Session["Department"].ToString(),client,client,client);
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
 			DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
 			DataGrid1.DataBind();

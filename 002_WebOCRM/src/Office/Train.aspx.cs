@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -17,10 +16,7 @@ namespace WebOCRM.Office
 		{
 			string strSQL="select * from Melvovex_StarCRM_ChairTalk where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?)";
 			strSQL=strSQL+" order by Melvovex_StarCRM_Id desc";
-			OleDbCommand cmd=new OleDbCommand(strSQL,new OleDbConnection(ADOHelper.ConnectionString()));
-			cmd.Parameters.Add("@Melvovex_StarCRM_Department",OleDbType.VarChar,50).Value=Session["Department"].ToString();
-			DataSet objDataSet=new DataSet();
-			new OleDbDataAdapter(cmd).Fill(objDataSet);
+			DataSet objDataSet=new ADOHelper().ExecuteGet(strSQL,Session["Department"].ToString());
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
 			DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
 			DataGrid1.DataBind();

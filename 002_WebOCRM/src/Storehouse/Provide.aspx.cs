@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Web.UI.WebControls;
 
 using WebOCRM.include;
@@ -17,13 +16,7 @@ namespace WebOCRM.Storehouse
 		#region 绑定数据源
 		private void BindDbGrid()
 		{
-			DataSet ds=new DataSet();
-			using(OleDbConnection cn=new OleDbConnection(ADOHelper.ConnectionString()))
-			using(OleDbCommand cmd=new OleDbCommand("select * from Melvovex_StarCRM_Provide where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?) order by Melvovex_StarCRM_Id desc",cn))
-			{
-				cmd.Parameters.Add("@Department",OleDbType.VarChar,50).Value=Session["Department"].ToString();
-				new OleDbDataAdapter(cmd).Fill(ds);
-			}
+			DataSet ds=new ADOHelper().ExecuteGet("select * from Melvovex_StarCRM_Provide where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?) order by Melvovex_StarCRM_Id desc",Session["Department"].ToString());
 			DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeB"].ToString());
 			DataGrid1.DataSource=ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();

@@ -64,6 +64,38 @@ namespace WebOCRM.include
 			Dispose();
 		}
 		
+		/// <summary>
+		/// 带参数的查询：the command's positional ? parameters take the values in order.
+		/// </summary>
+		public DataSet ExecuteGet(string cmd, params string[] values)
+		{
+			CheckConnection();
+			DataSet ds = new DataSet();
+			new OleDbDataAdapter(Command(cmd, values)).Fill(ds, "recordSet");
+			Dispose();
+			return ds;
+		}
+
+		/// <summary>
+		/// 带参数的更新：the command's positional ? parameters take the values in order.
+		/// </summary>
+		public void ExecuteUpdate(string cmd, params string[] values)
+		{
+			CheckConnection();
+			Command(cmd, values).ExecuteNonQuery();
+			Dispose();
+		}
+
+		private OleDbCommand Command(string cmd, string[] values)
+		{
+			OleDbCommand command = new OleDbCommand(cmd, con);
+			foreach (string value in values)
+			{
+				command.Parameters.Add("@" + command.Parameters.Count, OleDbType.VarChar, 255).Value = value;
+			}
+			return command;
+		}
+
 		private void CheckConnection()
 		{
 			
