@@ -107,6 +107,17 @@ namespace WebOCRM.Tests
 			client.Timeout = TimeSpan.FromMinutes(3);
 		}
 
+		/// <summary>Form values from name, value pairs.</summary>
+		public static Dictionary<string, string> Values(params string[] pairs)
+		{
+			Dictionary<string, string> values = new Dictionary<string, string>();
+			for (int i = 0; i < pairs.Length; i += 2)
+			{
+				values[pairs[i]] = pairs[i + 1];
+			}
+			return values;
+		}
+
 		/// <summary>Opens a path relative to the site's root, e.g. "Crm/Client.aspx?id=1".</summary>
 		public Page Get(string path)
 		{

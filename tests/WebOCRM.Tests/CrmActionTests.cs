@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	/// <summary>Action plans, service records and projects (Crm/Action*, Service*, Project*).</summary>
@@ -21,16 +23,6 @@ namespace WebOCRM.Tests
 			Browser browser = new Browser(site);
 			browser.Login(name, "pw");
 			return browser;
-		}
-
-		private static Dictionary<string, string> Values(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		/// <summary>What the calendar shows in the cell of the given day of the month shown.</summary>

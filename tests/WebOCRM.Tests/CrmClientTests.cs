@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	[Collection("Site")]
@@ -13,16 +15,6 @@ namespace WebOCRM.Tests
 		public CrmClientTests(SiteFixture site)
 		{
 			this.site = site;
-		}
-
-		private static Dictionary<string, string> V(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		private static string Tag()
@@ -67,26 +59,26 @@ namespace WebOCRM.Tests
 			string name = "客户甲" + Tag();
 			Page add = browser.Get("Crm/ClientEdit.aspx?mode=add");
 			string before = site.Sql("select count(*) from Melvovex_StarCRM_Client");
-			Page empty = browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", ""));
+			Page empty = browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", ""));
 			Assert.Contains("<td>客户名称</td><td>不能为空</td>", empty.Html);
 			Assert.Equal(before, site.Sql("select count(*) from Melvovex_StarCRM_Client"));
 
-			Page added = browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Phone", "010-1"));
+			Page added = browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Phone", "010-1"));
 			Assert.Contains("已成功添加记录", added.Html);
 			string id = Id("Melvovex_StarCRM_Client", name);
 			Assert.Equal("总经理室|admin|N", site.Sql("select Melvovex_StarCRM_Department, Melvovex_StarCRM_Recorder, DeleteFlag from Melvovex_StarCRM_Client where Melvovex_StarCRM_Id=" + id));
 
-			Page again = browser.Submit(added, "BtSubmit", V("Melvovex_StarCRM_Name", name));
+			Page again = browser.Submit(added, "BtSubmit", Values("Melvovex_StarCRM_Name", name));
 			Assert.Contains("请确保客户名的唯一性", again.Html);
 			Assert.Equal("1", site.Sql("select count(*) from Melvovex_StarCRM_Client where Melvovex_StarCRM_Name='" + name + "'"));
 
 			Page edit = browser.Get("Crm/ClientEdit.aspx?id=" + id);
 			Assert.Contains("value=\"" + name + "\"", edit.Html);
-			Page saved = browser.Submit(edit, "BtSubmit", V("Melvovex_StarCRM_Phone", "010-2"));
+			Page saved = browser.Submit(edit, "BtSubmit", Values("Melvovex_StarCRM_Phone", "010-2"));
 			Assert.Contains("已成功修改记录", saved.Html);
 			Assert.Equal("010-2", site.Sql("select Melvovex_StarCRM_Phone from Melvovex_StarCRM_Client where Melvovex_StarCRM_Id=" + id));
 
-			Page copied = browser.Submit(saved, "Btcopy", V("Melvovex_StarCRM_Name", name + "副本"));
+			Page copied = browser.Submit(saved, "Btcopy", Values("Melvovex_StarCRM_Name", name + "副本"));
 			Assert.Contains("已成功复制记录", copied.Html);
 			Assert.Equal("010-2", site.Sql("select Melvovex_StarCRM_Phone from Melvovex_StarCRM_Client where Melvovex_StarCRM_Name='" + name + "副本'"));
 			Assert.Contains("请确保客户名的唯一性", browser.Submit(copied, "Btcopy").Html);
@@ -101,7 +93,7 @@ namespace WebOCRM.Tests
 				site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department, DeleteFlag) values ('" + prefix + "-" + i.ToString("00") + "','总经理室','N')");
 			}
 			Browser browser = Admin();
-			Page found = browser.Submit(browser.Get("Crm/Client.aspx"), "Button1", V("Melvovex_StarCRM_Name", prefix));
+			Page found = browser.Submit(browser.Get("Crm/Client.aspx"), "Button1", Values("Melvovex_StarCRM_Name", prefix));
 			Assert.Equal(10, CheckBoxes(found).Length);
 			Assert.Contains(prefix + "-11", found.Html);
 			Assert.DoesNotContain(prefix + "-01", found.Html);
@@ -119,11 +111,11 @@ namespace WebOCRM.Tests
 			Assert.Contains(prefix + "-11", excel.Html);
 
 			string victim = prefix + "-05";
-			Page one = browser.Submit(found, "Button1", V("Melvovex_StarCRM_Name", victim));
-			Page deleted = browser.Submit(one, "BtnDelete", V(CheckBoxes(one)[0], "on"));
+			Page one = browser.Submit(found, "Button1", Values("Melvovex_StarCRM_Name", victim));
+			Page deleted = browser.Submit(one, "BtnDelete", Values(CheckBoxes(one)[0], "on"));
 			Assert.Empty(CheckBoxes(deleted));
 			Assert.Equal("Y", site.Sql("select DeleteFlag from Melvovex_StarCRM_Client where Melvovex_StarCRM_Name='" + victim + "'"));
-			Page bin = browser.Submit(deleted, "Button1", V("DropDownList1", "Y"));
+			Page bin = browser.Submit(deleted, "Button1", Values("DropDownList1", "Y"));
 			Assert.Contains("<td>" + victim + "</td>", bin.Html);
 		}
 
@@ -136,11 +128,11 @@ namespace WebOCRM.Tests
 			Browser browser = Admin();
 			Page edit = browser.Get("Crm/ClientEdit.aspx?id=" + Id("Melvovex_StarCRM_Client", name));
 
-			Page table = browser.Submit(edit, "BtPrint", V("PrintList", "0"));
+			Page table = browser.Submit(edit, "BtPrint", Values("PrintList", "0"));
 			Assert.EndsWith("/include/PrintInfo.aspx", table.Url.AbsolutePath);
 			Assert.Contains("客户资料", table.Html);
 			Assert.Contains("<td>客户名称</td><td>" + name + "</td>", table.Html);
-			Page word = browser.Submit(edit, "BtPrint", V("PrintList", "1"));
+			Page word = browser.Submit(edit, "BtPrint", Values("PrintList", "1"));
 			Assert.Equal("application/vnd.ms-word", word.ContentType);
 			Assert.Contains(name, word.Html);
 			Assert.Contains("<span id=\"LabTitle\">供应商</span>", browser.Get("include/PrintInfo.aspx?title=供应商").Html);
@@ -161,23 +153,23 @@ namespace WebOCRM.Tests
 			string name = "联系人" + tag;
 			site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + client + "','总经理室')");
 			Page add = browser.Get("Crm/LinkmanEdit.aspx?mode=add");
-			Page empty = browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", ""));
+			Page empty = browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", ""));
 			Assert.Contains("不能为空", empty.Html);
-			Page added = browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Client", client, "Melvovex_StarCRM_Sex", "女"));
+			Page added = browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Client", client, "Melvovex_StarCRM_Sex", "女"));
 			Assert.Contains("已成功添加记录", added.Html);
 			string id = Id("Melvovex_StarCRM_Linkman", name);
 			Assert.Equal(client + "|女|总经理室", site.Sql("select Melvovex_StarCRM_Client, Melvovex_StarCRM_Sex, Melvovex_StarCRM_Department from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Id=" + id));
-			Assert.Contains("请确保联系人名的唯一性", browser.Submit(added, "BtSubmit", V("Melvovex_StarCRM_Name", name)).Html);
+			Assert.Contains("请确保联系人名的唯一性", browser.Submit(added, "BtSubmit", Values("Melvovex_StarCRM_Name", name)).Html);
 
 			Page edit = browser.Get("Crm/LinkmanEdit.aspx?id=" + id);
 			Assert.Contains("value=\"女\" checked=\"checked\"", edit.Html);
-			Page saved = browser.Submit(edit, "BtSubmit", V("Melvovex_StarCRM_Mobile", "139"));
+			Page saved = browser.Submit(edit, "BtSubmit", Values("Melvovex_StarCRM_Mobile", "139"));
 			Assert.Contains("已成功修改记录", saved.Html);
 			Assert.Equal("139", site.Sql("select Melvovex_StarCRM_Mobile from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Id=" + id));
-			Assert.Contains("已成功复制记录", browser.Submit(saved, "Btcopy", V("Melvovex_StarCRM_Name", name + "b")).Html);
+			Assert.Contains("已成功复制记录", browser.Submit(saved, "Btcopy", Values("Melvovex_StarCRM_Name", name + "b")).Html);
 			Assert.Equal(client + "|139", site.Sql("select Melvovex_StarCRM_Client, Melvovex_StarCRM_Mobile from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
 
-			Page print = browser.Submit(edit, "BtPrint", V("PrintList", "0"));
+			Page print = browser.Submit(edit, "BtPrint", Values("PrintList", "0"));
 			Assert.Contains("联系人资料", print.Html);
 			Assert.Contains(name, print.Html);
 		}
@@ -198,7 +190,7 @@ namespace WebOCRM.Tests
 			Assert.Contains(prefix + "-00", second.Html);
 
 			Page list = browser.Get("Crm/Linkman.aspx");
-			Page found = browser.Submit(list, "Button1", V("Melvovex_StarCRM_Name", prefix + "-03"));
+			Page found = browser.Submit(list, "Button1", Values("Melvovex_StarCRM_Name", prefix + "-03"));
 			Assert.Single(CheckBoxes(found));
 			Assert.Contains("LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", prefix + "-03"), found.Html);
 			Page word = browser.PostBack(found, "ExportWord");
@@ -206,10 +198,10 @@ namespace WebOCRM.Tests
 			Assert.Contains("filename=Linkman.doc", word.Disposition);
 			Assert.Contains(prefix + "-03", word.Html);
 
-			Page deleted = browser.Submit(found, "BtnDelete", V(CheckBoxes(found)[0], "on"));
+			Page deleted = browser.Submit(found, "BtnDelete", Values(CheckBoxes(found)[0], "on"));
 			Assert.Empty(CheckBoxes(deleted));
 			Assert.Equal("Y", site.Sql("select DeleteFlag from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + prefix + "-03'"));
-			Assert.Contains("<td>" + prefix + "-03</td>", browser.Submit(deleted, "Button1", V("DropDownList1", "Y")).Html);
+			Assert.Contains("<td>" + prefix + "-03</td>", browser.Submit(deleted, "Button1", Values("DropDownList1", "Y")).Html);
 
 			Page picker = browser.Get("Crm/Linkman.aspx?type=sel");
 			Assert.Contains("选择编号", picker.Html);

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	[Collection("Site")]
@@ -12,16 +14,6 @@ namespace WebOCRM.Tests
 		public EmployeeTests(SiteFixture site)
 		{
 			this.site = site;
-		}
-
-		private static Dictionary<string, string> V(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		private Browser LoginAs(string name, string password = "pw")
@@ -77,10 +69,10 @@ namespace WebOCRM.Tests
 			Assert.Contains("已成功添加记录", browser.Submit(add, "BtSubmit", extra).Html);
 			string id = site.Sql("select Melvovex_StarCRM_Id from " + table + " where " + field + "='" + value + "'");
 			Page form = browser.Get("Employee/" + edit + "?id=" + id + "&mode=edit");
-			Assert.Contains("已成功修改记录", browser.Submit(form, "BtSubmit", V(field, value + "改")).Html);
+			Assert.Contains("已成功修改记录", browser.Submit(form, "BtSubmit", Values(field, value + "改")).Html);
 			Assert.Equal(value + "改", site.Sql("select " + field + " from " + table + " where Melvovex_StarCRM_Id=" + id));
 			Page grid = browser.Get("Employee/" + list);
-			browser.Submit(grid, "BtnDelete", V(RowBox(grid, edit + "?id=" + id + "&amp;"), "on"));
+			browser.Submit(grid, "BtnDelete", Values(RowBox(grid, edit + "?id=" + id + "&amp;"), "on"));
 			Assert.Equal("Y", site.Sql("select DeleteFlag from " + table + " where Melvovex_StarCRM_Id=" + id));
 			return id;
 		}
@@ -93,18 +85,18 @@ namespace WebOCRM.Tests
 			Browser browser = LoginAs("E5部管");
 			Page add = browser.Submit(browser.Get("Employee/Department.aspx"), "Button2");
 			Assert.EndsWith("/DepartmentEdit.aspx", add.Url.AbsolutePath);
-			Page invalid = browser.Submit(add, "Edit", V("Name", ""));
+			Page invalid = browser.Submit(add, "Edit", Values("Name", ""));
 			Assert.Contains("部门名称", Errors(invalid));
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_DepartMent where Name=''"));
-			Assert.EndsWith("/Department.aspx", browser.Submit(invalid, "Edit", V("Name", "E5研发部", "Btime", "2020-01-01")).Url.AbsolutePath);
+			Assert.EndsWith("/Department.aspx", browser.Submit(invalid, "Edit", Values("Name", "E5研发部", "Btime", "2020-01-01")).Url.AbsolutePath);
 			string code = site.Sql("select DepartMentCode from Melvovex_StarCRM_DepartMent where Name='E5研发部'");
 
 			Page edit = browser.Get("Employee/DepartmentEdit.aspx?ID=" + code);
 			Assert.Equal("E5研发部", Page.Attr(edit.Element("Name"), "value"));
-			Assert.Contains("已成功修改", browser.Submit(edit, "Edit", V("Phone", "010-5")).Html);
+			Assert.Contains("已成功修改", browser.Submit(edit, "Edit", Values("Phone", "010-5")).Html);
 			Assert.Equal("010-5", site.Sql("select Phone from Melvovex_StarCRM_DepartMent where DepartMentCode=" + code));
 
-			Page found = browser.Submit(browser.Get("Employee/Department.aspx"), "Button1", V("TextBox2", "E5研发"));
+			Page found = browser.Submit(browser.Get("Employee/Department.aspx"), "Button1", Values("TextBox2", "E5研发"));
 			Assert.Equal(new List<string> { code }, Ids(found, "DepartmentEdit.aspx"));
 
 			site.Sql("insert into Melvovex_StarCRM_DepartMent (Name) values ('E5甲部'); insert into Melvovex_StarCRM_DepartMent (Name) values ('E5乙部')");
@@ -120,8 +112,8 @@ namespace WebOCRM.Tests
 		{
 			Browser admin = LoginAs("admin", "admin");
 			string id = AddEditDelete(admin, "DepPlan.aspx", "DepPlanEdit.aspx", "Melvovex_StarCRM_DepartTask", "Melvovex_StarCRM_Name", "E5部门任务",
-				V("Melvovex_StarCRM_StartTime", "2026-12-01"));
-			Page bin = admin.Submit(admin.Get("Employee/DepPlan.aspx"), "Button1", V("DropDownList1", "Y"));
+				Values("Melvovex_StarCRM_StartTime", "2026-12-01"));
+			Page bin = admin.Submit(admin.Get("Employee/DepPlan.aspx"), "Button1", Values("DropDownList1", "Y"));
 			Assert.Contains(id, Ids(bin, "DepPlanEdit.aspx"));
 
 			site.AddEmployee("E5只读", "pw", "人事", "只读用户", "总经理室");
@@ -137,19 +129,19 @@ namespace WebOCRM.Tests
 			Browser from = LoginAs("E5派者");
 			Page add = from.Submit(from.Get("Employee/Plan.aspx"), "ImBtAdd");
 			Assert.Equal("E5派者", Page.Attr(add.Element("Melvovex_StarCRM_From"), "value"));
-			Assert.Contains("已成功添加记录", from.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", "E5任务", "Melvovex_StarCRM_Employee", "E5受者",
+			Assert.Contains("已成功添加记录", from.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", "E5任务", "Melvovex_StarCRM_Employee", "E5受者",
 				"Melvovex_StarCRM_StartTime", "2025-03-10", "Melvovex_StarCRM_EndTime", "2025-03-10", "Melvovex_StarCRM_Client", "E5客户")).Html);
 			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Task where Melvovex_StarCRM_Name='E5任务'");
 
 			Browser to = LoginAs("E5受者");
-			Page month = to.PostBack(to.Get("Employee/PlanCal.aspx"), "YearSelect", "", V("YearSelect", "2025", "MonthSelect", "3"));
+			Page month = to.PostBack(to.Get("Employee/PlanCal.aspx"), "YearSelect", "", Values("YearSelect", "2025", "MonthSelect", "3"));
 			Assert.Matches(">10</a><br>E5派者→E5受者:<a href=\"PlanEdit.aspx\\?id=" + id + "&amp;mode=edit\" >E5任务</a>", month.Html);
 			Assert.DoesNotContain(">11</a><br>E5派者", month.Html);
 
 			Page task = to.Get("Employee/PlanEdit.aspx?id=" + id + "&mode=edit");
 			Assert.NotNull(Page.Attr(task.Element("Melvovex_StarCRM_Name"), "disabled"));
 			Assert.Null(Page.Attr(task.Element("Melvovex_StarCRM_Percent"), "disabled"));
-			Assert.Contains("已成功修改记录", to.Submit(task, "BtSubmit", V("Melvovex_StarCRM_Percent", "80%", "Melvovex_StarCRM_Problem", "E5无问题")).Html);
+			Assert.Contains("已成功修改记录", to.Submit(task, "BtSubmit", Values("Melvovex_StarCRM_Percent", "80%", "Melvovex_StarCRM_Problem", "E5无问题")).Html);
 			Assert.Equal("E5任务|E5派者|E5受者|80%|E5无问题|E5客户", site.Sql("select Melvovex_StarCRM_Name,Melvovex_StarCRM_From,Melvovex_StarCRM_TO,Melvovex_StarCRM_Percent,Melvovex_StarCRM_Problem,Melvovex_StarCRM_Client from Melvovex_StarCRM_Task where Melvovex_StarCRM_Id=" + id));
 
 			Assert.Contains(id, Ids(to.Get("Employee/Plan.aspx"), "PlanEdit.aspx"));
@@ -165,7 +157,7 @@ namespace WebOCRM.Tests
 			site.AddEmployee("E5写日志", "pw", "人事", "录入员", "E5日志部");
 			Browser browser = LoginAs("E5写日志");
 			Page add = browser.Submit(browser.Get("Employee/Logs.aspx"), "ImBtAdd");
-			Dictionary<string, string> log = V("Melvovex_StarCRM_Result", "E5拜访", "Melvovex_StarCRM_FromTime", "2025-04-08", "Melvovex_StarCRM_ToTime", "2025-04-08", "Melvovex_StarCRM_Money", "十元");
+			Dictionary<string, string> log = Values("Melvovex_StarCRM_Result", "E5拜访", "Melvovex_StarCRM_FromTime", "2025-04-08", "Melvovex_StarCRM_ToTime", "2025-04-08", "Melvovex_StarCRM_Money", "十元");
 			Page invalid = browser.Submit(add, "BtSubmit", log);
 			Assert.Contains("费用", Errors(invalid));
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_WorkLogs where Melvovex_StarCRM_Result='E5拜访'"));
@@ -174,7 +166,7 @@ namespace WebOCRM.Tests
 			Assert.Equal("E5写日志|E5日志部|12.5", site.Sql("select Melvovex_StarCRM_Name,Melvovex_StarCRM_Department,Melvovex_StarCRM_Money from Melvovex_StarCRM_WorkLogs where Melvovex_StarCRM_Result='E5拜访'"));
 			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_WorkLogs where Melvovex_StarCRM_Result='E5拜访'");
 
-			Page month = browser.PostBack(browser.Get("Employee/LogsCal.aspx"), "MonthSelect", "", V("YearSelect", "2025", "MonthSelect", "4"));
+			Page month = browser.PostBack(browser.Get("Employee/LogsCal.aspx"), "MonthSelect", "", Values("YearSelect", "2025", "MonthSelect", "4"));
 			Assert.Contains(">8</a><br>E5写日志:<a href=LogsEdit.aspx?id=" + id + "&mode=edit >E5拜访</a>", month.Html);
 			Assert.Contains(id, Ids(browser.Get("Employee/Logs.aspx"), "LogsEdit.aspx"));
 			site.AddEmployee("E5别部门", "pw", "人事", "录入员", "E5别的部");
@@ -185,9 +177,9 @@ namespace WebOCRM.Tests
 		public void ShortBoardAndEmployeeContractsAddEditDelete()
 		{
 			Browser admin = LoginAs("admin", "admin");
-			AddEditDelete(admin, "ShortBoard.aspx", "ShortBoardEdit.aspx", "Melvovex_StarCRM_ShortBoard", "Melvovex_StarCRM_Title", "E5短板", V());
+			AddEditDelete(admin, "ShortBoard.aspx", "ShortBoardEdit.aspx", "Melvovex_StarCRM_ShortBoard", "Melvovex_StarCRM_Title", "E5短板", Values());
 			AddEditDelete(admin, "Embargain.aspx", "EmBargainEdit.aspx", "Melvovex_StarCRM_BargainEm", "Melvovex_StarCRM_Project", "E5合同",
-				V("Melvovex_StarCRM_Department", "总经理室", "Melvovex_StarCRM_ASignDate", "2025-01-02"));
+				Values("Melvovex_StarCRM_Department", "总经理室", "Melvovex_StarCRM_ASignDate", "2025-01-02"));
 		}
 
 		[Fact]
@@ -218,7 +210,7 @@ namespace WebOCRM.Tests
 		{
 			Browser admin = LoginAs("admin", "admin");
 			Page add = admin.Get("Employee/EmployeeEdit.aspx?mode=add");
-			Dictionary<string, string> person = V("Melvovex_StarCRM_Name", "E5新人", "Melvovex_StarCRM_Department", "E5部", "RoleCode", "录入员", "RightCode", "人事", "PageSizeB", "十");
+			Dictionary<string, string> person = Values("Melvovex_StarCRM_Name", "E5新人", "Melvovex_StarCRM_Department", "E5部", "RoleCode", "录入员", "RightCode", "人事", "PageSizeB", "十");
 			Page invalid = admin.Submit(add, "BtSubmit", person);
 			string errors = Errors(invalid);
 			Assert.Contains("大页行数", errors);
@@ -234,7 +226,7 @@ namespace WebOCRM.Tests
 			Page own = newcomer.Get("Employee/EmployeeEdit.aspx");
 			Assert.Equal("E5新人", Page.Attr(own.Element("Melvovex_StarCRM_Name"), "value"));
 			Assert.Null(own.Element("BtSubmit"));
-			newcomer.Submit(own, "BtPassWord", V("OldPassWord", "pw1", "NewPassWord", "pw2"));
+			newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw1", "NewPassWord", "pw2"));
 			LoginAs("E5新人", "pw2");
 			Assert.EndsWith("/Login.aspx", new Browser(site).Login("E5新人", "pw1").Url.AbsolutePath);
 
@@ -242,7 +234,7 @@ namespace WebOCRM.Tests
 			Assert.Equal("管理员", Page.Attr(other.Element("RoleCode"), "value"));
 			Assert.Null(other.Element("BtSubmit"));
 			Assert.Null(other.Element("BtPassWord"));
-			newcomer.Submit(other, null, V("BtSubmit", "保存", "RoleCode", "只读用户"));
+			newcomer.Submit(other, null, Values("BtSubmit", "保存", "RoleCode", "只读用户"));
 			Assert.Equal("管理员", site.Sql("select RoleCode from Melvovex_StarCRM_Employee where Melvovex_StarCRM_Name='admin'"));
 		}
 
@@ -254,7 +246,7 @@ namespace WebOCRM.Tests
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
 			Assert.Contains(">部门<", print.Html);
 			Assert.Contains("总经理室", print.Html);
-			Page word = admin.Submit(admin.Get("Employee/DepartmentEdit.aspx?ID=1"), "BtPrint", V("PrintList", "1"));
+			Page word = admin.Submit(admin.Get("Employee/DepartmentEdit.aspx?ID=1"), "BtPrint", Values("PrintList", "1"));
 			Assert.Equal("application/vnd.ms-word", word.ContentType);
 		}
 	}

@@ -8,6 +8,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	[Collection("Site")]
@@ -26,16 +28,6 @@ namespace WebOCRM.Tests
 			Browser browser = new Browser(site);
 			browser.Login(name, "pw");
 			return browser;
-		}
-
-		private static Dictionary<string, string> Values(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		private static Page Send(Browser browser, string to, string title, string info, string email = "")

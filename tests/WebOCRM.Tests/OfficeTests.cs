@@ -5,6 +5,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	/// <summary>The Office pages (notes, requests, leave, meetings, knowledge, training, contracts, files) and the file user control.</summary>
@@ -16,16 +18,6 @@ namespace WebOCRM.Tests
 		public OfficeTests(SiteFixture site)
 		{
 			this.site = site;
-		}
-
-		private static Dictionary<string, string> V(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		private static string Tag()
@@ -73,25 +65,25 @@ namespace WebOCRM.Tests
 				string table = kind[1], title = kind[0] + Tag(), count = "select count(*) from " + table;
 				Page add = browser.Get("Office/" + kind[0] + "Edit.aspx?mode=add");
 				string before = site.Sql(count);
-				Page empty = browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Title", ""));
+				Page empty = browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Title", ""));
 				Assert.Contains("<td>" + kind[2] + "</td><td>不能为空</td>", empty.Html);
 				Assert.Equal(before, site.Sql(count));
 
-				Assert.Contains("已成功添加记录", browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_StartTime", "2026-12-20 09:00")).Html);
+				Assert.Contains("已成功添加记录", browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_StartTime", "2026-12-20 09:00")).Html);
 				string id = Id(table, "Melvovex_StarCRM_Title", title);
 				Assert.Equal("admin|总经理室|N", site.Sql("select Melvovex_StarCRM_Author, Melvovex_StarCRM_Department, DeleteFlag from " + table + " where Melvovex_StarCRM_Id=" + id));
 				Assert.Contains(kind[0] + "Edit.aspx?id=" + id + "\">" + title + "</a>", browser.Get("Office/" + kind[0] + ".aspx").Html);
 
 				Page edit = browser.Get("Office/" + kind[0] + "Edit.aspx?id=" + id);
 				Assert.Contains("value=\"" + title + "\"", edit.Html);
-				Assert.Contains("已成功修改记录", browser.Submit(edit, "BtSubmit", V("Melvovex_StarCRM_Title", title + "改")).Html);
+				Assert.Contains("已成功修改记录", browser.Submit(edit, "BtSubmit", Values("Melvovex_StarCRM_Title", title + "改")).Html);
 				Assert.Equal(title + "改", site.Sql("select Melvovex_StarCRM_Title from " + table + " where Melvovex_StarCRM_Id=" + id));
 
 				Page list = browser.Get("Office/" + kind[0] + ".aspx");
-				Page recycled = browser.Submit(list, "BtnDelete", V(RowBox(list, title + "改"), "on"));
+				Page recycled = browser.Submit(list, "BtnDelete", Values(RowBox(list, title + "改"), "on"));
 				Assert.Equal("Y", site.Sql("select DeleteFlag from " + table + " where Melvovex_StarCRM_Id=" + id));
 				Assert.DoesNotContain(title, recycled.Html);
-				Assert.Contains(title + "改", browser.Submit(recycled, "Button1", V("DropDownList1", "Y")).Html);
+				Assert.Contains(title + "改", browser.Submit(recycled, "Button1", Values("DropDownList1", "Y")).Html);
 			}
 		}
 
@@ -126,7 +118,7 @@ namespace WebOCRM.Tests
 			Browser browser = As("admin", "admin");
 			Page add = browser.Get("Office/NotesEdit.aspx?mode=add");
 			Assert.Contains("disabled", add.Element("NotifyTime"));
-			Page remind = browser.PostBack(add, "Melvovex_StarCRM_IsChecked", "", V("Melvovex_StarCRM_IsChecked", "on"));
+			Page remind = browser.PostBack(add, "Melvovex_StarCRM_IsChecked", "", Values("Melvovex_StarCRM_IsChecked", "on"));
 			Assert.Contains("提醒大家", remind.Html);
 			Assert.DoesNotContain("disabled", remind.Element("NotifyTime"));
 		}
@@ -139,7 +131,7 @@ namespace WebOCRM.Tests
 			site.AddEmployee(boss, "pw", "办公", "管理员", dept);
 			Browser author = As(worker);
 			Page add = author.Get("Office/LeaveEdit.aspx?mode=add");
-			Assert.Contains("已成功添加记录", author.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_StartTime", "2026-12-20 09:00", "Melvovex_StarCRM_EndTime", "2026-12-21 18:00")).Html);
+			Assert.Contains("已成功添加记录", author.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_StartTime", "2026-12-20 09:00", "Melvovex_StarCRM_EndTime", "2026-12-21 18:00")).Html);
 			string id = Id("Melvovex_StarCRM_Leave", "Melvovex_StarCRM_Title", title);
 			Page own = author.Get("Office/LeaveEdit.aspx?id=" + id);
 			Assert.DoesNotContain("disabled", own.Element("BtSubmit"));
@@ -149,7 +141,7 @@ namespace WebOCRM.Tests
 			Page open = admin.Get("Office/LeaveEdit.aspx?id=" + id);
 			Assert.Equal(boss, open.Fields()["Melvovex_StarCRM_OKMan"]);
 			Assert.NotEqual("", open.Fields()["Melvovex_StarCRM_OKTime"]);
-			Assert.Contains("已成功修改记录", admin.Submit(open, "BtSubmit", V("Melvovex_StarCRM_IsChecked", "on")).Html);
+			Assert.Contains("已成功修改记录", admin.Submit(open, "BtSubmit", Values("Melvovex_StarCRM_IsChecked", "on")).Html);
 			Assert.Equal("Y|" + boss + "|" + worker, site.Sql("select Melvovex_StarCRM_IsChecked, Melvovex_StarCRM_OKMan, Melvovex_StarCRM_Author from Melvovex_StarCRM_Leave where Melvovex_StarCRM_Id=" + id));
 
 			Assert.Contains("disabled", author.Get("Office/LeaveEdit.aspx?id=" + id).Element("BtSubmit"));
@@ -171,12 +163,12 @@ namespace WebOCRM.Tests
 			{
 				string table = kind[1], name = kind[0] + Tag();
 				Page add = browser.Get("Office/" + kind[0] + "Edit.aspx?mode=add");
-				Assert.Contains("已成功添加记录", browser.Submit(add, "BtSubmit", V(kind[2], name, kind[3], kind[4], "Melvovex_StarCRM_Department", "总经理室")).Html);
+				Assert.Contains("已成功添加记录", browser.Submit(add, "BtSubmit", Values(kind[2], name, kind[3], kind[4], "Melvovex_StarCRM_Department", "总经理室")).Html);
 				string id = Id(table, kind[2], name);
 				Assert.Equal(kind[4], site.Sql("select " + kind[3] + " from " + table + " where Melvovex_StarCRM_Id=" + id));
 
 				Page edit = browser.Get("Office/" + kind[0] + "Edit.aspx?id=" + id);
-				Assert.Contains("已成功修改记录", browser.Submit(edit, "BtSubmit", V(kind[2], name + "改")).Html);
+				Assert.Contains("已成功修改记录", browser.Submit(edit, "BtSubmit", Values(kind[2], name + "改")).Html);
 				Assert.Contains(kind[0] + "Edit.aspx?id=" + id + "\">" + name + "改</a>", browser.Get("Office/" + kind[0] + ".aspx").Html);
 				Assert.EndsWith("/Office/" + kind[0] + "Edit.aspx", browser.Submit(browser.Get("Office/" + kind[0] + ".aspx"), "ImBtAdd").Url.AbsolutePath);
 			}
@@ -188,11 +180,11 @@ namespace WebOCRM.Tests
 			Browser browser = As("admin", "admin");
 			string name = "锁定" + Tag();
 			Page add = browser.Get("Office/KnowledgeEdit.aspx?mode=add");
-			browser.Submit(add, "BtSubmit", V("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Department", "总经理室"));
+			browser.Submit(add, "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Department", "总经理室"));
 			string id = Id("Melvovex_StarCRM_Knowledge", "Melvovex_StarCRM_Name", name);
 			Page open = browser.Get("Office/KnowledgeEdit.aspx?id=" + id);
 			site.Sql("update Melvovex_StarCRM_Knowledge set Locked='Y' where Melvovex_StarCRM_Id=" + id);
-			Assert.Contains("该记录已锁定，不能修改", browser.Submit(open, "BtSubmit", V("Melvovex_StarCRM_Name", name + "改")).Html);
+			Assert.Contains("该记录已锁定，不能修改", browser.Submit(open, "BtSubmit", Values("Melvovex_StarCRM_Name", name + "改")).Html);
 			Assert.Equal(name, site.Sql("select Melvovex_StarCRM_Name from Melvovex_StarCRM_Knowledge where Melvovex_StarCRM_Id=" + id));
 			Assert.Contains("disabled", browser.Get("Office/KnowledgeEdit.aspx?id=" + id).Element("BtSubmit"));
 		}
@@ -202,7 +194,7 @@ namespace WebOCRM.Tests
 		{
 			Browser browser = As("admin", "admin");
 			string name = "费用" + Tag();
-			Page wrong = browser.Submit(browser.Get("Office/TrainEdit.aspx?mode=add"), "BtSubmit", V("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Pay", "十元"));
+			Page wrong = browser.Submit(browser.Get("Office/TrainEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Pay", "十元"));
 			Assert.Contains("<td>讲座费用</td><td>不是有效的数字</td>", wrong.Html);
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_ChairTalk where Melvovex_StarCRM_Name='" + name + "'"));
 		}
@@ -235,7 +227,7 @@ namespace WebOCRM.Tests
 			Upload none = new Upload { FileName = "empty.bin", ContentType = "application/octet-stream", Data = new byte[0] };
 			Assert.Contains("您必须选择一个文件", browser.Submit(upload, "Submit1", null, new Dictionary<string, Upload> { { "File1", none } }).Html);
 			Upload file = new Upload { FileName = name, ContentType = "application/x-office-test", Data = data };
-			Assert.Contains("上传成功", browser.Submit(upload, "Submit1", V("Melvovex_StarCRM_Info", "说明"), new Dictionary<string, Upload> { { "File1", file } }).Html);
+			Assert.Contains("上传成功", browser.Submit(upload, "Submit1", Values("Melvovex_StarCRM_Info", "说明"), new Dictionary<string, Upload> { { "File1", file } }).Html);
 			string id = site.Sql("select Melvovex_StarCRM_ID from Melvovex_StarCRM_File where Melvovex_StarCRM_Name='" + name + "'");
 			Assert.Equal("admin|总经理室|说明", site.Sql("select Melvovex_StarCRM_Uploader, Melvovex_StarCRM_Department, Melvovex_StarCRM_Info from Melvovex_StarCRM_File where Melvovex_StarCRM_ID=" + id));
 
@@ -266,7 +258,7 @@ namespace WebOCRM.Tests
 			Page upload = browser.Get("Office/FileUpload.aspx");
 			Assert.Null(upload.Element("Submit1"));
 			Upload file = new Upload { FileName = name, ContentType = "text/plain", Data = Encoding.ASCII.GetBytes("x") };
-			browser.Submit(upload, null, V("Submit1", "上传"), new Dictionary<string, Upload> { { "File1", file } });
+			browser.Submit(upload, null, Values("Submit1", "上传"), new Dictionary<string, Upload> { { "File1", file } });
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_File where Melvovex_StarCRM_Name='" + name + "'"));
 		}
 
@@ -295,11 +287,11 @@ namespace WebOCRM.Tests
 			site.Sql("insert into Melvovex_StarCRM_NeedMoney (Melvovex_StarCRM_Title, Melvovex_StarCRM_Author, Melvovex_StarCRM_Department, DeleteFlag) values ('" + title + "','admin','总经理室','N')");
 			Browser browser = As("admin", "admin");
 			Page edit = browser.Get("Office/NeedMoneyEdit.aspx?id=" + Id("Melvovex_StarCRM_NeedMoney", "Melvovex_StarCRM_Title", title));
-			Page table = browser.Submit(edit, "BtPrint", V("PrintList", "0"));
+			Page table = browser.Submit(edit, "BtPrint", Values("PrintList", "0"));
 			Assert.EndsWith("/include/PrintInfo.aspx", table.Url.AbsolutePath);
 			Assert.Contains("申请用款登记表", table.Html);
 			Assert.Contains(title, table.Html);
-			Page word = browser.Submit(edit, "BtPrint", V("PrintList", "1"));
+			Page word = browser.Submit(edit, "BtPrint", Values("PrintList", "1"));
 			Assert.EndsWith("/include/PrintInfoWord.aspx", word.Url.AbsolutePath);
 			Assert.Contains("申请用款登记表", word.Html);
 		}

@@ -6,6 +6,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WebOCRM.Tests.Browser;
+
 namespace WebOCRM.Tests
 {
 	/// <summary>Company settings, backup, city search, suppliers, charts and the other tool pages.</summary>
@@ -44,16 +46,6 @@ namespace WebOCRM.Tests
 			}
 			Assert.Equal(0xFF, jpeg[i]);
 			return jpeg[i + 7] << 8 | jpeg[i + 8];
-		}
-
-		private static Dictionary<string, string> Values(params string[] pairs)
-		{
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2)
-			{
-				values[pairs[i]] = pairs[i + 1];
-			}
-			return values;
 		}
 
 		[Fact]
