@@ -1,59 +1,10 @@
-using System;
-using System.Data;
-using System.Web;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using WebOCRM.include;
-
 namespace WebOCRM.Office
 {
-	public class Meeting : System.Web.UI.Page
+	public class Meeting : RecordList
 	{
-		protected System.Web.UI.WebControls.Button ImBtAdd;
-		protected System.Web.UI.WebControls.DataGrid DataGrid1;
-
-		private void BindDbGrid()
+		public Meeting()
+			: base("Melvovex_StarCRM_Meeting", "MeetingEdit.aspx")
 		{
-			string strSQL="select * from Melvovex_StarCRM_Meeting where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department=?)";
-			strSQL=strSQL+" order by Melvovex_StarCRM_Id desc";
-			DataSet objDataSet=new ADOHelper().ExecuteGet(strSQL,Session["Department"].ToString());
-			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
-			DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
-			DataGrid1.DataBind();
-		}
-
-		private void Page_Load(object sender, System.EventArgs e)
-		{
-			if(!IsPostBack)
-			{
-				BindDbGrid();
-			}
-		}
-
-		#region Web 窗体设计器生成的代码
-		override protected void OnInit(EventArgs e)
-		{
-			InitializeComponent();
-			base.OnInit(e);
-		}
-
-		private void InitializeComponent()
-		{
-			this.ImBtAdd.Click += new System.EventHandler(this.ImBtAdd_Click);
-			this.DataGrid1.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged);
-			this.Load += new System.EventHandler(this.Page_Load);
-		}
-		#endregion
-
-		private void ImBtAdd_Click(object sender, System.EventArgs e)
-		{
-			Response.Redirect("MeetingEdit.aspx?mode=add");
-		}
-
-		private void DataGrid1_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
-		{
-			DataGrid1.CurrentPageIndex=e.NewPageIndex;
-			BindDbGrid();
 		}
 	}
 }
