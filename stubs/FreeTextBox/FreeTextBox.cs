@@ -1,6 +1,5 @@
 // Stand-in for the third-party FreeTextBoxControls.FreeTextBox rich-text editor, which no package
 // registry serves: a plain multi-line text box with only the members the pages call.
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -15,23 +14,29 @@ namespace FreeTextBoxControls
 		Alternate
 	}
 
-	public class FreeTextBox : TextBox
+	/// <summary>
+	/// A text box that renders with the writer's indent at nought. Mono's TextBox writes multi-line
+	/// text after a newline, which an indented writer follows with tabs (one per open panel), and a
+	/// browser sends them back as part of the text. Web.config maps every asp:TextBox to it.
+	/// </summary>
+	public class UnindentedTextBox : TextBox
+	{
+		protected override void Render(HtmlTextWriter writer)
+		{
+			int indent = writer.Indent;
+			writer.Indent = 0;
+			base.Render(writer);
+			writer.Indent = indent;
+		}
+	}
+
+	public class FreeTextBox : UnindentedTextBox
 	{
 		public FreeTextBox()
 		{
 			TextMode = TextBoxMode.MultiLine;
 			Rows = 10;
 			Columns = 60;
-		}
-
-		/// <summary>
-		/// The text alone after the tag's newline: an indented writer would put tabs before it, and a
-		/// browser would send them back as part of the text.
-		/// </summary>
-		protected override void RenderContents(HtmlTextWriter writer)
-		{
-			writer.Write("\r\n");
-			HttpUtility.HtmlEncode(Text, writer);
 		}
 
 		/// <summary>The style sheet the real editor applies in design mode; kept, not rendered.</summary>

@@ -64,7 +64,8 @@ namespace WebOCRM.Tests
 				string name = Attr(area.Groups[1].Value, "name");
 				if (name != null && Attr(area.Groups[1].Value, "disabled") == null)
 				{
-					fields[name] = WebUtility.HtmlDecode(area.Groups[2].Value).TrimStart('\r').TrimStart('\n');
+					// A browser drops the one newline right after the start tag, and no more.
+					fields[name] = Regex.Replace(WebUtility.HtmlDecode(area.Groups[2].Value), "^\r?\n", "");
 				}
 			}
 			return fields;

@@ -172,5 +172,23 @@ namespace WebOCRM.Tests
 			Page readOnly = LoginAs("项目组员甲", "操作员", "项目部").Get("Crm/ProjectEdit.aspx?ID=" + id);
 			Assert.Null(readOnly.Element("BtEdit"));
 		}
+
+		[Fact]
+		public void MultiLineTextIsKeptByteForByteWhenSavedUnchanged()
+		{
+			Browser browser = LoginAs("多行员工甲", "管理员", "多行部");
+			string note = "  老客户\r\n\t第二行";
+			site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name,Melvovex_StarCRM_Info) values ('多行客户甲','" + note + "')");
+			site.Sql("insert into Melvovex_StarCRM_Project (Melvovex_StarCRM_Project,Melvovex_StarCRM_Client,Info) values ('多行项目甲','多行客户甲','" + note + "')");
+			string client = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Client where Melvovex_StarCRM_Name='多行客户甲'");
+			string project = site.Sql("select ProjectId from Melvovex_StarCRM_Project where Melvovex_StarCRM_Project='多行项目甲'");
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.Contains("已成功修改记录", browser.Submit(browser.Get("Crm/ClientEdit.aspx?id=" + client), "BtSubmit").Html);
+				Assert.Contains("已成功修改", browser.Submit(browser.Get("Crm/ProjectEdit.aspx?ID=" + project), "BtEdit").Html);
+			}
+			Assert.Equal("1", site.Sql("select Melvovex_StarCRM_Info='" + note + "' from Melvovex_StarCRM_Client where Melvovex_StarCRM_Id=" + client));
+			Assert.Equal("1", site.Sql("select Info='" + note + "' from Melvovex_StarCRM_Project where ProjectId=" + project));
+		}
 	}
 }
