@@ -2,9 +2,11 @@
 // It declares only the types and members the project calls and hands the work to
 // Mono.Data.Sqlite. The SQL passes through as it is, except what SQLite lacks:
 // "select top N ..." becomes "select ... limit N", "BACKUP DATABASE <name> TO DISK = '<path>'"
-// becomes "VACUUM INTO '<path>'", and positional "?" parameters become SQLite parameters.
+// becomes "VACUUM INTO '<path>'" (over an existing file; an empty path is refused), and
+// positional "?" parameters become SQLite parameters.
 using System.Collections;
 using System.Data.Common;
+using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -268,6 +270,17 @@ namespace System.Data.OleDb
 			Match backup = Backup.Match(sql);
 			if (backup.Success)
 			{
+				// SQL Server refuses an empty file name and writes into a file that exists; VACUUM INTO
+				// takes the first for a temporary file and refuses the second.
+				string path = backup.Groups[1].Value.Substring(1, backup.Groups[1].Length - 2).Replace("''", "'");
+				if (path.Trim().Length == 0)
+				{
+					throw new SqliteException("BACKUP DATABASE needs a file name");
+				}
+				if (File.Exists(path))
+				{
+					File.Delete(path);
+				}
 				sql = "VACUUM INTO " + backup.Groups[1].Value;
 			}
 			SqliteCommand inner = new SqliteCommand(NameParameters(sql), connection.Inner);

@@ -26,10 +26,16 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
-		public void ErrLogWritesAndListsTheError()
+		public void ErrLogWritesAndListsTheErrorNewestFirstAcrossYears()
 		{
+			string lastYear = new DateTime(DateTime.Now.Year - 1, 12, 31, 23, 59, 59).ToString();
+			using (OperationClass oper = new OperationClass(true, true, false))
+			{
+				oper.ExcuteSql("insert into ErrLog (ErrTime,ErrDescrition) values ('" + lastYear + "','去年的错误')");
+			}
 			new ErrLog(42, "磁盘已满 'x'").WriteLog("Crm/Client.aspx", "admin");
 			DataSet ds = new ErrLog().GetLogList();
+			Assert.Equal("去年的错误", ds.Tables[0].Rows[1]["ErrDescrition"].ToString());
 			DataRow row = ds.Tables[0].Rows[0];
 			Assert.Equal("磁盘已满 'x'", row["ErrDescrition"].ToString());
 			Assert.Equal("admin", row["Operator"].ToString());

@@ -79,6 +79,17 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void ActionSavedWithoutTimesLeavesTheCalendarWorking()
+		{
+			Browser browser = LoginAs("行动员工戊", "操作员", "行动五部");
+			Page saved = browser.Submit(browser.Get("Crm/ActionEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Title", "无时行动戊", "Melvovex_StarCRM_FromTime", "", "Melvovex_StarCRM_ToTime", ""));
+			Assert.Contains("已成功添加记录", saved.Html);
+			Page calendar = browser.Get("Crm/ActionCal.aspx");
+			Assert.Equal(System.Net.HttpStatusCode.OK, calendar.Status);
+			Assert.DoesNotContain("无时行动戊", calendar.Html);
+		}
+
+		[Fact]
 		public void ActionOfAnotherDepartmentIsRefusedUnlessTheViewerIsItsDepartmentsAdministrator()
 		{
 			site.Sql("insert into Melvovex_StarCRM_Action (Melvovex_StarCRM_Name,Melvovex_StarCRM_Title,Melvovex_StarCRM_FromTime,Melvovex_StarCRM_ToTime,Melvovex_StarCRM_Department) values ('行动员工丙','保密行动丙','2021-03-15','2021-03-16','行动三部')");

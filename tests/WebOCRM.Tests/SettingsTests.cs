@@ -73,20 +73,30 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
-		public void BackupWritesADatabaseHoldingTheCompanyRow()
+		public void BackupWritesOverAnEarlierBackup()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "webocrm-backup-" + Guid.NewGuid().ToString("N") + ".db");
 			try
 			{
 				Browser browser = Admin();
-				Page page = browser.Submit(browser.Get("Config/Backup.aspx"), "Button1", Values("TextBox1", path));
-				Assert.Contains("已成功备份", page.Html);
+				Page page = browser.Get("Config/Backup.aspx");
+				Assert.Contains("已成功备份", browser.Submit(page, "Button1", Values("TextBox1", path)).Html);
 				Assert.Equal("1", site.Sql("attach database '" + path + "' as b; select count(*) from b.Melvovex_StarCRM_Company"));
+				site.Sql("insert into Melvovex_StarCRM_DepartMent (Name) values ('备份部')");
+				Assert.Contains("已成功备份", browser.Submit(page, "Button1", Values("TextBox1", path)).Html);
+				Assert.Equal("1", site.Sql("attach database '" + path + "' as b; select count(*) from b.Melvovex_StarCRM_DepartMent where Name='备份部'"));
 			}
 			finally
 			{
 				File.Delete(path);
 			}
+		}
+
+		[Fact]
+		public void BackupWithAnEmptyFileNameIsNotReportedAsDone()
+		{
+			Browser browser = Admin();
+			Assert.DoesNotContain("已成功备份", browser.Submit(browser.Get("Config/Backup.aspx"), "Button1", Values("TextBox1", "")).Html);
 		}
 
 		[Fact]

@@ -518,6 +518,40 @@ CREATE TABLE OperateLog (
   OperateObject TEXT
 );
 
+-- SQL Server reads an empty text stored in a datetime column as 1900-01-01; the calendars convert
+-- these times, which the edit pages let through empty.
+CREATE TRIGGER Action_EmptyTimes_Insert AFTER INSERT ON Melvovex_StarCRM_Action BEGIN
+  UPDATE Melvovex_StarCRM_Action SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+CREATE TRIGGER Action_EmptyTimes_Update AFTER UPDATE OF Melvovex_StarCRM_FromTime, Melvovex_StarCRM_ToTime ON Melvovex_StarCRM_Action BEGIN
+  UPDATE Melvovex_StarCRM_Action SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+CREATE TRIGGER Service_EmptyTimes_Insert AFTER INSERT ON Melvovex_StarCRM_Service BEGIN
+  UPDATE Melvovex_StarCRM_Service SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+CREATE TRIGGER Service_EmptyTimes_Update AFTER UPDATE OF Melvovex_StarCRM_FromTime, Melvovex_StarCRM_ToTime ON Melvovex_StarCRM_Service BEGIN
+  UPDATE Melvovex_StarCRM_Service SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+CREATE TRIGGER WorkLogs_EmptyTimes_Insert AFTER INSERT ON Melvovex_StarCRM_WorkLogs BEGIN
+  UPDATE Melvovex_StarCRM_WorkLogs SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+CREATE TRIGGER WorkLogs_EmptyTimes_Update AFTER UPDATE OF Melvovex_StarCRM_FromTime, Melvovex_StarCRM_ToTime ON Melvovex_StarCRM_WorkLogs BEGIN
+  UPDATE Melvovex_StarCRM_WorkLogs SET Melvovex_StarCRM_FromTime = CASE WHEN trim(Melvovex_StarCRM_FromTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_FromTime END,
+    Melvovex_StarCRM_ToTime = CASE WHEN trim(Melvovex_StarCRM_ToTime) = '' THEN '1900-01-01' ELSE Melvovex_StarCRM_ToTime END WHERE rowid = new.rowid;
+END;
+-- ErrLog.WriteLog writes DateTime.Now.ToString(), MM/dd/yyyy HH:mm:ss in the invariant culture the
+-- site runs in; SQL Server kept a datetime, so the log is stored as yyyy-MM-dd HH:mm:ss to sort by time.
+CREATE TRIGGER ErrLog_Time AFTER INSERT ON ErrLog
+WHEN new.ErrTime GLOB '[01][0-9]/[0-3][0-9]/[0-9][0-9][0-9][0-9] [0-2][0-9]:[0-5][0-9]:[0-5][0-9]' BEGIN
+  UPDATE ErrLog SET ErrTime = substr(ErrTime, 7, 4) || '-' || substr(ErrTime, 1, 2) || '-' || substr(ErrTime, 4, 2) || substr(ErrTime, 11)
+  WHERE ID = new.ID;
+END;
+
 INSERT INTO Melvovex_StarCRM_Company (Melvovex_StarCRM_Id, Melvovex_StarCRM_Name, Melvovex_StarCRM_Director, Melvovex_StarCRM_BuildTime, Melvovex_StarCRM_Phone, Melvovex_StarCRM_Fax, Melvovex_StarCRM_Address, Melvovex_StarCRM_Postnum, Melvovex_StarCRM_URL, Melvovex_StarCRM_Linkman, Melvovex_StarCRM_Email, Melvovex_StarCRM_Info, Melvovex_StarCRM_Smtp, Melvovex_StarCRM_SmtpPassword)
   VALUES (1, '示例公司', 'admin', '2000-1-1', '', '', '', '', '', 'admin', '', '', '', '');
 
