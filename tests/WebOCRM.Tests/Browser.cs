@@ -51,9 +51,11 @@ namespace WebOCRM.Tests
 					continue;
 				}
 				MatchCollection options = Regex.Matches(select.Groups[2].Value, "<option\\b([^>]*)>(.*?)</option>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+				// Only a drop-down list (size 1) sends its first option when none is selected.
+				bool dropDown = int.Parse(Attr(select.Groups[1].Value, "size") ?? "1") <= 1;
 				foreach (Match option in options)
 				{
-					if (Attr(option.Groups[1].Value, "selected") != null || !fields.ContainsKey(name))
+					if (Attr(option.Groups[1].Value, "selected") != null || (dropDown && !fields.ContainsKey(name)))
 					{
 						fields[name] = Attr(option.Groups[1].Value, "value") ?? WebUtility.HtmlDecode(option.Groups[2].Value);
 					}

@@ -201,5 +201,15 @@ namespace WebOCRM.Tests
 			Assert.Equal("1", site.Sql("select Melvovex_StarCRM_Info='" + note + "' from Melvovex_StarCRM_Client where Melvovex_StarCRM_Id=" + client));
 			Assert.Equal("1", site.Sql("select Info='" + note + "' from Melvovex_StarCRM_Project where ProjectId=" + project));
 		}
+
+		[Fact]
+		public void ProjectOpenedByNameIsUpdatedNotAddedAgain()
+		{
+			site.Sql("insert into Melvovex_StarCRM_Project (Melvovex_StarCRM_Project,SumCount) values ('按名项目甲',100)");
+			Browser browser = LoginAs("按名经理甲", "管理员", "项目部");
+			Page edit = browser.Get("Crm/ProjectEdit.aspx?StrName=" + System.Uri.EscapeDataString("按名项目甲"));
+			browser.Submit(edit, "BtEdit", Values("SumCount", "200"));
+			Assert.Equal("200", site.Sql("select group_concat(SumCount) from Melvovex_StarCRM_Project where Melvovex_StarCRM_Project='按名项目甲'"));
+		}
 	}
 }

@@ -226,5 +226,56 @@ namespace WebOCRM.Tests
 			Assert.Null(list.Element("ImBtAdd"));
 			Assert.Null(list.Element("BtnDelete"));
 		}
+
+		[Fact]
+		public void SearchFromTheSecondPageOfClientsOrContactsShowsItsResult()
+		{
+			string prefix = "二页" + Tag();
+			for (int i = 0; i < 11; i++)
+			{
+				site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+				site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+			}
+			Browser browser = Admin();
+			foreach (string list in new[] { "Crm/Client.aspx", "Crm/Linkman.aspx" })
+			{
+				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
+				Page second = browser.PostBack(found, Pager(found));
+				Assert.Single(CheckBoxes(browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Name", prefix + "3"))));
+			}
+		}
+
+		[Fact]
+		public void ContactSearchByMobileListsOnlyThatContact()
+		{
+			string name = "手机" + Tag();
+			site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Mobile, Melvovex_StarCRM_Department) values ('" + name + "a','13900000007','总经理室'), ('" + name + "b','13800000008','总经理室')");
+			Browser browser = Admin();
+			Page found = browser.Submit(browser.Get("Crm/Linkman.aspx"), "Button1", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Mobile", "13900000007"));
+			Assert.Single(CheckBoxes(found));
+			Assert.Contains(name + "a", found.Html);
+		}
+
+		[Fact]
+		public void ContactSalaryWithDecimalsIsRefusedByTheValidator()
+		{
+			string name = "年薪" + Tag();
+			Browser browser = Admin();
+			Page page = browser.Submit(browser.Get("Crm/LinkmanEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Salary", "8500.50"));
+			Assert.Contains("<td>年薪</td><td>不是有效的整数</td>", page.Html);
+			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "'"));
+		}
+
+		[Fact]
+		public void ContactWithoutSexIsCopiedAsItIsAddedAndTheCopyReopens()
+		{
+			string name = "无性别" + Tag();
+			Browser browser = Admin();
+			browser.Submit(browser.Get("Crm/LinkmanEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Name", name, "Melvovex_StarCRM_Sex", ""));
+			Page edit = browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name));
+			Assert.Contains("已成功复制记录", browser.Submit(edit, "Btcopy", Values("Melvovex_StarCRM_Name", name + "b")).Html);
+			Assert.Equal("1", site.Sql("select Melvovex_StarCRM_Sex='' from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
+			Assert.Contains("value=\"" + name + "b\"", browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name + "b")).Html);
+		}
 	}
 }

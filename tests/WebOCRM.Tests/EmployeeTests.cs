@@ -249,5 +249,13 @@ namespace WebOCRM.Tests
 			Page word = admin.Submit(admin.Get("Employee/DepartmentEdit.aspx?ID=1"), "BtPrint", Values("PrintList", "1"));
 			Assert.Equal("application/vnd.ms-word", word.ContentType);
 		}
+
+		[Fact]
+		public void ShortBoardConditionButtonCaptionFollowsItsPanel()
+		{
+			Browser admin = LoginAs("admin", "admin");
+			Page twice = admin.Submit(admin.Submit(admin.Get("Employee/ShortBoard.aspx"), "Button2"), "Button2");
+			Assert.Equal("更多条件↓", Page.Attr(twice.Element("Button2"), "value"));
+		}
 	}
 }

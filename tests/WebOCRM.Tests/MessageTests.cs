@@ -272,5 +272,29 @@ namespace WebOCRM.Tests
 				listener.Stop();
 			}
 		}
+
+		[Fact]
+		public void FolderButtonsStartAtTheFirstPageAndTheSentFolderHasNoDeleteWhenReopened()
+		{
+			Browser b = User("翻页癸");
+			for (int i = 1; i <= 12; i++)
+			{
+				site.Sql("insert into Melvovex_StarCRM_Message (Melvovex_StarCRM_From,Melvovex_StarCRM_To,Melvovex_StarCRM_Title,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_Status) values ('admin','翻页癸','翻页" + i + "','N','act')");
+			}
+			Send(b, "admin", "已发癸", "内容");
+			Page first = b.Get("Message/Inbox.aspx");
+			Page second = b.PostBack(first, Regex.Match(first.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">2</a>").Groups[1].Value);
+			Assert.NotNull(Row(b.Submit(second, "Button2"), "已发癸"));
+			Assert.DoesNotContain("DelMsg.aspx", b.Get("Message/Inbox.aspx").Html);
+		}
+
+		[Fact]
+		public void ReplyKeepsATitleWithAmpersandAndHash()
+		{
+			Browser a = User("问者甲"), b = User("答者甲");
+			Send(a, "答者甲", "Q&A #1", "问题");
+			Page reply = b.Submit(b.Get("Message/Info.aspx?id=" + Id("Q&A #1")), "Button2");
+			Assert.Equal("Re: Q&A #1", reply.Fields()["Melvovex_StarCRM_Title"]);
+		}
 	}
 }

@@ -307,5 +307,11 @@ namespace WebOCRM.Tests
 			Assert.EndsWith("/include/TimePast.aspx", time.Url.AbsolutePath);
 			Assert.Contains("2026-12-24 18:00", Uri.UnescapeDataString(time.Url.Query));
 		}
+
+		[Fact]
+		public void FileWithAnInvalidIdGoesBackToTheFileList()
+		{
+			Assert.EndsWith("/Office/Files.aspx", As("admin", "admin").Get("Office/File.aspx?file_id=abc").Url.AbsolutePath);
+		}
 	}
 }

@@ -248,5 +248,15 @@ namespace WebOCRM.Tests
 			Assert.Contains("导出联系人甲", word.Html);
 			Assert.Contains("导出联系人乙", word.Html);
 		}
+
+		[Fact]
+		public void CitySearchPagesThroughItsOwnResult()
+		{
+			Browser browser = Admin();
+			Page found = browser.Submit(browser.Get("Tools/CitySearch.aspx"), "Button1", Values("AreaCoding", "0"));
+			Page next = browser.PostBack(found, Regex.Match(found.Html, "__doPostBack\\(&#39;(DataGrid1\\$[^&]*)&#39;").Groups[1].Value);
+			Assert.Equal(10, FirstCells(next, "DataGrid1").Count);
+			Assert.Empty(FirstCells(found, "DataGrid1").Intersect(FirstCells(next, "DataGrid1")));
+		}
 	}
 }

@@ -267,7 +267,7 @@ namespace WebOCRM.Crm
 
 		
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);					
-  
+			DataGrid1.CurrentPageIndex=0;
 			BindDbGrid(
 				this.Melvovex_StarCRM_Name  .Text,
 				this.Melvovex_StarCRM_Linkman   .Text,

@@ -89,6 +89,10 @@ namespace WebOCRM.Crm
             {
                 str = str + " AND Melvovex_StarCRM_Phone like '%" + SqlText(Melvovex_StarCRM_Phone) + "%'";
             }
+            if ((Melvovex_StarCRM_Mobile != string.Empty) && (Melvovex_StarCRM_Mobile != null))
+            {
+                str = str + " AND Melvovex_StarCRM_Mobile like '%" + SqlText(Melvovex_StarCRM_Mobile) + "%'";
+            }
             if ((Melvovex_StarCRM_Fax != string.Empty) && (Melvovex_StarCRM_Fax != null))
             {
                 str = str + " AND Melvovex_StarCRM_Fax like '%" + SqlText(Melvovex_StarCRM_Fax) + "%'";
@@ -141,6 +145,7 @@ namespace WebOCRM.Crm
         private void Button1_Click(object sender, EventArgs e)
         {
             this.DataGrid1.PageSize = Convert.ToInt32(this.Session["PageSizeB"]);
+            this.DataGrid1.CurrentPageIndex = 0;
             this.BindDbGrid(this.Melvovex_StarCRM_Name.Text, this.Melvovex_StarCRM_Sex.Text, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Class.Text, this.Melvovex_StarCRM_Work.Text, this.Melvovex_StarCRM_Postion.Text, this.Melvovex_StarCRM_Phone.Text, this.Melvovex_StarCRM_Mobile.Text, this.Melvovex_StarCRM_Fax.Text, this.Melvovex_StarCRM_Email.Text, this.Melvovex_StarCRM_City.Text);
         }
 

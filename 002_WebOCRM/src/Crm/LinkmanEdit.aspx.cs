@@ -735,7 +735,7 @@ namespace WebOCRM.Crm
             mColumnsToValidate.Add(new ValidateInfo("第一次会谈时间", this.Melvovex_StarCRM_FirstTime.Text, CheckType.IsDate));
             mColumnsToValidate.Add(new ValidateInfo("生日", this.Melvovex_StarCRM_Birthday.Text, CheckType.IsDate));
             mColumnsToValidate.Add(new ValidateInfo("最近联络时间", this.Melvovex_StarCRM_LatelyTime.Text, CheckType.IsDate));
-            mColumnsToValidate.Add(new ValidateInfo("年薪", this.Melvovex_StarCRM_Salary.Text, CheckType.IsDecimal));
+            mColumnsToValidate.Add(new ValidateInfo("年薪", this.Melvovex_StarCRM_Salary.Text, CheckType.IsInt));
             mColumnsToValidate.Add(new ValidateInfo("电子邮件", this.Melvovex_StarCRM_Email.Text, CheckType.IsEMail));
             DataTable table = Validator.ValidateList(mColumnsToValidate);
             if (table.Rows.Count > 0)

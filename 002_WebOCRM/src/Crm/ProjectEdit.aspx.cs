@@ -437,7 +437,7 @@ namespace WebOCRM.Crm
 				return;
 			}
 			string StartTimeValue,EndTimeValue;
-			string SourceMelvovex_StarCRM_Title=Request.QueryString["ID"];
+			string SourceMelvovex_StarCRM_Title=ProjectId.Text;
 			if(SumCount.Text == "" | SumCount.Text==null )
 			{
 				SumCount.Text="0";

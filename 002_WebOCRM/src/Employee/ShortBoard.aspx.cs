@@ -169,7 +169,7 @@ namespace WebOCRM.Employee
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
 			Panel2.Visible=!(Panel2.Visible);
-			if(Panel1.Visible==true )
+			if(Panel2.Visible==true )
 			{
 				Button2.Text="隐藏条件↓";
 			}

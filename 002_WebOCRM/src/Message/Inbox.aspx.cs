@@ -30,6 +30,7 @@ namespace WebOCRM.Message
 					Session["direct"]="to";
 				}
 				DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeS"]);
+				DataGrid1.Columns[7].Visible=Session["Status"].ToString()=="act" && Session["direct"].ToString()=="to";
 				BindDbGrid(Session["Name"].ToString(),Session["Status"].ToString(),Session["direct"].ToString());   
 			}
 		}
@@ -85,6 +86,7 @@ namespace WebOCRM.Message
 		private void ImageButton2_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			this.DataGrid1.Columns[7].Visible=false;
+			DataGrid1.CurrentPageIndex=0;
 			Session["Status"]="act";
 			Session["direct"]="from";
 			BindDbGrid(Session["Name"].ToString(),Session["Status"].ToString(),Session["direct"].ToString());
@@ -93,6 +95,7 @@ namespace WebOCRM.Message
 		private void ImageButton3_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			this.DataGrid1.Columns[7].Visible=false;
+			DataGrid1.CurrentPageIndex=0;
 			Session["Status"]="del";
 			Session["direct"]="to";
 			BindDbGrid(Session["Name"].ToString(),Session["Status"].ToString(),Session["direct"].ToString());
@@ -111,6 +114,7 @@ namespace WebOCRM.Message
 		private void Button1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			this.DataGrid1.Columns[7].Visible=true;
+			DataGrid1.CurrentPageIndex=0;
 			Session["Status"]="act";
 			Session["direct"]="to";
 			BindDbGrid(Session["Name"].ToString(),Session["Status"].ToString(),Session["direct"].ToString());

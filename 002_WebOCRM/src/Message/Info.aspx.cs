@@ -152,7 +152,7 @@ namespace WebOCRM.Message
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("addmsg.aspx?type=Re&from=" + Melvovex_StarCRM_From.Text + "&title=" + Melvovex_StarCRM_Title.Text + "");
+			Response.Redirect("addmsg.aspx?type=Re&from=" + Server.UrlEncode(Melvovex_StarCRM_From.Text) + "&title=" + Server.UrlEncode(Melvovex_StarCRM_Title.Text) + "");
 		}
 
 		private void Button3_Click(object sender, System.EventArgs e)

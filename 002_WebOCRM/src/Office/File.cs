@@ -114,6 +114,7 @@ namespace WebOCRM.Office
 		private void InitializeComponent()
 		{    
 			this.Load += new System.EventHandler(this.Page_Load);
+			this.Error += new System.EventHandler(this.Page_Error);
 
 		}
 		#endregion

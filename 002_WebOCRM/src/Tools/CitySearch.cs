@@ -91,6 +91,8 @@ namespace WebOCRM.Tools
             // The page index is reset because the new result may have fewer pages than the current
             // index.
             DataGrid1.CurrentPageIndex = 0;
+            // No province stays chosen, so the pager pages through this search.
+            Lprovince.ClearSelection();
             this.BindGrid(AreaCoding.Text, ZIP.Text, City.Text);
         }
 
