@@ -61,6 +61,7 @@ namespace WebOCRM.Office
 					Melvovex_StarCRM_Time.Text=DateTime.Now.ToString();
 					BtPrint.Enabled=false;
 					Btcopy.Enabled=false;
+					BtSubmit.Enabled=!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户");
 				}
 				else
 				{
@@ -69,12 +70,6 @@ namespace WebOCRM.Office
 					if (Request.QueryString["id"] !="" )
 					{
 						ReadData();
-					}
-					//权限
-					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")|| GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
-					{
-						Btcopy.Enabled=false;
-						BtSubmit.Enabled=false;
 					}
 					Btcopy.Enabled=false;
 					BtSubmit.Enabled=false;
@@ -96,6 +91,12 @@ namespace WebOCRM.Office
 					{
 						BtSubmit.Enabled=false;
 						Btcopy.Enabled=false;
+					}
+					//权限
+					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")|| GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+					{
+						Btcopy.Enabled=false;
+						BtSubmit.Enabled=false;
 					}
 					if (Melvovex_StarCRM_IsChecked.Checked)
 					{
@@ -165,6 +166,11 @@ namespace WebOCRM.Office
 			{
 				return;
 			}
+			if (!GlobalWebData.CanChangeRequest("Melvovex_StarCRM_OutSide",Melvovex_StarCRM_Id.Text))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			//添加
 			AddData(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_StartTime.Text,Melvovex_StarCRM_EndTime.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_OKTime.Text,Melvovex_StarCRM_OKMan.Text,Melvovex_StarCRM_IsChecked.Checked?"Y":"N",Melvovex_StarCRM_IsPublic.Checked?"Y":"N",DeleteFlag.Checked?"Y":"N");
 			Msg.Text="已成功复制记录";
@@ -228,6 +234,8 @@ namespace WebOCRM.Office
 						Melvovex_StarCRM_IsChecked.Checked=false;
 					}
 				}
+				objval.Close();
+				ado.Dispose();
 			}
 			catch(Exception e)
 			{
@@ -236,6 +244,11 @@ namespace WebOCRM.Office
 		}
 		private void AddData(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_StartTime, string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_OKTime,string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+			{
+				Msg.Text="只读用户不能添加记录";
+				return;
+			}
 			WebOCRM.include.ADOHelper ado=new WebOCRM.include.ADOHelper();
 			string sql="insert into Melvovex_StarCRM_OutSide(Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,";
 			sql+="Melvovex_StarCRM_Time,Melvovex_StarCRM_StartTime,Melvovex_StarCRM_EndTime,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_OKTime,Melvovex_StarCRM_OKMan,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ";
@@ -248,6 +261,11 @@ namespace WebOCRM.Office
 		}
 		private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_StartTime, string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_OKTime,string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if (!GlobalWebData.CanChangeRequest("Melvovex_StarCRM_OutSide",Melvovex_StarCRM_Id.ToString()))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			WebOCRM.include.ADOHelper ado=new WebOCRM.include.ADOHelper();
 			string sql="update Melvovex_StarCRM_OutSide set Melvovex_StarCRM_Title='"+SqlText(Melvovex_StarCRM_Title)+"',Melvovex_StarCRM_Author='"+SqlText(Melvovex_StarCRM_Author)+"',";
 			sql+="Melvovex_StarCRM_Time='"+SqlText(Melvovex_StarCRM_Time)+"',Melvovex_StarCRM_StartTime='"+SqlText(Melvovex_StarCRM_StartTime)+"',Melvovex_StarCRM_EndTime='"+SqlText(Melvovex_StarCRM_EndTime)+"',Melvovex_StarCRM_Department='"+SqlText(Melvovex_StarCRM_Department)+"'";

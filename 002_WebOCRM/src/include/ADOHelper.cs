@@ -77,6 +77,15 @@ namespace WebOCRM.include
 		}
 
 		/// <summary>
+		/// 带参数的读取：the command's positional ? parameters take the values in order.
+		/// </summary>
+		public OleDbDataReader ExecuteRead(string cmd, params string[] values)
+		{
+			CheckConnection();
+			return Command(cmd, values).ExecuteReader();
+		}
+
+		/// <summary>
 		/// 带参数的更新：the command's positional ? parameters take the values in order.
 		/// </summary>
 		public void ExecuteUpdate(string cmd, params string[] values)

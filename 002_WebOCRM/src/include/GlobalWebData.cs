@@ -1,5 +1,9 @@
 namespace WebOCRM.include
 {
+	using System.Data;
+	using System.Web;
+	using System.Web.SessionState;
+
 	/// <summary>
 	/// 全局数据：checks on the comma-separated right and role lists kept in Session.
 	/// </summary>
@@ -16,6 +20,31 @@ namespace WebOCRM.include
 				}
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// 库中编号为 Id 的记录，没有时为 null。编辑页提交时据此在服务器端核对权限：按钮的禁用和
+		/// 只读的编号框只在浏览器里有效，送回的表单可以改动。
+		/// </summary>
+		public static DataRow StoredRecord(string Table, string Id)
+		{
+			DataTable found = new ADOHelper().ExecuteGet("select * from " + Table + " where Melvovex_StarCRM_Id=?", Id).Tables[0];
+			return found.Rows.Count == 0 ? null : found.Rows[0];
+		}
+
+		/// <summary>
+		/// 申请类记录（外出、请假、用款、报销）能否修改或复制，按库中的记录核对，规则与编辑页加载时
+		/// 启用按钮的相同：不是只读用户或录入员，本人或管理员，同一部门，尚未批准。
+		/// </summary>
+		public static bool CanChangeRequest(string Table, string Id)
+		{
+			HttpSessionState session = HttpContext.Current.Session;
+			string role = session["RoleCode"].ToString();
+			DataRow stored = StoredRecord(Table, Id);
+			return stored != null && !IsIn(role, "只读用户") && !IsIn(role, "录入员")
+				&& (stored["Melvovex_StarCRM_Author"].ToString() == session["Name"].ToString() || IsIn(role, "管理员"))
+				&& stored["Melvovex_StarCRM_Department"].ToString() == session["Department"].ToString()
+				&& stored["Melvovex_StarCRM_IsChecked"].ToString() != "Y";
 		}
 	}
 }
