@@ -113,6 +113,76 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void OfficeListsSearchAndDeleteFromALaterPageShowTheRowsLeftAndKeepTheBin()
+		{
+			Browser browser = As("admin", "admin");
+			foreach (string kind in new[] { "Notes", "NeedMoney", "NeedReimb", "OutSide" })
+			{
+				string prefix = kind + Tag();
+				for (int i = 1; i <= 12; i++)
+				{
+					site.Sql("insert into Melvovex_StarCRM_" + kind + " (Melvovex_StarCRM_Title, Melvovex_StarCRM_Author, Melvovex_StarCRM_Department, Melvovex_StarCRM_IsPublic, DeleteFlag) values ('" + prefix + "-" + i.ToString("00") + "','admin','总经理室','Y','" + (i == 12 ? "Y" : "N") + "')");
+				}
+				Page second = SecondPage(browser, browser.Submit(browser.Get("Office/" + kind + ".aspx"), "Button1", Values("Melvovex_StarCRM_Title", prefix, "DropDownList1", "N")));
+				Assert.DoesNotContain(prefix + "-11", second.Html);
+				Assert.Contains(prefix + "-05", browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Title", prefix + "-0")).Html);
+
+				second = SecondPage(browser, browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Title", prefix)));
+				Assert.DoesNotContain(prefix + "-11", second.Html);
+				Page deleted = browser.Submit(second, "BtnDelete", Values(RowBox(second, prefix + "-01"), "on"));
+				Assert.Contains(prefix + "-10", deleted.Html);
+
+				// In the bin, pressing delete with the ticks as they are keeps both rows there.
+				Page bin = browser.Submit(deleted, "Button1", Values("DropDownList1", "Y"));
+				browser.Submit(bin, "BtnDelete");
+				Assert.Equal("Y|Y", site.Sql("select group_concat(DeleteFlag,'|') from Melvovex_StarCRM_" + kind + " where Melvovex_StarCRM_Title in ('" + prefix + "-01','" + prefix + "-12')"));
+			}
+		}
+
+		private static Page SecondPage(Browser browser, Page first)
+		{
+			return browser.PostBack(first, Regex.Match(first.Html, "__doPostBack\\(&#39;(DataGrid1\\$[^&]*)&#39;").Groups[1].Value);
+		}
+
+		[Fact]
+		public void RequestApprovedWhileItsAuthorEditsItIsNotOverwritten()
+		{
+			string author = "申请人" + Tag();
+			site.AddEmployee(author, "pw", "办公", "录入员", "总经理室");
+			Browser browser = As(author);
+			foreach (string kind in new[] { "OutSide", "Leave", "NeedMoney", "NeedReimb" })
+			{
+				string table = "Melvovex_StarCRM_" + kind, title = kind + Tag();
+				browser.Submit(browser.Get("Office/" + kind + "Edit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Title", title, "Melvovex_StarCRM_StartTime", "2026-12-20 09:00"));
+				string id = Id(table, "Melvovex_StarCRM_Title", title);
+				Page open = browser.Get("Office/" + kind + "Edit.aspx?id=" + id);
+				Assert.DoesNotContain("disabled", open.Element("BtSubmit"));
+				site.Sql("update " + table + " set Melvovex_StarCRM_IsChecked='Y' where Melvovex_StarCRM_Id=" + id);
+				Assert.Contains("无权修改该记录", browser.Submit(open, "BtSubmit", Values("Melvovex_StarCRM_Title", title + "改")).Html);
+				Assert.Equal(title + "|Y", site.Sql("select Melvovex_StarCRM_Title, Melvovex_StarCRM_IsChecked from " + table + " where Melvovex_StarCRM_Id=" + id));
+			}
+		}
+
+		[Fact]
+		public void ReadOnlyUsersAddNoRecordAndNeitherTheyNorClerksChangeTheirOwnNotes()
+		{
+			string tag = Tag(), reader = "只读" + tag, clerk = "录入" + tag;
+			site.AddEmployee(reader, "pw", "办公", "只读用户", "总经理室");
+			site.AddEmployee(clerk, "pw", "办公", "录入员", "总经理室");
+			foreach (string kind in new[] { "Notes", "NeedMoney", "NeedReimb", "OutSide", "Knowledge" })
+			{
+				Assert.Contains("disabled", As(reader).Get("Office/" + kind + "Edit.aspx?mode=add").Element("BtSubmit"));
+			}
+			foreach (string name in new[] { reader, clerk })
+			{
+				site.Sql("insert into Melvovex_StarCRM_Notes (Melvovex_StarCRM_Title, Melvovex_StarCRM_Author, Melvovex_StarCRM_Department, DeleteFlag) values ('" + name + "','" + name + "','总经理室','N')");
+				Page own = As(name).Get("Office/NotesEdit.aspx?id=" + Id("Melvovex_StarCRM_Notes", "Melvovex_StarCRM_Title", name));
+				Assert.Contains("disabled", own.Element("BtSubmit"));
+				Assert.Contains("disabled", own.Element("Btcopy"));
+			}
+		}
+
+		[Fact]
 		public void NoteRemindingEveryoneEnablesItsNotifyTime()
 		{
 			Browser browser = As("admin", "admin");

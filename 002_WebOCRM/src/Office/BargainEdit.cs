@@ -280,6 +280,8 @@ namespace WebOCRM.Office
                         Melvovex_StarCRM_IsPublic.Checked = false;
                     }
 				}
+				dr.Close();
+				DB.Dispose();
 			}
 			catch(Exception theError)
 			{
@@ -306,6 +308,11 @@ namespace WebOCRM.Office
 
 		private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Project,string Melvovex_StarCRM_subscribe,string Melvovex_StarCRM_A,string Melvovex_StarCRM_B,string Melvovex_StarCRM_Aagent,string Melvovex_StarCRM_Bagent,string Melvovex_StarCRM_ASignDate,string Melvovex_StarCRM_BSginDate,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+            if (!GlobalWebData.IsIn(this.Session["RoleCode"].ToString(), "管理员"))
+            {
+                Msg.Text = "无权修改该记录";
+                return;
+            }
             ADOHelper DB = new ADOHelper();
 
             string strSql = "update Melvovex_StarCRM_Bargain set Melvovex_StarCRM_Project='" + SqlText(Melvovex_StarCRM_Project) + "',Melvovex_StarCRM_subscribe='" + SqlText(Melvovex_StarCRM_subscribe) + "',Melvovex_StarCRM_A='" + SqlText(Melvovex_StarCRM_A) + "',Melvovex_StarCRM_B='" + SqlText(Melvovex_StarCRM_B) + "',Melvovex_StarCRM_Aagent='" + SqlText(Melvovex_StarCRM_Aagent) + "',Melvovex_StarCRM_Bagent='" + SqlText(Melvovex_StarCRM_Bagent) + "',Melvovex_StarCRM_ASignDate='" + SqlText(Melvovex_StarCRM_ASignDate) + "',Melvovex_StarCRM_BSginDate='" + SqlText(Melvovex_StarCRM_BSginDate) + "',Melvovex_StarCRM_Info='" + SqlText(Melvovex_StarCRM_Info) + "',Melvovex_StarCRM_Department='" + SqlText(Melvovex_StarCRM_Department) + "',Melvovex_StarCRM_IsPublic='" + SqlText(Melvovex_StarCRM_IsPublic) + "',DeleteFlag='" + SqlText(DeleteFlag) + "' where Melvovex_StarCRM_Id=" + Melvovex_StarCRM_Id + "";
@@ -341,6 +348,11 @@ namespace WebOCRM.Office
         {
             if (!ValidateCustom())
                 return;
+            if (!GlobalWebData.IsIn(this.Session["RoleCode"].ToString(), "管理员"))
+            {
+                Msg.Text = "无权复制该记录";
+                return;
+            }
             AddData(Melvovex_StarCRM_Project.Text, Melvovex_StarCRM_subscribe.Text, Melvovex_StarCRM_A.Text, Melvovex_StarCRM_B.Text, Melvovex_StarCRM_Aagent.Text, Melvovex_StarCRM_Bagent.Text, Melvovex_StarCRM_ASignDate.Text, Melvovex_StarCRM_BSginDate.Text, Melvovex_StarCRM_Info.Text, Melvovex_StarCRM_Department.Text, Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", DeleteFlag.Checked ? "Y" : "N");
             Msg.Text = "已成功复制记录";
         }

@@ -48,6 +48,7 @@ namespace WebOCRM.Office
 					BtSubmit.Text="添加知识库记录";
 					this.BtPrint.Enabled=false;
 					this.Btcopy.Enabled=false;
+					this.BtSubmit.Enabled=!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户");
 				}
 				else
 				{
@@ -239,6 +240,8 @@ namespace WebOCRM.Office
 							this.Locked.Checked=false;
 						}
 				}
+				myDataReader.Close();
+				myHelper.Dispose();
 			}
 			catch(Exception eR)
 			{
@@ -271,6 +274,11 @@ namespace WebOCRM.Office
 		
 		private void AddData(string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Class, string Melvovex_StarCRM_Prior, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsPublic, string Locked, string DeleteFlag)
 		{
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+			{
+				Msg.Text="只读用户不能添加记录";
+				return;
+			}
 			ADOHelper myHelper=new ADOHelper();
 			string select="insert into Melvovex_StarCRM_Knowledge(" +
 				"Melvovex_StarCRM_Name" +
@@ -299,6 +307,11 @@ namespace WebOCRM.Office
 		
 		private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Class, string Melvovex_StarCRM_Prior, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsPublic, string Locked, string DeleteFlag)
 		{
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			if(IsLockedRecord(Melvovex_StarCRM_Id))
 			{
 				Msg.Text="该记录已锁定，不能修改";
@@ -344,6 +357,11 @@ namespace WebOCRM.Office
 		{
 			if(!ValidateCustom())
 			{
+				return;
+			}
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权复制该记录";
 				return;
 			}
 			AddData(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_Class.Text,Melvovex_StarCRM_Prior.Text, Melvovex_StarCRM_Department.Text, Melvovex_StarCRM_Info.Text,this.Melvovex_StarCRM_IsPublic.Checked?"Y":"N","N",this.DeleteFlag.Checked?"Y":"N");

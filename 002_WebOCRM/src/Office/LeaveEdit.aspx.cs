@@ -177,6 +177,11 @@ namespace WebOCRM.Office
 		private void Btcopy_Click(object sender, System.EventArgs e)
 		{
 			if (!ValidateCustom()) return;
+			if (!GlobalWebData.CanChangeRequest("Melvovex_StarCRM_Leave",Melvovex_StarCRM_Id.Text))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 
 			AddData(Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_StartTime.Text,Melvovex_StarCRM_EndTime.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_OKTime.Text,Melvovex_StarCRM_OKMan.Text,(Melvovex_StarCRM_IsChecked.Checked==true)?("Y"):("N"),(Melvovex_StarCRM_IsPublic.Checked==true)?("Y"):("N"),(DeleteFlag.Checked==true)?("Y"):("N"));
 			Msg.Text="已成功复制记录";
@@ -362,6 +367,8 @@ namespace WebOCRM.Office
 					}
 
 				}
+				MyDataReader.Close();
+				hlpr.Dispose();
 			}
 			catch(Exception Exp)
 			{
@@ -387,6 +394,11 @@ namespace WebOCRM.Office
 		}
 		private void EditData(int Melvovex_StarCRM_Id2,string Melvovex_StarCRM_Type2,string Melvovex_StarCRM_Title2,string Melvovex_StarCRM_Author2,string Melvovex_StarCRM_Time2,string Melvovex_StarCRM_StartTime2,string Melvovex_StarCRM_EndTime2,string Melvovex_StarCRM_Info2,string Melvovex_StarCRM_Department2,string Melvovex_StarCRM_OKTime2,string Melvovex_StarCRM_OKMan2,string Melvovex_StarCRM_IsChecked2,string Melvovex_StarCRM_IsPublic2,string DeleteFlag2)//修改记录
 		{
+			if (!GlobalWebData.CanChangeRequest("Melvovex_StarCRM_Leave",Melvovex_StarCRM_Id2.ToString()))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			ADOHelper hlpr=new ADOHelper();//创建ADO辅助对象
 			string sqlstr;
 			sqlstr="update Melvovex_StarCRM_Leave set Melvovex_StarCRM_Type='"+SqlText(Melvovex_StarCRM_Type2)+"'"

@@ -210,6 +210,8 @@ namespace WebOCRM.Office
 						Locked.Checked = false;	
 					}
 				}
+				dbRead.Close();
+				dbHelper.Dispose();
 			}
 			catch(Exception ee)
 			{
@@ -265,6 +267,12 @@ namespace WebOCRM.Office
 		/// <param name="DeleteFlag">DELETEFLAG</param>
 		private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Chair,string Melvovex_StarCRM_StartTime,string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_People,string Melvovex_StarCRM_Prior,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_IsPublic,string Locked,string DeleteFlag)
 		{
+			DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_Meeting",Melvovex_StarCRM_Id.ToString());
+			if (stored == null || "Y" == stored["Locked"].ToString() || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			ADOHelper dbHelper=new ADOHelper();
 			String SqlStr = "";
 			SqlStr = "update Melvovex_StarCRM_Meeting set Melvovex_StarCRM_Name='"+SqlText(Melvovex_StarCRM_Name)+"',Melvovex_StarCRM_Chair='"+SqlText(Melvovex_StarCRM_Chair)+"',Melvovex_StarCRM_StartTime='"+SqlText(Melvovex_StarCRM_StartTime)+"',Melvovex_StarCRM_EndTime='"+SqlText(Melvovex_StarCRM_EndTime)+"',Melvovex_StarCRM_People='"+SqlText(Melvovex_StarCRM_People)+"',Melvovex_StarCRM_Prior='"+SqlText(Melvovex_StarCRM_Prior)+"',Melvovex_StarCRM_Department='"+SqlText(Melvovex_StarCRM_Department)+"',Melvovex_StarCRM_Info='"+SqlText(Melvovex_StarCRM_Info)+"',Melvovex_StarCRM_IsPublic='"+SqlText(Melvovex_StarCRM_IsPublic)+"',Locked='"+SqlText(Locked)+"',DeleteFlag='"+SqlText(DeleteFlag)+"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
@@ -402,6 +410,11 @@ namespace WebOCRM.Office
 			//变更为临时进行验证，验证未通过直接返回
 			if (!ValidateCustom())
 			{
+				return;
+			}
+			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权复制该记录";
 				return;
 			}
 			//复制数据锁定状态为未锁定

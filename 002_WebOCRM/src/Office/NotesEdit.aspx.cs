@@ -74,6 +74,7 @@ namespace WebOCRM.Office
 					Btcopy.Enabled=false;
 					NotifyTime.Text=System.DateTime.Now.AddMinutes(30).ToString();
 					Melvovex_StarCRM_Department.Text=Session["Department"].ToString();
+					BtSubmit.Enabled=!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户");
 				}
 				else
 				{
@@ -83,13 +84,6 @@ namespace WebOCRM.Office
 					if(Request.QueryString["id"]!="")
 					{
 						ReadData();
-					}
-
-					//判断是否属于 只读用户 ，如果是则关闭按钮功能
-					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
-					{
-						Btcopy.Enabled=false;
-						BtSubmit.Enabled=false;
 					}
 
 					Btcopy.Enabled=false;
@@ -104,6 +98,12 @@ namespace WebOCRM.Office
 					{
 						BtSubmit.Enabled=true;
 						Btcopy.Enabled=true;
+					}
+					//判断是否属于 只读用户 ，如果是则关闭按钮功能
+					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+					{
+						Btcopy.Enabled=false;
+						BtSubmit.Enabled=false;
 					}
 				}
 				ImageButton1.Visible=Melvovex_StarCRM_Time.Text!=""?true:false;
@@ -283,7 +283,8 @@ namespace WebOCRM.Office
 						NotifyTime.Enabled=false;
 					}
 				}
-				
+				mydata.Close();
+				my.Dispose();
 			}
 			catch(Exception ep)
 			{
@@ -294,6 +295,11 @@ namespace WebOCRM.Office
 			string Melvovex_StarCRM_Department,string NotifyTime,string Melvovex_StarCRM_IsChecked,
 			string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+			{
+				Msg.Text="只读用户不能添加记录";
+				return;
+			}
 			ADOHelper ado=new ADOHelper(); //声明一个ADOHelper类
 			string sqlstr; //定义字符串变量sqlstr
 			sqlstr=@"insert into Melvovex_StarCRM_Notes(Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,Melvovex_StarCRM_Time,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,NotifyTime,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('" +
@@ -307,6 +313,11 @@ namespace WebOCRM.Office
 			string Melvovex_StarCRM_Department,string NotifyTime,string Melvovex_StarCRM_IsChecked,
 			string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if(!CanChange(Melvovex_StarCRM_Id.ToString()))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			ADOHelper ado=new ADOHelper(); //实例化ADOHelper类Update
 			string sqlstr; //定义字符串变量sqlstr,用于保存SQL语句
 			sqlstr="update Melvovex_StarCRM_Notes set Melvovex_StarCRM_Title='" + 
@@ -321,6 +332,13 @@ namespace WebOCRM.Office
 			ado.ExecuteUpdate(sqlstr);
 			ado.Dispose();
 			Msg.Text="已成功修改记录";
+		}
+		//提交时按库中的记录核对权限，规则同 Page_Load：本人的通知，且不是只读用户或录入员
+		private bool CanChange(string id)
+		{
+			DataRow stored=GlobalWebData.StoredRecord("Melvovex_StarCRM_Notes",id);
+			return stored!=null && stored["Melvovex_StarCRM_Author"].ToString()==Session["Name"].ToString()
+				&& !GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户") && !GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员");
 		}
 		private bool ValidateCustom()
 		{
@@ -349,6 +367,11 @@ namespace WebOCRM.Office
 		{
 			if(!ValidateCustom())
 				return ;
+			if(!CanChange(Melvovex_StarCRM_Id.Text))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			AddData(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,
 				NotifyTime.Text,Melvovex_StarCRM_IsChecked.Checked?"Y":"N",Melvovex_StarCRM_IsPublic.Checked?"Y":"N",DeleteFlag.Checked?"Y":"N");
 			Msg.Text="已成功复制记录";		

@@ -70,6 +70,8 @@ namespace WebOCRM.Office
 			ds=ado.ExecuteGet(sqlselect);
 			ado.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
+			// 删除、查询后页数变少时，停在最后一页
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=ds.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,ds.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 			DataGrid1.DataSource = ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();	
 		}
@@ -124,6 +126,7 @@ namespace WebOCRM.Office
 		private void Button1_Click(object sender,System.EventArgs e)
 		{
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
+			DataGrid1.CurrentPageIndex=0;
 			BindDbGrid(this.Melvovex_StarCRM_Title.Text,this.Melvovex_StarCRM_Author.Text,this.Melvovex_StarCRM_Time.Text,this.Melvovex_StarCRM_Department.Text,this.Melvovex_StarCRM_Info.Text);
 		}
 

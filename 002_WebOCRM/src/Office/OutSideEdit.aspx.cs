@@ -71,6 +71,12 @@ namespace WebOCRM.Office
 					{
 						ReadData();
 					}
+					//权限
+					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")|| GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+					{
+						Btcopy.Enabled=false;
+						BtSubmit.Enabled=false;
+					}
 					Btcopy.Enabled=false;
 					BtSubmit.Enabled=false;
 					if (Session["Name"].ToString()==Melvovex_StarCRM_Author.Text || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
@@ -91,12 +97,6 @@ namespace WebOCRM.Office
 					{
 						BtSubmit.Enabled=false;
 						Btcopy.Enabled=false;
-					}
-					//权限
-					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")|| GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
-					{
-						Btcopy.Enabled=false;
-						BtSubmit.Enabled=false;
 					}
 					if (Melvovex_StarCRM_IsChecked.Checked)
 					{

@@ -293,6 +293,8 @@ namespace WebOCRM.Office
 						Melvovex_StarCRM_IsPublic.Checked = false;
 					}
 				}		
+				dataRead.Close();
+				ad.Dispose();
 			}				
 			catch(System.Exception ee)
 			{
@@ -361,6 +363,11 @@ namespace WebOCRM.Office
 			string Melvovex_StarCRM_IsPublic,
 			string DeleteFlag)
 		{
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			ADOHelper ad=new ADOHelper();
 			string sql = "update Melvovex_StarCRM_ChairTalk set " +
 				"Melvovex_StarCRM_Name='" + SqlText(Melvovex_StarCRM_Name)+"'," +
@@ -419,6 +426,11 @@ namespace WebOCRM.Office
 		{
 			if(!ValidateCustom())
 				return;
+			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户")||GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			AddData(
 				Melvovex_StarCRM_Name.Text,
 				Melvovex_StarCRM_ChairMan.Text,

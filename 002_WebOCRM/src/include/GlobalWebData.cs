@@ -34,15 +34,14 @@ namespace WebOCRM.include
 
 		/// <summary>
 		/// 申请类记录（外出、请假、用款、报销）能否修改或复制，按库中的记录核对，规则与编辑页加载时
-		/// 启用按钮的相同：不是只读用户或录入员，本人或管理员，同一部门，尚未批准。
+		/// 启用按钮的相同：本人或管理员，同一部门，尚未批准。
 		/// </summary>
 		public static bool CanChangeRequest(string Table, string Id)
 		{
 			HttpSessionState session = HttpContext.Current.Session;
-			string role = session["RoleCode"].ToString();
 			DataRow stored = StoredRecord(Table, Id);
-			return stored != null && !IsIn(role, "只读用户") && !IsIn(role, "录入员")
-				&& (stored["Melvovex_StarCRM_Author"].ToString() == session["Name"].ToString() || IsIn(role, "管理员"))
+			return stored != null
+				&& (stored["Melvovex_StarCRM_Author"].ToString() == session["Name"].ToString() || IsIn(session["RoleCode"].ToString(), "管理员"))
 				&& stored["Melvovex_StarCRM_Department"].ToString() == session["Department"].ToString()
 				&& stored["Melvovex_StarCRM_IsChecked"].ToString() != "Y";
 		}
