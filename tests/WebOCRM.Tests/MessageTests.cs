@@ -296,5 +296,19 @@ namespace WebOCRM.Tests
 			Page reply = b.Submit(b.Get("Message/Info.aspx?id=" + Id("Q&A #1")), "Button2");
 			Assert.Equal("Re: Q&A #1", reply.Fields()["Melvovex_StarCRM_Title"]);
 		}
+
+		[Fact]
+		public void TitleAndTextWithMarkupAreShownAsTextAndRepliedAsTyped()
+		{
+			Browser a = User("标记甲"), b = User("标记乙");
+			Send(a, "标记乙", "价格<100元", "单价<i>2</i>");
+			Assert.Contains("价格&lt;100元", Row(b.Get("Message/Inbox.aspx"), "价格"));
+			Page info = b.Get("Message/Info.aspx?id=" + Id("价格<100元"));
+			Assert.Contains(">价格&lt;100元<", info.Html);
+			Page print = b.Submit(info, "Button3");
+			Assert.Contains("价格&lt;100元", print.Html);
+			Assert.Contains("单价&lt;i&gt;2&lt;/i&gt;", print.Html);
+			Assert.Equal("Re: 价格<100元", b.Submit(info, "Button2").Fields()["Melvovex_StarCRM_Title"]);
+		}
 	}
 }

@@ -304,6 +304,9 @@ namespace WebOCRM.Tests
 			Page files = browser.Get("Office/Files.aspx");
 			Assert.Contains("file.aspx?file_id=" + id + "&mode=view\">" + name + "</a>", files.Html);
 			Assert.Contains("<td align=\"center\">700</td><td align=\"center\">application/x-office-test</td>", files.Html);
+			string quoted = "Q&A" + Tag() + ".txt";
+			browser.Submit(upload, "Submit1", null, new Dictionary<string, Upload> { { "File1", new Upload { FileName = quoted, ContentType = "text/plain", Data = data } } });
+			Assert.Contains(">" + quoted.Replace("&", "&amp;") + "</a>", browser.Get("Office/Files.aspx").Html);
 
 			Page view = browser.Get("Office/File.aspx?file_id=" + id + "&mode=view");
 			Assert.Equal("application/x-office-test", view.ContentType);

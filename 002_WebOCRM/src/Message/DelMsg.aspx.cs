@@ -19,9 +19,9 @@ namespace WebOCRM.Message
 		private void DoDelete(int id)
 		{
 			string cmdText="";
-			cmdText = "update Melvovex_StarCRM_Message set Melvovex_StarCRM_Status='del'  where Melvovex_StarCRM_id=" + id + "";
+			cmdText = "update Melvovex_StarCRM_Message set Melvovex_StarCRM_Status='del'  where Melvovex_StarCRM_id=" + id + " and Melvovex_StarCRM_To=?";
 			ADOHelper ah = new ADOHelper();
-			ah.ExecuteUpdate(cmdText);
+			ah.ExecuteUpdate(cmdText, Session["Name"].ToString());
 		}
 
 		#region Web 窗体设计器生成的代码

@@ -19,7 +19,9 @@
 <Columns>
 <asp:BoundColumn DataField="Melvovex_StarCRM_From" HeaderText="发信人"></asp:BoundColumn>
 <asp:BoundColumn DataField="Melvovex_StarCRM_To" HeaderText="收信人"></asp:BoundColumn>
-<asp:HyperLinkColumn DataNavigateUrlField="Melvovex_StarCRM_Id" DataNavigateUrlFormatString="Info.aspx?id={0}" DataTextField="Melvovex_StarCRM_Title" HeaderText="标题"></asp:HyperLinkColumn>
+<asp:TemplateColumn HeaderText="标题">
+<ItemTemplate><a href="Info.aspx?id=<%# DataBinder.Eval(Container.DataItem,"Melvovex_StarCRM_Id") %>"><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem,"Melvovex_StarCRM_Title"))) %></a></ItemTemplate>
+</asp:TemplateColumn>
 <asp:BoundColumn DataField="Melvovex_StarCRM_Type" HeaderText="类型"></asp:BoundColumn>
 <asp:BoundColumn DataField="Melvovex_StarCRM_Time" HeaderText="发送时间"></asp:BoundColumn>
 <asp:BoundColumn DataField="Melvovex_StarCRM_IsChecked" HeaderText="已读"></asp:BoundColumn>

@@ -64,18 +64,19 @@ namespace WebOCRM.Message
 		//读消息
 		private void ReadData(int id)
 		{
-			string cmdText="select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_Id=" + id + "";
+			string cmdText="select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_Id=" + id + " and (Melvovex_StarCRM_To=? or Melvovex_StarCRM_From=?)";
 			string uptext = "";
 			System.Data.OleDb.OleDbDataReader myReader=null;
 			ADOHelper ah = new ADOHelper();
-			myReader = ah.ExecuteRead(cmdText);
+			myReader = ah.ExecuteRead(cmdText, Session["Name"].ToString(), Session["Name"].ToString());
 			if (myReader.Read())
 			{
-				this.Melvovex_StarCRM_From.Text = myReader["Melvovex_StarCRM_From"].ToString();
-				this.Melvovex_StarCRM_To.Text = myReader["Melvovex_StarCRM_To"].ToString();
-				this.Melvovex_StarCRM_Time.Text = myReader["Melvovex_StarCRM_Time"].ToString();
-				this.Melvovex_StarCRM_Email.Text = myReader["Melvovex_StarCRM_Email"].ToString();
-				this.Melvovex_StarCRM_Title.Text = myReader["Melvovex_StarCRM_Title"].ToString();
+				//Label 不编码它的文字
+				this.Melvovex_StarCRM_From.Text = Server.HtmlEncode(myReader["Melvovex_StarCRM_From"].ToString());
+				this.Melvovex_StarCRM_To.Text = Server.HtmlEncode(myReader["Melvovex_StarCRM_To"].ToString());
+				this.Melvovex_StarCRM_Time.Text = Server.HtmlEncode(myReader["Melvovex_StarCRM_Time"].ToString());
+				this.Melvovex_StarCRM_Email.Text = Server.HtmlEncode(myReader["Melvovex_StarCRM_Email"].ToString());
+				this.Melvovex_StarCRM_Title.Text = Server.HtmlEncode(myReader["Melvovex_StarCRM_Title"].ToString());
 				this.Melvovex_StarCRM_Info.Text = myReader["Melvovex_StarCRM_Info"].ToString();
 				if (myReader["Melvovex_StarCRM_IsChecked"].ToString()=="N")
 				{
@@ -89,6 +90,11 @@ namespace WebOCRM.Message
 				{
 					ah.Dispose();
 				}
+			}
+			else
+			{
+				myReader.Close();
+				ah.Dispose();
 			}
 			
 		}
@@ -108,12 +114,14 @@ namespace WebOCRM.Message
 			ADOHelper ah = new ADOHelper();
 			
 			myReader = ah.ExecuteRead(cmdText);
+			int last = 0;
 			if(myReader.Read())
 			{
-				return Convert.ToInt32(myReader["Melvovex_StarCRM_Id"].ToString());
+				last = Convert.ToInt32(myReader["Melvovex_StarCRM_Id"].ToString());
 			}
-			else
-			{ return 0;}
+			myReader.Close();
+			ah.Dispose();
+			return last;
 			
 		}
 
@@ -152,7 +160,7 @@ namespace WebOCRM.Message
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("addmsg.aspx?type=Re&from=" + Server.UrlEncode(Melvovex_StarCRM_From.Text) + "&title=" + Server.UrlEncode(Melvovex_StarCRM_Title.Text) + "");
+			Response.Redirect("addmsg.aspx?type=Re&from=" + Server.UrlEncode(Server.HtmlDecode(Melvovex_StarCRM_From.Text)) + "&title=" + Server.UrlEncode(Server.HtmlDecode(Melvovex_StarCRM_Title.Text)) + "");
 		}
 
 		private void Button3_Click(object sender, System.EventArgs e)
@@ -200,7 +208,7 @@ namespace WebOCRM.Message
 			{
 				dr = dt.NewRow();
 				dr[0] = "内容";
-				dr[1] = Melvovex_StarCRM_Info.Text;	
+				dr[1] = Server.HtmlEncode(Melvovex_StarCRM_Info.Text);	
 				dt.Rows.Add(dr);					
 			}
 			//把这些属性的值传到打印页面.

@@ -49,7 +49,7 @@ namespace WebOCRM.Office
 								echoOutput.Append("<tr><td><a href=\"file.aspx?file_id=");
 								echoOutput.Append(id);
 								echoOutput.Append("&mode=view\">");
-								echoOutput.Append(name);
+								echoOutput.Append(HttpUtility.HtmlEncode(name));
 								echoOutput.Append("</a> [ <a href=\"file.aspx?file_id=");
 								echoOutput.Append(id);
 								echoOutput.Append("&mode=delete\">Del</a> ]");
@@ -59,7 +59,7 @@ namespace WebOCRM.Office
 								echoOutput.Append("</td><td align=\"center\">");
 								echoOutput.Append(size);
 								echoOutput.Append("</td><td align=\"center\">");
-								echoOutput.Append(type);
+								echoOutput.Append(HttpUtility.HtmlEncode(type));
 								echoOutput.Append("</td></tr>");
 							}
 						dr.Close();

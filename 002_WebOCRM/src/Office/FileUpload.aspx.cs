@@ -142,8 +142,14 @@ namespace WebOCRM.Office
 					myCommand.Parameters.Add("@Melvovex_StarCRM_IsPublic",OleDbType.VarChar,1).Value=Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N" ;
 
 					myConnection.Open();
-					myCommand.ExecuteNonQuery();
-					myConnection.Close();
+					try
+					{
+						myCommand.ExecuteNonQuery();
+					}
+					finally
+					{
+						myConnection.Close();
+					}
 
 					message.InnerHtml="<p><b>* 上传成功</b>";
 				}
