@@ -226,7 +226,8 @@ namespace WebOCRM.Tests
 			Page own = newcomer.Get("Employee/EmployeeEdit.aspx");
 			Assert.Equal("E5新人", Page.Attr(own.Element("Melvovex_StarCRM_Name"), "value"));
 			Assert.Null(own.Element("BtSubmit"));
-			newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw1", "NewPassWord", "pw2"));
+			Assert.DoesNotContain("您已成功更改了信息", newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw9", "NewPassWord", "pw2")).Html);
+			Assert.Contains("您已成功更改了信息", newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw1", "NewPassWord", "pw2")).Html);
 			LoginAs("E5新人", "pw2");
 			Assert.EndsWith("/Login.aspx", new Browser(site).Login("E5新人", "pw1").Url.AbsolutePath);
 

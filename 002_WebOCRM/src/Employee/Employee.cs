@@ -133,8 +133,7 @@ namespace WebOCRM.Employee
             + "Melvovex_StarCRM_Id='" + SqlText(strEmployeeCode) + "' AND Password='" + SqlText(strOldPassWord) + "'";
             using (ClassPub.OLEDBonline.OperationClass DB = new ClassPub.OLEDBonline.OperationClass(true, true, false))
             {
-                DB.ExcuteSql(strSql);
-                return "您已成功更改了信息！";
+                return DB.ExcuteSql(strSql) == 0 ? "原密码不正确，没有更改密码！" : "您已成功更改了信息！";
 
             }
         }
