@@ -334,6 +334,8 @@ namespace WebOCRM.Employee
                         Melvovex_StarCRM_IsPublic.Checked = false;
                     }
                 }
+                TheReader.Close();
+                TheHelper.Dispose();
 
             }
             catch (Exception excData)
@@ -377,6 +379,12 @@ namespace WebOCRM.Employee
 
         private void EditData(int Melvovex_StarCRM_Id, string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Time, string Melvovex_StarCRM_CoName, string Melvovex_StarCRM_Result, string Melvovex_StarCRM_Way, string Melvovex_StarCRM_From, string Melvovex_StarCRM_FromTime, string Melvovex_StarCRM_To, string Melvovex_StarCRM_ToTime, string Melvovex_StarCRM_Client, string Melvovex_StarCRM_Linkman, double Melvovex_StarCRM_Money, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsPublic, string DeleteFlag)
         {
+            DataRow stored = WebOCRM.include.GlobalWebData.StoredRecord("Melvovex_StarCRM_WorkLogs", Melvovex_StarCRM_Id.ToString());
+            if (stored == null || Session["Name"].ToString() != stored["Melvovex_StarCRM_Name"].ToString())
+            {
+                Msg.Text = "无权修改该记录";
+                return;
+            }
             WebOCRM.include.ADOHelper TheHelper = new WebOCRM.include.ADOHelper();
 
             string strSql;
@@ -437,6 +445,12 @@ namespace WebOCRM.Employee
             //保存复制
             if (!ValidateCustom())
             {
+                return;
+            }
+            DataRow stored = WebOCRM.include.GlobalWebData.StoredRecord("Melvovex_StarCRM_WorkLogs", Melvovex_StarCRM_Id.Text);
+            if (stored == null || Session["Name"].ToString() != stored["Melvovex_StarCRM_Name"].ToString())
+            {
+                Msg.Text = "无权复制该记录";
                 return;
             }
             AddData(Melvovex_StarCRM_Name.Text, Melvovex_StarCRM_Time.Text, Melvovex_StarCRM_CoName.Text, Melvovex_StarCRM_Result.Text, Melvovex_StarCRM_Way.Text, Melvovex_StarCRM_From.Text, Melvovex_StarCRM_FromTime.Text, Melvovex_StarCRM_To.Text, Melvovex_StarCRM_ToTime.Text, Melvovex_StarCRM_Client.Text, Melvovex_StarCRM_Linkman.Text, (Melvovex_StarCRM_Money.Text == "") ? 0 : Convert.ToDouble(Melvovex_StarCRM_Money.Text), Melvovex_StarCRM_Department.Text, Melvovex_StarCRM_Info.Text, (Melvovex_StarCRM_IsPublic.Checked) ? "Y" : "N", DeleteFlag.Checked ? "Y" : "N");
