@@ -122,6 +122,17 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void DepartmentTaskOfAnEntryClerkAuthorIsNotEditable()
+		{
+			site.AddEmployee("E5录入", "pw", "人事", "录入员", "E5录入部");
+			site.Sql("insert into Melvovex_StarCRM_DepartTask (Melvovex_StarCRM_Name,Melvovex_StarCRM_Author,Melvovex_StarCRM_Department) values ('E5录入的任务','E5录入','E5录入部')");
+			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_DepartTask where Melvovex_StarCRM_Name='E5录入的任务'");
+			Page task = LoginAs("E5录入").Get("Employee/DepPlanEdit.aspx?id=" + id + "&mode=edit");
+			Assert.NotNull(Page.Attr(task.Element("BtSubmit"), "disabled"));
+			Assert.NotNull(Page.Attr(task.Element("Btcopy"), "disabled"));
+		}
+
+		[Fact]
 		public void TaskForAnotherEmployeeOnCalendarAssigneeFillsProgressListedByClient()
 		{
 			site.AddEmployee("E5派者", "pw", "人事", "录入员", "E5任务部");

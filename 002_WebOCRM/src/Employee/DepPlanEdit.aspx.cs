@@ -71,6 +71,7 @@ namespace WebOCRM.Employee
 				   Melvovex_StarCRM_Time.Text = System.DateTime.Now.ToString(); 
 				   Btcopy.Enabled = false ;
 				   BtPrint.Enabled = false;
+				   BtSubmit.Enabled = !GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户");
                 }
                 else
                 {
@@ -82,13 +83,6 @@ namespace WebOCRM.Employee
                         //显示指定编号记录的数据到编辑窗口
                         ReadData();
 
-                    if (GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户") ||
-                        GlobalWebData.IsIn(Session["RoleCode"].ToString(), "录入员"))
-                    {
-
-                        this.Btcopy.Enabled = false;
-                        this.BtSubmit.Enabled = false;
-                    }
                     this.Btcopy.Enabled = false;
                     this.BtSubmit.Enabled = false;
                     if (Session["Name"].ToString() != Melvovex_StarCRM_Author.Text)
@@ -100,6 +94,13 @@ namespace WebOCRM.Employee
                     {
                         this.BtSubmit.Enabled = true;
                         this.Btcopy.Enabled = true;
+                    }
+                    if (GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户") ||
+                        GlobalWebData.IsIn(Session["RoleCode"].ToString(), "录入员"))
+                    {
+
+                        this.Btcopy.Enabled = false;
+                        this.BtSubmit.Enabled = false;
                     }
 
                 }
@@ -165,7 +166,8 @@ namespace WebOCRM.Employee
 			{
 				int recordId = Convert.ToInt32(Melvovex_StarCRM_Id.Text);
 				string storedAuthor = ReadAuthor(recordId);
-				if (storedAuthor == null || storedAuthor != Session["Name"].ToString())
+				if (storedAuthor == null || storedAuthor != Session["Name"].ToString() ||
+					GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(), "录入员"))
 				{
 					this.BtSubmit.Enabled = false;
 					this.Btcopy.Enabled = false;
@@ -196,6 +198,13 @@ namespace WebOCRM.Employee
               if (!ValidateCustom()) 
                 return;         
 
+			DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_DepartTask", Melvovex_StarCRM_Id.Text);
+			if (stored == null || stored["Melvovex_StarCRM_Author"].ToString() != Session["Name"].ToString() ||
+				GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(), "录入员"))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			AddData(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Prior.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_TO.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_StartTime.Text,Melvovex_StarCRM_EndTime.Text,Melvovex_StarCRM_Client.Text,Melvovex_StarCRM_Linkman.Text,Melvovex_StarCRM_Percent.Text,Melvovex_StarCRM_Problem.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_IsPublic.Checked==true?"Y":"N" ,DeleteFlag.Checked==true?"Y":"N");
 			Msg.Text="已成功复制记录";
 		}
@@ -386,6 +395,8 @@ namespace WebOCRM.Employee
                     else
                         this.Melvovex_StarCRM_IsPublic.Checked = false;
                 }
+                myReader.Close();
+                myhelp.Dispose();
             }
             catch(System.Exception e)
             {
@@ -406,6 +417,11 @@ namespace WebOCRM.Employee
 		/// </summary>
         private void AddData(string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Author, string Melvovex_StarCRM_Prior, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_TO, string Melvovex_StarCRM_Time, string Melvovex_StarCRM_StartTime, string Melvovex_StarCRM_EndTime, string Melvovex_StarCRM_Client, string Melvovex_StarCRM_Linkman, string Melvovex_StarCRM_Percent, string Melvovex_StarCRM_Problem, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{					
+			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户"))
+			{
+				Msg.Text="只读用户不能添加记录";
+				return;
+			}
             ADOHelper myhelp = new ADOHelper();
             String mySQL;
             mySQL = "insert into Melvovex_StarCRM_DepartTask(Melvovex_StarCRM_Name,Melvovex_StarCRM_Author,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Department,Melvovex_StarCRM_TO,Melvovex_StarCRM_Time,Melvovex_StarCRM_StartTime,Melvovex_StarCRM_EndTime,Melvovex_StarCRM_Client,Melvovex_StarCRM_Linkman,Melvovex_StarCRM_Percent,Melvovex_StarCRM_Problem,Melvovex_StarCRM_Info,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('"
