@@ -127,6 +127,11 @@ namespace WebOCRM.Employee
 			{
 				return;
 			}
+			if (!GlobalWebData.IsIn(Session["RightCode"].ToString(),"系统管理员"))
+			{
+				Msg.Text="只有系统管理员可以修改部门";
+				return;
+			}
 			string strID=Request.QueryString["ID"];
 			if(strID==String.Empty||strID==null||!IsPostBack)
 			{
@@ -261,6 +266,11 @@ namespace WebOCRM.Employee
 		{
 			if(!this.ValidateCustom())
 			{
+				return;
+			}
+			if (!GlobalWebData.IsIn(Session["RightCode"].ToString(),"系统管理员"))
+			{
+				Msg.Text="无权复制该记录";
 				return;
 			}
 			AddDepartMents( Name.Text,Server.HtmlDecode(Melvovex_StarCRM_Employee.Text),Phone.Text,Fax.Text,Address.Text,Postnum.Text,Btime.Text,DeleteFlag.Checked?"Y":"N",Server.HtmlDecode(Info.Text) );

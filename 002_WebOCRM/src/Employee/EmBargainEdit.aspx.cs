@@ -65,6 +65,7 @@ namespace WebOCRM.Employee
 				{
 					BtPrint.Enabled=false;
 					BtSubmit.Text="添加合同记录";
+					BtSubmit.Enabled=GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员");
 				}
 				else
 				{
@@ -302,6 +303,8 @@ namespace WebOCRM.Employee
 					
 		
 				}
+				dr.Close();
+				mydb.Dispose();
 			}
 			catch(Exception ex)
 			{
@@ -313,6 +316,11 @@ namespace WebOCRM.Employee
 			string Melvovex_StarCRM_Bagent,string Melvovex_StarCRM_ASignDate,string Melvovex_StarCRM_BSginDate, 
 			string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{ 
+			if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				Msg.Text="无权添加记录";
+				return;
+			}
 			WebOCRM.include.ADOHelper mydb=new WebOCRM.include.ADOHelper();
 			string sql;
 			sql="insert into Melvovex_StarCRM_BargainEm(Melvovex_StarCRM_Project,Melvovex_StarCRM_subscribe,Melvovex_StarCRM_A,Melvovex_StarCRM_B,Melvovex_StarCRM_Aagent,Melvovex_StarCRM_Bagent,Melvovex_StarCRM_ASignDate,Melvovex_StarCRM_BSginDate,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('"+SqlText(Melvovex_StarCRM_Project)+"','"+
@@ -326,6 +334,11 @@ namespace WebOCRM.Employee
 			string Melvovex_StarCRM_Bagent,string Melvovex_StarCRM_ASignDate,string Melvovex_StarCRM_BSginDate, 
 			string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			WebOCRM.include.ADOHelper mydb=new WebOCRM.include.ADOHelper();
 			string sql;
 			sql="update Melvovex_StarCRM_BargainEm set Melvovex_StarCRM_Project='"+SqlText(Melvovex_StarCRM_Project)+"',Melvovex_StarCRM_subscribe='"+SqlText(Melvovex_StarCRM_subscribe)+"',Melvovex_StarCRM_A='"+SqlText(Melvovex_StarCRM_A)+"',Melvovex_StarCRM_B='"+SqlText(Melvovex_StarCRM_B)+"',Melvovex_StarCRM_Aagent='"+SqlText(Melvovex_StarCRM_Aagent)+"',Melvovex_StarCRM_Bagent='"+SqlText(Melvovex_StarCRM_Bagent)+"',Melvovex_StarCRM_ASignDate='"+SqlText(Melvovex_StarCRM_ASignDate)+"',Melvovex_StarCRM_BSginDate='"+SqlText(Melvovex_StarCRM_BSginDate)+"',Melvovex_StarCRM_Info='"+SqlText(Melvovex_StarCRM_Info)+"',Melvovex_StarCRM_Department='"+SqlText(Melvovex_StarCRM_Department)+"',Melvovex_StarCRM_IsPublic='"+SqlText(Melvovex_StarCRM_IsPublic)+"',DeleteFlag='"+SqlText(DeleteFlag)+"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
@@ -363,6 +376,11 @@ namespace WebOCRM.Employee
 		{
 			if(ValidateCustom()==false)
 			{
+				return;
+			}
+			if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				Msg.Text="无权复制该记录";
 				return;
 			}
 			AddData(Melvovex_StarCRM_Project.Text, Melvovex_StarCRM_subscribe.Text,Melvovex_StarCRM_A.Text,Melvovex_StarCRM_B.Text,Melvovex_StarCRM_Aagent.Text,

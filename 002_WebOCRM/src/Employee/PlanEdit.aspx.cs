@@ -454,6 +454,8 @@ namespace WebOCRM.Employee
 						Melvovex_StarCRM_IsChecked.Checked=false;
 					}
 				}
+				mydr.Close();
+				myado.Dispose();
 			}
 			catch(Exception ex)
 			{ 
@@ -485,6 +487,12 @@ namespace WebOCRM.Employee
 
 		private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Value,string Melvovex_StarCRM_From,string Melvovex_StarCRM_TO,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Prior,string Melvovex_StarCRM_StartTime,string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_Linkman,string Melvovex_StarCRM_Client,string Melvovex_StarCRM_Percent,string Melvovex_StarCRM_Problem,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_WriteTime,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)	{
 
+			DataRow stored=GlobalWebData.StoredRecord("Melvovex_StarCRM_Task",Melvovex_StarCRM_Id.ToString());
+			if (stored==null || (Session["Name"].ToString()!=stored["Melvovex_StarCRM_TO"].ToString() && Session["Name"].ToString()!=stored["Melvovex_StarCRM_From"].ToString()))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			ADOHelper myado=new ADOHelper();
 
 			String sql="update Melvovex_StarCRM_Task set Melvovex_StarCRM_Name='"+Quote(Melvovex_StarCRM_Name)+"',Melvovex_StarCRM_Value='"+Quote(Melvovex_StarCRM_Value)+"',Melvovex_StarCRM_From='"+Quote(Melvovex_StarCRM_From)+"',Melvovex_StarCRM_TO='"+Quote(Melvovex_StarCRM_TO)+"',Melvovex_StarCRM_Time='"+Quote(Melvovex_StarCRM_Time)+"',Melvovex_StarCRM_Prior='"+Quote(Melvovex_StarCRM_Prior)+"',Melvovex_StarCRM_StartTime='"+Quote(Melvovex_StarCRM_StartTime)+"',Melvovex_StarCRM_EndTime='"+Quote(Melvovex_StarCRM_EndTime)+"',Melvovex_StarCRM_Linkman='"+Quote(Melvovex_StarCRM_Linkman)+"',Melvovex_StarCRM_Client='"+Quote(Melvovex_StarCRM_Client)+"',Melvovex_StarCRM_Percent='"+Quote(Melvovex_StarCRM_Percent)+"',Melvovex_StarCRM_Problem='"+Quote(Melvovex_StarCRM_Problem)+"',Melvovex_StarCRM_Info='"+Quote(Melvovex_StarCRM_Info)+"',Melvovex_StarCRM_WriteTime='"+Quote(Melvovex_StarCRM_WriteTime)+"',Melvovex_StarCRM_IsChecked='"+Quote(Melvovex_StarCRM_IsChecked)+"',Melvovex_StarCRM_IsPublic='"+Quote(Melvovex_StarCRM_IsPublic)+"',DeleteFlag='"+Quote(DeleteFlag)+"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
@@ -532,6 +540,12 @@ namespace WebOCRM.Employee
 		{
 			if(!ValidateCustom())
 				return;
+			DataRow stored=GlobalWebData.StoredRecord("Melvovex_StarCRM_Task",Melvovex_StarCRM_Id.Text);
+			if (stored==null || Session["Name"].ToString()!=stored["Melvovex_StarCRM_From"].ToString())
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			AddData(Melvovex_StarCRM_Name.Text,
 				Melvovex_StarCRM_Value.Text,
 				Melvovex_StarCRM_From.Text,
