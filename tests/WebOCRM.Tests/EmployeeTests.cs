@@ -133,6 +133,18 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void DepartmentTasksStayInTheBinWhenSearchedPagedAndDeletedUnchanged()
+		{
+			site.AddEmployee("E5回收", "pw", "人事", "管理员", "E5回收部");
+			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1 where Melvovex_StarCRM_Name='E5回收'");
+			site.Sql("insert into Melvovex_StarCRM_DepartTask (Melvovex_StarCRM_Name,Melvovex_StarCRM_Department,DeleteFlag) values ('E5回收一','E5回收部','Y'),('E5回收二','E5回收部','Y')");
+			Browser browser = LoginAs("E5回收");
+			Page bin = browser.Submit(browser.Get("Employee/DepPlan.aspx"), "Button1", Values("DropDownList1", "Y"));
+			browser.Submit(browser.PostBack(bin, Pager(bin)), "BtnDelete");
+			Assert.Equal("Y|Y", site.Sql("select group_concat(DeleteFlag,'|') from Melvovex_StarCRM_DepartTask where Melvovex_StarCRM_Department='E5回收部'"));
+		}
+
+		[Fact]
 		public void TaskForAnotherEmployeeOnCalendarAssigneeFillsProgressListedByClient()
 		{
 			site.AddEmployee("E5派者", "pw", "人事", "录入员", "E5任务部");

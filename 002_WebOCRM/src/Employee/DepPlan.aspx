@@ -47,7 +47,7 @@
 <asp:BoundColumn HeaderText="完成程度" DataField="Melvovex_StarCRM_Percent"></asp:BoundColumn>
 <asp:TemplateColumn HeaderText="回收站">
 <ItemTemplate>
-<asp:CheckBox id="ChkDelete" runat="server"></asp:CheckBox>
+<asp:CheckBox id="ChkDelete" runat="server" Checked='<%# "Y".Equals(DataBinder.Eval(Container.DataItem,"DeleteFlag")) %>'></asp:CheckBox>
 <asp:TextBox id="TextBox1" runat="server" Visible="False" AccessKey='<%# DataBinder.Eval(Container.DataItem,"DeleteFlag") %>' CssClass='<%# DataBinder.Eval(Container.DataItem,"Melvovex_StarCRM_Id") %>'></asp:TextBox>
 </ItemTemplate>
 </asp:TemplateColumn>
