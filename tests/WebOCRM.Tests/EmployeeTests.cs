@@ -105,6 +105,7 @@ namespace WebOCRM.Tests
 			Assert.Equal(2, Ids(first, "DepartmentEdit.aspx").Count);
 			Assert.NotEmpty(Ids(second, "DepartmentEdit.aspx"));
 			Assert.Empty(Ids(second, "DepartmentEdit.aspx").FindAll(id => Ids(first, "DepartmentEdit.aspx").Contains(id)));
+			Assert.Equal(new List<string> { code }, Ids(browser.Submit(second, "Button1", Values("TextBox2", "E5研发")), "DepartmentEdit.aspx"));
 		}
 
 		[Fact]
@@ -142,6 +143,33 @@ namespace WebOCRM.Tests
 			Page bin = browser.Submit(browser.Get("Employee/DepPlan.aspx"), "Button1", Values("DropDownList1", "Y"));
 			browser.Submit(browser.PostBack(bin, Pager(bin)), "BtnDelete");
 			Assert.Equal("Y|Y", site.Sql("select group_concat(DeleteFlag,'|') from Melvovex_StarCRM_DepartTask where Melvovex_StarCRM_Department='E5回收部'"));
+		}
+
+		/// <summary>
+		/// One row a page, two records of the user's department: a search from the second page
+		/// lists the record it finds; putting the second page's record in the bin shows the first.
+		/// </summary>
+		private void SearchAndDeleteOnTheLastPage(string name, string list, string edit, string table, string field, string search)
+		{
+			site.AddEmployee(name, "pw", "人事", "管理员", name);
+			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1 where Melvovex_StarCRM_Name='" + name + "'");
+			site.Sql("insert into " + table + " (" + field + ",Melvovex_StarCRM_Department) values ('" + name + "甲','" + name + "'),('" + name + "乙','" + name + "')");
+			string older = site.Sql("select min(Melvovex_StarCRM_Id) from " + table + " where Melvovex_StarCRM_Department='" + name + "'");
+			string newer = site.Sql("select max(Melvovex_StarCRM_Id) from " + table + " where Melvovex_StarCRM_Department='" + name + "'");
+			Browser browser = LoginAs(name);
+			Page first = browser.Get("Employee/" + list);
+			Page second = browser.PostBack(first, Pager(first));
+			Assert.Equal(new List<string> { newer }, Ids(browser.Submit(second, search, Values(field, name + "乙")), edit));
+			second = browser.PostBack(first, Pager(first));
+			Assert.Equal(new List<string> { newer }, Ids(browser.Submit(second, "BtnDelete", Values(RowBox(second, edit + "?id=" + older + "&amp;"), "on")), edit));
+		}
+
+		[Fact]
+		public void ContractsDepartmentTasksAndShortBoardsSearchAndDeleteOnTheLastPage()
+		{
+			SearchAndDeleteOnTheLastPage("E5合同页", "Embargain.aspx", "EmBargainEdit.aspx", "Melvovex_StarCRM_BargainEm", "Melvovex_StarCRM_Project", "Button1");
+			SearchAndDeleteOnTheLastPage("E5任务页", "DepPlan.aspx", "DepPlanEdit.aspx", "Melvovex_StarCRM_DepartTask", "Melvovex_StarCRM_Name", "Button1");
+			SearchAndDeleteOnTheLastPage("E5短板页", "ShortBoard.aspx", "ShortBoardEdit.aspx", "Melvovex_StarCRM_ShortBoard", "Melvovex_StarCRM_Title", "Button4");
 		}
 
 		[Fact]

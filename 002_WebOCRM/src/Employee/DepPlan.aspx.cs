@@ -71,6 +71,7 @@ namespace WebOCRM.Employee
 			ds1=sqlhelper.ExecuteGet(sqlstr);
 			sqlhelper.Dispose();
 			this.DataGrid1.PageSize=System.Convert.ToInt32(Session["PageSizeB"].ToString());
+			if (this.DataGrid1.CurrentPageIndex*this.DataGrid1.PageSize>=ds1.Tables[0].Rows.Count) this.DataGrid1.CurrentPageIndex=Math.Max(0,ds1.Tables[0].Rows.Count-1)/this.DataGrid1.PageSize;
 			this.DataGrid1.DataSource=ds1.Tables[0].DefaultView;
 			this.DataGrid1.DataBind();
 		}
@@ -142,6 +143,7 @@ namespace WebOCRM.Employee
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			this.DataGrid1.PageSize=Convert.ToInt32(this.Session["PageSizeB"]);
+			this.DataGrid1.CurrentPageIndex=0;
 				
 			this.BindDbGrid(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_Info.Text);
 

@@ -128,6 +128,7 @@ namespace WebOCRM.Employee
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
+			this.DataGrid1.CurrentPageIndex=0;
 			this.FindData(TextBox1.Text,TextBox2.Text,TextBox3.Text);
 		}	
 		void BindDbGrid()

@@ -73,6 +73,7 @@ namespace WebOCRM.Employee
 			dscmd =mydb.ExecuteGet(a);
 			mydb.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=dscmd.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,dscmd.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 
 			DataGrid1.DataSource =dscmd.Tables[0].DefaultView ;
 			DataGrid1.DataBind();
@@ -148,6 +149,7 @@ namespace WebOCRM.Employee
 		private void Button1_Click(object sender,System.EventArgs e)
 		{
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
+			DataGrid1.CurrentPageIndex=0;
 			 
 			BindDbGrid(Melvovex_StarCRM_Project.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_subscribe.Text,Melvovex_StarCRM_A.Text,Melvovex_StarCRM_B.Text);
 		}

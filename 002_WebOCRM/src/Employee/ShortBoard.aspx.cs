@@ -156,6 +156,7 @@ namespace WebOCRM.Employee
 			objDataSet = aHelper.ExecuteGet(sql);
 			aHelper.Dispose();
 			DataGrid1.PageSize =Convert.ToInt32(Session["PageSizeB"].ToString());
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=objDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,objDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 			this.DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
 			this.DataGrid1.DataBind();
 		}
@@ -163,6 +164,7 @@ namespace WebOCRM.Employee
 		private void Button4_Click(object sender, System.EventArgs e)
 		{
            DataGrid1.PageSize =Convert.ToInt32(Session["PageSizeB"]); 
+			DataGrid1.CurrentPageIndex=0;
 			 BindDbGrid(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Prior.Text,Melvovex_StarCRM_Rate.Text,Melvovex_StarCRM_Employee.Text);
 		}
 
