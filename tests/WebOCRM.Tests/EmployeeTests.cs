@@ -105,6 +105,7 @@ namespace WebOCRM.Tests
 			Assert.Equal(2, Ids(first, "DepartmentEdit.aspx").Count);
 			Assert.NotEmpty(Ids(second, "DepartmentEdit.aspx"));
 			Assert.Empty(Ids(second, "DepartmentEdit.aspx").FindAll(id => Ids(first, "DepartmentEdit.aspx").Contains(id)));
+			Assert.Equal(new List<string> { code }, Ids(browser.Submit(second, "Button1", Values("TextBox2", "E5研发")), "DepartmentEdit.aspx"));
 		}
 
 		[Fact]
@@ -119,6 +120,56 @@ namespace WebOCRM.Tests
 			site.AddEmployee("E5只读", "pw", "人事", "只读用户", "总经理室");
 			Page list = LoginAs("E5只读").Get("Employee/DepPlan.aspx");
 			Assert.NotNull(Page.Attr(list.Element("ImBtAdd"), "disabled"));
+		}
+
+		[Fact]
+		public void DepartmentTaskOfAnEntryClerkAuthorIsNotEditable()
+		{
+			site.AddEmployee("E5录入", "pw", "人事", "录入员", "E5录入部");
+			site.Sql("insert into Melvovex_StarCRM_DepartTask (Melvovex_StarCRM_Name,Melvovex_StarCRM_Author,Melvovex_StarCRM_Department) values ('E5录入的任务','E5录入','E5录入部')");
+			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_DepartTask where Melvovex_StarCRM_Name='E5录入的任务'");
+			Page task = LoginAs("E5录入").Get("Employee/DepPlanEdit.aspx?id=" + id + "&mode=edit");
+			Assert.NotNull(Page.Attr(task.Element("BtSubmit"), "disabled"));
+			Assert.NotNull(Page.Attr(task.Element("Btcopy"), "disabled"));
+		}
+
+		[Fact]
+		public void DepartmentTasksStayInTheBinWhenSearchedPagedAndDeletedUnchanged()
+		{
+			site.AddEmployee("E5回收", "pw", "人事", "管理员", "E5回收部");
+			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1 where Melvovex_StarCRM_Name='E5回收'");
+			site.Sql("insert into Melvovex_StarCRM_DepartTask (Melvovex_StarCRM_Name,Melvovex_StarCRM_Department,DeleteFlag) values ('E5回收一','E5回收部','Y'),('E5回收二','E5回收部','Y')");
+			Browser browser = LoginAs("E5回收");
+			Page bin = browser.Submit(browser.Get("Employee/DepPlan.aspx"), "Button1", Values("DropDownList1", "Y"));
+			browser.Submit(browser.PostBack(bin, Pager(bin)), "BtnDelete");
+			Assert.Equal("Y|Y", site.Sql("select group_concat(DeleteFlag,'|') from Melvovex_StarCRM_DepartTask where Melvovex_StarCRM_Department='E5回收部'"));
+		}
+
+		/// <summary>
+		/// One row a page, two records of the user's department: a search from the second page
+		/// lists the record it finds; putting the second page's record in the bin shows the first.
+		/// </summary>
+		private void SearchAndDeleteOnTheLastPage(string name, string list, string edit, string table, string field, string search)
+		{
+			site.AddEmployee(name, "pw", "人事", "管理员", name);
+			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1 where Melvovex_StarCRM_Name='" + name + "'");
+			site.Sql("insert into " + table + " (" + field + ",Melvovex_StarCRM_Department) values ('" + name + "甲','" + name + "'),('" + name + "乙','" + name + "')");
+			string older = site.Sql("select min(Melvovex_StarCRM_Id) from " + table + " where Melvovex_StarCRM_Department='" + name + "'");
+			string newer = site.Sql("select max(Melvovex_StarCRM_Id) from " + table + " where Melvovex_StarCRM_Department='" + name + "'");
+			Browser browser = LoginAs(name);
+			Page first = browser.Get("Employee/" + list);
+			Page second = browser.PostBack(first, Pager(first));
+			Assert.Equal(new List<string> { newer }, Ids(browser.Submit(second, search, Values(field, name + "乙")), edit));
+			second = browser.PostBack(first, Pager(first));
+			Assert.Equal(new List<string> { newer }, Ids(browser.Submit(second, "BtnDelete", Values(RowBox(second, edit + "?id=" + older + "&amp;"), "on")), edit));
+		}
+
+		[Fact]
+		public void ContractsDepartmentTasksAndShortBoardsSearchAndDeleteOnTheLastPage()
+		{
+			SearchAndDeleteOnTheLastPage("E5合同页", "Embargain.aspx", "EmBargainEdit.aspx", "Melvovex_StarCRM_BargainEm", "Melvovex_StarCRM_Project", "Button1");
+			SearchAndDeleteOnTheLastPage("E5任务页", "DepPlan.aspx", "DepPlanEdit.aspx", "Melvovex_StarCRM_DepartTask", "Melvovex_StarCRM_Name", "Button1");
+			SearchAndDeleteOnTheLastPage("E5短板页", "ShortBoard.aspx", "ShortBoardEdit.aspx", "Melvovex_StarCRM_ShortBoard", "Melvovex_StarCRM_Title", "Button4");
 		}
 
 		[Fact]
@@ -226,7 +277,8 @@ namespace WebOCRM.Tests
 			Page own = newcomer.Get("Employee/EmployeeEdit.aspx");
 			Assert.Equal("E5新人", Page.Attr(own.Element("Melvovex_StarCRM_Name"), "value"));
 			Assert.Null(own.Element("BtSubmit"));
-			newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw1", "NewPassWord", "pw2"));
+			Assert.DoesNotContain("您已成功更改了信息", newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw9", "NewPassWord", "pw2")).Html);
+			Assert.Contains("您已成功更改了信息", newcomer.Submit(own, "BtPassWord", Values("OldPassWord", "pw1", "NewPassWord", "pw2")).Html);
 			LoginAs("E5新人", "pw2");
 			Assert.EndsWith("/Login.aspx", new Browser(site).Login("E5新人", "pw1").Url.AbsolutePath);
 
