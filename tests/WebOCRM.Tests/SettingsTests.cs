@@ -182,6 +182,32 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void ChartOfAnEmptyTableOrOfEmptyValuesOrNumberLabelsIsAnImage()
+		{
+			site.Sql("create table if not exists ChartEmpty8 (Amount INTEGER, Label TEXT); create table if not exists ChartNull8 (Amount INTEGER, Label TEXT); delete from ChartNull8; insert into ChartNull8 values (30,'甲'), (50,NULL), (NULL,'丙')");
+			Browser browser = Admin();
+			foreach (string query in new[] { "ChartEmpty8&labelColumnName=Label", "ChartNull8&labelColumnName=Label", "ChartNull8&labelColumnName=Amount" })
+			{
+				foreach (string type in new[] { "&imgtype=1", "" })
+				{
+					Assert.Equal("image/jpeg", browser.Get("include/GenDataChart.aspx?dataColumnName=Amount&width=300" + type + "&tableName=" + query).ContentType);
+				}
+			}
+		}
+
+		[Fact]
+		public void ChartBarOfAValueFarAboveTheAverageStaysBelowTheTitle()
+		{
+			site.Sql("create table if not exists ChartHigh8 (Amount INTEGER, Label TEXT); delete from ChartHigh8; insert into ChartHigh8 values (10,'甲'), (10,'乙'), (100,'丙')");
+			Page chart = Admin().Get("include/GenDataChart.aspx?tableName=ChartHigh8&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300");
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(new MemoryStream(chart.Bytes)))
+			{
+				System.Drawing.Color top = image.GetPixel(245, 2);
+				Assert.True(top.R > 240 && top.G > 240 && top.B > 240, "the third bar reaches the top: " + top);
+			}
+		}
+
+		[Fact]
 		public void ColourPickerListsTheWebSafeColours()
 		{
 			Page page = Admin().Get("include/ColorPickMelvovex.aspx?id=Color1&formname=Form1");

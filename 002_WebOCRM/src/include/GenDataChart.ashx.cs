@@ -21,6 +21,10 @@ namespace WebOCRM.include
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Put user code to initialize the page here
+			if (Session["Name"]==null)
+			{
+				Response.Redirect("../include/nothing.aspx");
+			}
 			string tableName,dataColumnName,labelColumnName,title;
 			int width,imgtype;
 			
@@ -72,8 +76,14 @@ namespace WebOCRM.include
 			DataSet myDataSet = new DataSet();
 
 			System.Data.OleDb.OleDbDataAdapter myCommand1 = new OleDbDataAdapter(myCommand);
-			myCommand1.Fill(myDataSet);
-			conn.Close();
+			try
+			{
+				myCommand1.Fill(myDataSet);
+			}
+			finally
+			{
+				conn.Close();
+			}
 
 			//初始化总数
 			float AllTotal = 0;
@@ -81,6 +91,8 @@ namespace WebOCRM.include
 			float total;
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
+				if (myDataSet.Tables[0].Rows[i].IsNull(dataColumnName))
+					myDataSet.Tables[0].Rows[i][dataColumnName]=0;
 				total = Convert.ToSingle(myDataSet.Tables[0].Rows[i][dataColumnName]);
 				AllTotal = AllTotal + total;
 			}
@@ -134,7 +146,7 @@ namespace WebOCRM.include
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
 				g.FillRectangle((SolidBrush)pieColor[i],5,height-labelHeight+ fontlabel.Height *i+5,10,10);
-				g.DrawString(((string)myDataSet.Tables[0].Rows[i][labelColumnName]) + " --- " + Convert.ToString( myDataSet.Tables[0].Rows[i][dataColumnName]),
+				g.DrawString(Convert.ToString(myDataSet.Tables[0].Rows[i][labelColumnName]) + " --- " + Convert.ToString( myDataSet.Tables[0].Rows[i][dataColumnName]),
 					fontlabel,fontBrush,20,height-labelHeight+ fontlabel.Height *i+1);
 				
 			}
@@ -175,17 +187,27 @@ namespace WebOCRM.include
 			DataSet myDataSet = new DataSet();
 
 			System.Data.OleDb.OleDbDataAdapter myCommand1 = new OleDbDataAdapter(myCommand);
-			myCommand1.Fill(myDataSet);
-			conn.Close();
+			try
+			{
+				myCommand1.Fill(myDataSet);
+			}
+			finally
+			{
+				conn.Close();
+			}
 
 			//初始化总数
 			float AllTotal = 0;
+			float MaxTotal = 0;
 
 			float total;
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
+				if (myDataSet.Tables[0].Rows[i].IsNull(dataColumnName))
+					myDataSet.Tables[0].Rows[i][dataColumnName]=0;
 				total = Convert.ToSingle(myDataSet.Tables[0].Rows[i][dataColumnName]);
 				AllTotal = AllTotal + total;
+				MaxTotal = Math.Max(MaxTotal,total);
 			}
 
 
@@ -222,14 +244,14 @@ namespace WebOCRM.include
 
 			lowPos = height-labelHeight;
 			halfWidth = width/2;
-			barWidth=(width-(count + 1)*barSpace)/count;
+			barWidth=(width-(count + 1)*barSpace)/Math.Max(count,1);
 
 			//绘制白色背景；
 			g.FillRectangle(new SolidBrush(Color.White),0,0,width,height);
 
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
-				barHeight = Convert.ToSingle(myDataSet.Tables[0].Rows[i][dataColumnName]) / Convert.ToSingle(AllTotal) *count*halfWidth;
+				barHeight = Convert.ToSingle(myDataSet.Tables[0].Rows[i][dataColumnName]) / (AllTotal > 0 ? Math.Max(AllTotal,MaxTotal*count/2) : AllTotal) *count*halfWidth;
 				g.FillRectangle((SolidBrush)(Brush)pieColor[i],barSpace*(i+1)+barWidth*i,lowPos-barHeight,barWidth,barHeight);
 			}
 
@@ -243,7 +265,7 @@ namespace WebOCRM.include
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
 				g.FillRectangle((SolidBrush)pieColor[i],5,height-labelHeight+ fontlabel.Height *i+5,10,10);
-				g.DrawString(((string)myDataSet.Tables[0].Rows[i][labelColumnName]) + " - " + Convert.ToString( myDataSet.Tables[0].Rows[i][dataColumnName]),
+				g.DrawString(Convert.ToString(myDataSet.Tables[0].Rows[i][labelColumnName]) + " - " + Convert.ToString( myDataSet.Tables[0].Rows[i][dataColumnName]),
 					fontlabel,fontBrush,20,height-labelHeight+ fontlabel.Height *i+1);
 				
 			}
