@@ -208,6 +208,16 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void NavTypeWithoutAKnownLayoutOpensAgain()
+		{
+			site.AddEmployee("导航员八", "pw", "客户", "录入员", "销售部", "");
+			Browser browser = new Browser(site);
+			browser.Login("导航员八", "pw");
+			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
+			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
+		}
+
+		[Fact]
 		public void ColourPickerListsTheWebSafeColours()
 		{
 			Page page = Admin().Get("include/ColorPickMelvovex.aspx?id=Color1&formname=Form1");

@@ -13,15 +13,15 @@ namespace WebOCRM.include
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// The match is exact and case-sensitive, so "Tree" selects none of the three layouts.
-			if (Session["NavType"].ToString()=="tree")
+			if (Convert.ToString(Session["NavType"])=="tree")
 			{
 				Response.Redirect("nav.aspx");
 			}
-			if (Session["NavType"].ToString()=="menu")
+			if (Convert.ToString(Session["NavType"])=="menu")
 			{
 				Response.Redirect("navmenu.aspx");
 			}
-			if (Session["NavType"].ToString()=="menu1")
+			if (Convert.ToString(Session["NavType"])=="menu1")
 			{
 				Response.Redirect("navmenu1.aspx");
 			}
