@@ -133,7 +133,7 @@ namespace WebOCRM.Tests
 			Assert.Contains("不能为空", errors);
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name=''"));
 
-			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "八号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
+			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "八号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Linkman", "王经理", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
 			Assert.Contains("已成功添加记录", added.Html);
 			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name='八号供应商'");
 
@@ -141,7 +141,7 @@ namespace WebOCRM.Tests
 			Assert.Equal("0571-1234", edit.Fields()["Melvovex_StarCRM_Phone"]);
 			Page edited = browser.Submit(edit, "BtSubmit", Values("Melvovex_StarCRM_Phone", "0571-5678", "Melvovex_StarCRM_IsPublic", "on"));
 			Assert.Contains("已成功修改记录", edited.Html);
-			Assert.Equal("0571-5678|Y|N", site.Sql("select Melvovex_StarCRM_Phone, Melvovex_StarCRM_IsPublic, DeleteFlag from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Id=" + id));
+			Assert.Equal("0571-5678|王经理|Y|N", site.Sql("select Melvovex_StarCRM_Phone, Melvovex_StarCRM_Linkman, Melvovex_StarCRM_IsPublic, DeleteFlag from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Id=" + id));
 
 			Page print = browser.Submit(edited, "BtPrint");
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);

@@ -13,7 +13,7 @@
 <tr><td><asp:Label id="Label1" runat="server">供应商名称：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Name" runat="server"></asp:TextBox></td></tr>
 <tr><td><asp:Label id="Label2" runat="server">成为供应时间：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Time" runat="server"></asp:TextBox></td></tr>
 <tr><td><asp:Label id="Label16" runat="server">结束供应时间：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_TimeLimit" runat="server"></asp:TextBox></td></tr>
-<tr><td><asp:Label id="Label17" runat="server">联系人编号：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Linkman" runat="server"></asp:TextBox></td></tr>
+<tr><td><asp:Label id="Label17" runat="server">联系人姓名：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Linkman" runat="server"></asp:TextBox></td></tr>
 <tr><td><asp:Label id="Label10" runat="server">电话号码：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Phone" runat="server"></asp:TextBox></td></tr>
 <tr><td><asp:Label id="Label11" runat="server">相关部门：</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Department" runat="server"></asp:TextBox></td></tr>
 <tr><td></td><td><asp:CheckBox id="Melvovex_StarCRM_IsPublic" runat="server" Text="公开"></asp:CheckBox></td></tr>
