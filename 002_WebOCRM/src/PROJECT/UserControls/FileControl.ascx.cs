@@ -52,7 +52,7 @@ namespace PROJECT.UserControls {
             try{
                 string folder = Folder;
                 string fileName = txtFile.PostedFile.FileName;
-                fileName = Prefix + fileName.Substring(fileName.LastIndexOf("\\")+1);
+                fileName = Prefix + Path.GetFileName(fileName.Replace("\\", "/")).Trim();
                 if(FileName!=""){
                     fileName = Prefix + FileName + fileName.Substring(fileName.LastIndexOf("."));
                 }
@@ -72,6 +72,9 @@ namespace PROJECT.UserControls {
                     }
                     if(Type != "text" && Type!="text/image" && Type.IndexOf(fileName.Substring(fileName.LastIndexOf(".")))<0){
                         throw new Exception("This File type not accepted. Type: " + fileName.Substring(fileName.LastIndexOf(".")));
+                    }
+                    if(Array.IndexOf(new string[] {".aspx", ".ashx", ".asmx", ".rem", ".soap", ".svc", ".xoml", ".xamlx", ".config"}, Path.GetExtension(fileName).ToLower())>=0){
+                        throw new Exception("This File type not accepted. Type: " + Path.GetExtension(fileName));
                     }
                     txtFile.PostedFile.SaveAs(Server.MapPath(folder + "\\" + fileName));
                     txtMessage.Text = "Uploaded successfully: " + HttpUtility.HtmlEncode(txtFile.PostedFile.FileName) + "<br>";
