@@ -50,6 +50,11 @@ namespace WebOCRM.Config
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
+			if (!GlobalWebData.IsIn(Session["RightCode"].ToString(),"系统管理员"))
+			{
+				Msg.Text="无权备份数据库";
+				return;
+			}
 			include.ADOHelper CrmObjADO = new include.ADOHelper();
 			string Path=TextBox1.Text;
 			string sqlStr="BACKUP DATABASE StarOCRM TO DISK = '"+Path.Replace("'","''")+"'";

@@ -75,6 +75,8 @@ namespace WebOCRM.Config
                     this.Melvovex_StarCRM_Smtp.Text = dr["Melvovex_StarCRM_Smtp"].ToString();
                     this.Melvovex_StarCRM_SmtpPassword.Text = dr["Melvovex_StarCRM_SmtpPassword"].ToString();					                                                                        
 				}
+				dr.Close();
+				DB.Dispose();
 			}
 			catch(System.Exception exc)
 			{
@@ -87,6 +89,11 @@ namespace WebOCRM.Config
 		/// </summary>
 		private void EditData(string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Director,string Melvovex_StarCRM_BuildTime,string Melvovex_StarCRM_Phone,string Melvovex_StarCRM_Fax,string Melvovex_StarCRM_Address,string Melvovex_StarCRM_Postnum,string Melvovex_StarCRM_URL,string Melvovex_StarCRM_Linkman,string Melvovex_StarCRM_Email,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Smtp,string Melvovex_StarCRM_SmtpPassword)
 		{
+			if(!include.GlobalWebData.IsIn(Session["RightCode"].ToString(),"系统管理员") )
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			include.ADOHelper DB=new include.ADOHelper ();
 			string strSQL;
 			
