@@ -156,6 +156,8 @@ namespace WebOCRM.Tools
                     // Convert.ToInt32.
                     Lprovince.Items.Add(new ListItem(objRead["Province"].ToString(), objRead["ID"].ToString()));
                 }
+                objRead.Close();
+                conn.Dispose();
             }
             catch (Exception e)
             {
