@@ -105,11 +105,13 @@ namespace WebOCRM.include{
 				
 				PerformanceCounterCategory pfcCounterCategory = new PerformanceCounterCategory(strCategory);
 				
-				PerformanceCounter pfcCounter = new PerformanceCounter(strCategory , strCounter );
-				lblHelpCounter.Text = pfcCounter.CounterHelp;
-			
 				string [] strInstances = pfcCounterCategory.GetInstanceNames();
 				
+				// A counter of a category with instances needs an instance name to be made; its first
+				// instance gives the help text.
+				PerformanceCounter pfcCounter = new PerformanceCounter(strCategory , strCounter , strInstances.Length > 0 ? strInstances[0] : "");
+				lblHelpCounter.Text = pfcCounter.CounterHelp;
+			
 				// A category with instances needs one chosen before a value is read, so only the
 				// instance list is filled here.
 				if(strInstances.Length > 0){
