@@ -133,7 +133,7 @@ namespace WebOCRM.Tests
 			Assert.Contains("不能为空", errors);
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name=''"));
 
-			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "八号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
+			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "八号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Linkman", "王经理", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
 			Assert.Contains("已成功添加记录", added.Html);
 			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name='八号供应商'");
 
@@ -141,7 +141,7 @@ namespace WebOCRM.Tests
 			Assert.Equal("0571-1234", edit.Fields()["Melvovex_StarCRM_Phone"]);
 			Page edited = browser.Submit(edit, "BtSubmit", Values("Melvovex_StarCRM_Phone", "0571-5678", "Melvovex_StarCRM_IsPublic", "on"));
 			Assert.Contains("已成功修改记录", edited.Html);
-			Assert.Equal("0571-5678|Y|N", site.Sql("select Melvovex_StarCRM_Phone, Melvovex_StarCRM_IsPublic, DeleteFlag from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Id=" + id));
+			Assert.Equal("0571-5678|王经理|Y|N", site.Sql("select Melvovex_StarCRM_Phone, Melvovex_StarCRM_Linkman, Melvovex_StarCRM_IsPublic, DeleteFlag from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Id=" + id));
 
 			Page print = browser.Submit(edited, "BtPrint");
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
@@ -179,6 +179,42 @@ namespace WebOCRM.Tests
 			Assert.Equal(System.Net.HttpStatusCode.InternalServerError, refused.Status);
 			Assert.NotEqual("image/jpeg", refused.ContentType);
 			Assert.Equal("3", site.Sql("select count(*) from ChartTest8"));
+		}
+
+		[Fact]
+		public void ChartOfAnEmptyTableOrOfEmptyValuesOrNumberLabelsIsAnImage()
+		{
+			site.Sql("create table if not exists ChartEmpty8 (Amount INTEGER, Label TEXT); create table if not exists ChartNull8 (Amount INTEGER, Label TEXT); delete from ChartNull8; insert into ChartNull8 values (30,'甲'), (50,NULL), (NULL,'丙')");
+			Browser browser = Admin();
+			foreach (string query in new[] { "ChartEmpty8&labelColumnName=Label", "ChartNull8&labelColumnName=Label", "ChartNull8&labelColumnName=Amount" })
+			{
+				foreach (string type in new[] { "&imgtype=1", "" })
+				{
+					Assert.Equal("image/jpeg", browser.Get("include/GenDataChart.aspx?dataColumnName=Amount&width=300" + type + "&tableName=" + query).ContentType);
+				}
+			}
+		}
+
+		[Fact]
+		public void ChartBarOfAValueFarAboveTheAverageStaysBelowTheTitle()
+		{
+			site.Sql("create table if not exists ChartHigh8 (Amount INTEGER, Label TEXT); delete from ChartHigh8; insert into ChartHigh8 values (10,'甲'), (10,'乙'), (100,'丙')");
+			Page chart = Admin().Get("include/GenDataChart.aspx?tableName=ChartHigh8&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300");
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(new MemoryStream(chart.Bytes)))
+			{
+				System.Drawing.Color top = image.GetPixel(245, 2);
+				Assert.True(top.R > 240 && top.G > 240 && top.B > 240, "the third bar reaches the top: " + top);
+			}
+		}
+
+		[Fact]
+		public void NavTypeWithoutAKnownLayoutOpensAgain()
+		{
+			site.AddEmployee("导航员八", "pw", "客户", "录入员", "销售部", "");
+			Browser browser = new Browser(site);
+			browser.Login("导航员八", "pw");
+			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
+			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
 		}
 
 		[Fact]
