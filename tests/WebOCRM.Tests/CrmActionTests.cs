@@ -149,6 +149,24 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void SearchFromALaterPageAndDeletingTheLastPageOfActionsOrServicesShowRecords()
+		{
+			Browser browser = LoginAs("末页员工甲", "管理员", "末页部");
+			foreach (string kind in new[] { "Action", "Service" })
+			{
+				for (int i = 0; i < 11; i++)
+				{
+					site.Sql("insert into Melvovex_StarCRM_" + kind + " (Melvovex_StarCRM_Name,Melvovex_StarCRM_Title) values ('末页员工甲','末页" + kind + i + "')");
+				}
+				Page list = browser.Get("Crm/" + kind + ".aspx");
+				Page second = browser.PostBack(list, CrmClientTests.Pager(list));
+				Assert.Single(CrmClientTests.CheckBoxes(browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Title", "末页" + kind + "3"))));
+				Page deleted = browser.Submit(second, "BtnDelete", Values(CrmClientTests.CheckBoxes(second)[0], "on"));
+				Assert.Equal(10, CrmClientTests.CheckBoxes(deleted).Length);
+			}
+		}
+
+		[Fact]
 		public void ProjectIsAddedListedByClientAndPrintedWithTheAmountAsCurrency()
 		{
 			Browser browser = LoginAs("项目经理甲", "管理员", "项目部");

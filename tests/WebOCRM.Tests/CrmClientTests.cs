@@ -35,14 +35,14 @@ namespace WebOCRM.Tests
 		}
 
 		/// <summary>The __doPostBack target of the grid's pager link (the next page).</summary>
-		private static string Pager(Page page)
+		internal static string Pager(Page page)
 		{
 			Match m = Regex.Match(page.Html, "__doPostBack\\(&#39;(DataGrid1\\$[^&]*)&#39;");
 			Assert.True(m.Success, "no pager link");
 			return m.Groups[1].Value;
 		}
 
-		private static string[] CheckBoxes(Page page)
+		internal static string[] CheckBoxes(Page page)
 		{
 			List<string> names = new List<string>();
 			foreach (Match m in Regex.Matches(page.Html, "name=\"([^\"]*ChkDelete)\""))
@@ -242,6 +242,24 @@ namespace WebOCRM.Tests
 				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
 				Page second = browser.PostBack(found, Pager(found));
 				Assert.Single(CheckBoxes(browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Name", prefix + "3"))));
+			}
+		}
+
+		[Fact]
+		public void DeletingTheLastPageOfClientsOrContactsShowsThePageBefore()
+		{
+			string prefix = "末页" + Tag();
+			for (int i = 0; i < 11; i++)
+			{
+				site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+				site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+			}
+			Browser browser = Admin();
+			foreach (string list in new[] { "Crm/Client.aspx", "Crm/Linkman.aspx" })
+			{
+				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
+				Page second = browser.PostBack(found, Pager(found));
+				Assert.Equal(10, CheckBoxes(browser.Submit(second, "BtnDelete", Values(CheckBoxes(second)[0], "on"))).Length);
 			}
 		}
 

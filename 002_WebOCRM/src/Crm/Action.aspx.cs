@@ -81,6 +81,7 @@ namespace WebOCRM.Crm
 			myDataSet=sqlPublicObj.ExecuteGet(sqlStr);
 			sqlPublicObj.Dispose();
 			DataGrid1.PageSize=System.Convert.ToInt32(Session["PageSizeB"].ToString());
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=myDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,myDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 			DataGrid1.DataSource=myDataSet.Tables[0].DefaultView;
 			DataGrid1.DataBind();
 		}
@@ -149,6 +150,7 @@ namespace WebOCRM.Crm
 		{
 			
 			DataGrid1.PageSize =System.Convert.ToInt32(Session["PageSizeB"]);
+			DataGrid1.CurrentPageIndex=0;
 			BindDbGrid(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_CoName.Text,Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_FromTime.Text,Melvovex_StarCRM_ToTime.Text,Melvovex_StarCRM_Linkman.Text,Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Info.Text);
 		}
 

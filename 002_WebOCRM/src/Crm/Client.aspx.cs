@@ -143,6 +143,7 @@ namespace WebOCRM.Crm
 			objDataSet  = objADOHelper.ExecuteGet(SQLstr);
 			objADOHelper.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=objDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,objDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 			DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
 			DataGrid1.DataBind();
 

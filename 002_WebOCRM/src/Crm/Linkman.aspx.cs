@@ -119,6 +119,7 @@ namespace WebOCRM.Crm
             helper.Dispose();
             // A missing PageSizeB session value throws at ToString.
             this.DataGrid1.PageSize = Convert.ToInt32(this.Session["PageSizeB"].ToString());
+            if (this.DataGrid1.CurrentPageIndex * this.DataGrid1.PageSize >= dataSet.Tables[0].Rows.Count) this.DataGrid1.CurrentPageIndex = Math.Max(0, dataSet.Tables[0].Rows.Count - 1) / this.DataGrid1.PageSize;
             this.DataGrid1.DataSource = dataSet.Tables[0].DefaultView;
             this.DataGrid1.DataBind();
             // Copies the bound grid into a string table keyed by column header text, taking each

@@ -108,6 +108,7 @@ namespace WebOCRM.Crm
 			ds=db.ExecuteGet(strsql);
 			db.Dispose();
 			DataGrid1.PageSize = Convert.ToInt32(Session ["PageSizeB"].ToString());
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=ds.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,ds.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 			DataGrid1.DataSource=ds.Tables[0].DefaultView;
 			DataGrid1.DataBind();
 		}
@@ -181,6 +182,7 @@ namespace WebOCRM.Crm
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			this.DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeB"]);
+			this.DataGrid1.CurrentPageIndex = 0;
 			BindDbGrid(Melvovex_StarCRM_Name.Text, Melvovex_StarCRM_Time.Text, Melvovex_StarCRM_CoName.Text, Melvovex_StarCRM_Type.Text, Melvovex_StarCRM_Way.Text, Melvovex_StarCRM_Title.Text, Melvovex_StarCRM_Linkman.Text, Melvovex_StarCRM_Info.Text, Melvovex_StarCRM_Client.Text);
 		}
 
