@@ -149,6 +149,15 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void ServiceMoneyThatIsNoNumberIsRefusedByTheValidator()
+		{
+			Browser browser = LoginAs("服务员工乙", "操作员", "服务部");
+			Page page = browser.Submit(browser.Get("Crm/ServiceEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Title", "费用服务乙", "Melvovex_StarCRM_Money", "80元"));
+			Assert.Contains("<td>费用</td><td>不是有效的数字</td>", page.Html);
+			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Service where Melvovex_StarCRM_Title='费用服务乙'"));
+		}
+
+		[Fact]
 		public void SearchFromALaterPageAndDeletingTheLastPageOfActionsOrServicesShowRecords()
 		{
 			Browser browser = LoginAs("末页员工甲", "管理员", "末页部");
@@ -200,6 +209,15 @@ namespace WebOCRM.Tests
 
 			Page readOnly = LoginAs("项目组员甲", "操作员", "项目部").Get("Crm/ProjectEdit.aspx?ID=" + id);
 			Assert.Null(readOnly.Element("BtEdit"));
+		}
+
+		[Fact]
+		public void ProjectPrintWithAnAmountThatIsNoNumberShowsTheValidator()
+		{
+			site.Sql("insert into Melvovex_StarCRM_Project (Melvovex_StarCRM_Project,SumCount) values ('印项目乙',100)");
+			Browser browser = LoginAs("印项经理乙", "管理员", "项目部");
+			Page edit = browser.Get("Crm/ProjectEdit.aspx?ID=" + site.Sql("select ProjectId from Melvovex_StarCRM_Project where Melvovex_StarCRM_Project='印项目乙'"));
+			Assert.Contains("<td>项目估计总账</td><td>不是有效的数字</td>", browser.Submit(edit, "Button3", Values("SumCount", "一千", "PrintList", "0")).Html);
 		}
 
 		[Fact]

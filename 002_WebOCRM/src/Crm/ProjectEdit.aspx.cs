@@ -304,6 +304,10 @@ namespace WebOCRM.Crm
 		#region 打印项目信息
 		private void Button3_Click(object sender, System.EventArgs e)
 		{
+			if(!ValidateCustom())
+			{
+				return;
+			}
 			DataTable mydtInfo= new DataTable();
 			mydtInfo.Columns.Add(new DataColumn("描述", typeof(string)));
 			mydtInfo.Columns.Add(new DataColumn("对应值", typeof(string)));

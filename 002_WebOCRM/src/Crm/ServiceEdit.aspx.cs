@@ -357,6 +357,7 @@ namespace WebOCRM.Crm
 			alCustom.Add(new ValidateInfo("开始时间",Melvovex_StarCRM_FromTime.Text,CheckType.IsDate));
 			alCustom.Add(new ValidateInfo("结束时间",Melvovex_StarCRM_ToTime.Text,CheckType.IsDate));
 			alCustom.Add(new ValidateInfo("问题简述",Melvovex_StarCRM_Title.Text,CheckType.IsNotEmpty));
+			alCustom.Add(new ValidateInfo("费用",Melvovex_StarCRM_Money.Text,CheckType.IsDecimal));
 			DataTable dtInfo =Validator.ValidateList(alCustom);
 			if(dtInfo.Rows.Count >0)
 			{
