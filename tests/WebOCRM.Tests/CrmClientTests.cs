@@ -295,5 +295,18 @@ namespace WebOCRM.Tests
 			Assert.Equal("1", site.Sql("select Melvovex_StarCRM_Sex='' from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
 			Assert.Contains("value=\"" + name + "b\"", browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name + "b")).Html);
 		}
+
+		[Fact]
+		public void ContactWithASexOutsideTheListOpensPrintsAndIsCopied()
+		{
+			string name = "旧性别" + Tag();
+			site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Sex, Melvovex_StarCRM_Phone, Melvovex_StarCRM_Department) values ('" + name + "','未填','010-3','总经理室')");
+			Browser browser = Admin();
+			Page edit = browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name));
+			Assert.Contains("value=\"010-3\"", edit.Element("Melvovex_StarCRM_Phone"));
+			Assert.Contains("<td>联系人姓名</td><td>" + name + "</td>", browser.Submit(edit, "BtPrint", Values("PrintList", "0")).Html);
+			Assert.Contains("已成功复制记录", browser.Submit(edit, "Btcopy", Values("Melvovex_StarCRM_Name", name + "b")).Html);
+			Assert.Equal("|010-3", site.Sql("select Melvovex_StarCRM_Sex, Melvovex_StarCRM_Phone from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
+		}
 	}
 }

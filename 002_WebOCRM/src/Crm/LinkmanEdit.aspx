@@ -15,8 +15,8 @@
 <tr><td><asp:Label id="Label3" runat="server">性别</asp:Label></td><td><asp:RadioButtonList id="Melvovex_StarCRM_Sex" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow">
 <asp:ListItem Value="男">男</asp:ListItem>
 <asp:ListItem Value="女">女</asp:ListItem>
-<asp:ListItem Value=""></asp:ListItem>
-</asp:RadioButtonList>未填</td></tr>
+<asp:ListItem Value="">未填</asp:ListItem>
+</asp:RadioButtonList></td></tr>
 <tr><td><asp:Label id="Label4" runat="server">公司</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Client" runat="server"></asp:TextBox> <asp:ImageButton id="ImageClient" runat="server" ImageUrl="../image/blank.gif" AlternateText="打开客户"></asp:ImageButton></td></tr>
 <tr><td><asp:Label id="Label5" runat="server">客户部门</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Dept" runat="server"></asp:TextBox></td></tr>
 <tr><td><asp:Label id="Label6" runat="server">联系人类型</asp:Label></td><td><asp:TextBox id="Melvovex_StarCRM_Class" runat="server"></asp:TextBox></td></tr>

@@ -156,7 +156,7 @@ namespace WebOCRM.Crm
                     row2[1] = this.Melvovex_StarCRM_Name.Text;
                     table.Rows.Add(row2);
                 }
-                if (this.Melvovex_StarCRM_Sex.SelectedItem.Text != "")
+                if ((this.Melvovex_StarCRM_Sex.SelectedItem != null) && (this.Melvovex_StarCRM_Sex.SelectedItem.Text != ""))
                 {
                     DataRow row3 = table.NewRow();
                     row3[0] = "性别";
@@ -467,7 +467,7 @@ namespace WebOCRM.Crm
                 }
                 else
                 {
-                    this.AddData(this.Melvovex_StarCRM_Name.Text, this.Melvovex_StarCRM_Sex.SelectedItem.Text, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Dept.Text, this.Melvovex_StarCRM_Class.Text, this.Melvovex_StarCRM_Work.Text, this.Melvovex_StarCRM_Postion.Text, this.Melvovex_StarCRM_Tech.Text, this.Melvovex_StarCRM_Phone.Text, this.Melvovex_StarCRM_Mobile.Text, this.Melvovex_StarCRM_Fax.Text, this.Melvovex_StarCRM_Email.Text, this.Melvovex_StarCRM_Birthday.Text, this.Melvovex_StarCRM_Country.Text, this.Melvovex_StarCRM_City.Text, this.Melvovex_StarCRM_Address.Text, this.Melvovex_StarCRM_Postnum.Text, this.Melvovex_StarCRM_URL.Text, this.Melvovex_StarCRM_Like.Text, this.Melvovex_StarCRM_FirstTime.Text, this.Melvovex_StarCRM_LatelyTime.Text, (this.Melvovex_StarCRM_Salary.Text == "") ? 0 : Convert.ToInt32(this.Melvovex_StarCRM_Salary.Text), this.Melvovex_StarCRM_NationPlace.Text, this.Melvovex_StarCRM_Nation.Text, this.Melvovex_StarCRM_Mate.Text, this.Melvovex_StarCRM_ContactName.Text, this.Melvovex_StarCRM_ContactPhone.Text, this.Melvovex_StarCRM_Identity.Text, this.Melvovex_StarCRM_Bank.Text, this.Melvovex_StarCRM_ATM.Text, this.Melvovex_StarCRM_ICQ.Text, this.Melvovex_StarCRM_OICQ.Text, this.Melvovex_StarCRM_MSN.Text, this.Melvovex_StarCRM_LT.Text, this.Melvovex_StarCRM_Department.Text, this.Melvovex_StarCRM_Time.Text, this.Melvovex_StarCRM_Recorder.Text, this.Melvovex_StarCRM_Info.Text, this.Melvovex_StarCRM_IsMailList.Checked ? "Y" : "N", this.Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", this.DeleteFlag.Checked ? "Y" : "N", this.Locked.Checked ? "Y" : "N");
+                    this.AddData(this.Melvovex_StarCRM_Name.Text, (this.Melvovex_StarCRM_Sex.SelectedValue == null) ? "" : this.Melvovex_StarCRM_Sex.SelectedValue, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Dept.Text, this.Melvovex_StarCRM_Class.Text, this.Melvovex_StarCRM_Work.Text, this.Melvovex_StarCRM_Postion.Text, this.Melvovex_StarCRM_Tech.Text, this.Melvovex_StarCRM_Phone.Text, this.Melvovex_StarCRM_Mobile.Text, this.Melvovex_StarCRM_Fax.Text, this.Melvovex_StarCRM_Email.Text, this.Melvovex_StarCRM_Birthday.Text, this.Melvovex_StarCRM_Country.Text, this.Melvovex_StarCRM_City.Text, this.Melvovex_StarCRM_Address.Text, this.Melvovex_StarCRM_Postnum.Text, this.Melvovex_StarCRM_URL.Text, this.Melvovex_StarCRM_Like.Text, this.Melvovex_StarCRM_FirstTime.Text, this.Melvovex_StarCRM_LatelyTime.Text, (this.Melvovex_StarCRM_Salary.Text == "") ? 0 : Convert.ToInt32(this.Melvovex_StarCRM_Salary.Text), this.Melvovex_StarCRM_NationPlace.Text, this.Melvovex_StarCRM_Nation.Text, this.Melvovex_StarCRM_Mate.Text, this.Melvovex_StarCRM_ContactName.Text, this.Melvovex_StarCRM_ContactPhone.Text, this.Melvovex_StarCRM_Identity.Text, this.Melvovex_StarCRM_Bank.Text, this.Melvovex_StarCRM_ATM.Text, this.Melvovex_StarCRM_ICQ.Text, this.Melvovex_StarCRM_OICQ.Text, this.Melvovex_StarCRM_MSN.Text, this.Melvovex_StarCRM_LT.Text, this.Melvovex_StarCRM_Department.Text, this.Melvovex_StarCRM_Time.Text, this.Melvovex_StarCRM_Recorder.Text, this.Melvovex_StarCRM_Info.Text, this.Melvovex_StarCRM_IsMailList.Checked ? "Y" : "N", this.Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", this.DeleteFlag.Checked ? "Y" : "N", this.Locked.Checked ? "Y" : "N");
                     this.Msg.Text = "已成功复制记录";
                 }
             }
@@ -622,7 +622,11 @@ namespace WebOCRM.Crm
                 {
                     this.Melvovex_StarCRM_Id.Text = reader["Melvovex_StarCRM_Id"].ToString();
                     this.Melvovex_StarCRM_Name.Text = reader["Melvovex_StarCRM_Name"].ToString();
-                    this.Melvovex_StarCRM_Sex.Items.FindByValue(reader["Melvovex_StarCRM_Sex"].ToString()).Selected = true;
+                    ListItem sex = this.Melvovex_StarCRM_Sex.Items.FindByValue(reader["Melvovex_StarCRM_Sex"].ToString());
+                    if (sex != null)
+                    {
+                        sex.Selected = true;
+                    }
                     this.Melvovex_StarCRM_Client.Text = reader["Melvovex_StarCRM_Client"].ToString();
                     this.Melvovex_StarCRM_Dept.Text = reader["Melvovex_StarCRM_Dept"].ToString();
                     this.Melvovex_StarCRM_Class.Text = reader["Melvovex_StarCRM_Class"].ToString();
