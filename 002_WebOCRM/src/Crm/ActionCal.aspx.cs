@@ -102,27 +102,34 @@ namespace WebOCRM.Crm
 			{sqlStr="select * from Melvovex_StarCRM_Action where DeleteFlag='N'";}
 			include.ADOHelper ContactCommand = new include.ADOHelper();
 			OleDbDataReader dr =  ContactCommand.ExecuteRead(sqlStr);
-			while (dr.Read())
+			try
 			{
-				if(Convert.ToDateTime(dr["Melvovex_StarCRM_FromTime"]).Date <= cday.Date && Convert.ToDateTime(dr["Melvovex_StarCRM_ToTime"])>= cday.Date)
+				while (dr.Read())
 				{
-					if(dr["Melvovex_StarCRM_Title"].ToString().Length < 16)
+					if(Convert.ToDateTime(dr["Melvovex_StarCRM_FromTime"]).Date <= cday.Date && Convert.ToDateTime(dr["Melvovex_StarCRM_ToTime"])>= cday.Date)
 					{
-						if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
-						{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" +HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Name"].ToString())+":" +HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString()) +"</a>"));}
+						if(dr["Melvovex_StarCRM_Title"].ToString().Length < 16)
+						{
+							if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+							{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" +HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Name"].ToString())+":" +HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString()) +"</a>"));}
+							else
+							{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString()) + "</a>"));}
+						}
 						else
-						{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString()) + "</a>"));}
-					}
-					else
-					{
-						if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
-						{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Name"].ToString())+":" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString().Substring(0,13))+ "...</a>"));}
-						else
-						{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString().Substring(0,13)) + "...</a>"));}
+						{
+							if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+							{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Name"].ToString())+":" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString().Substring(0,13))+ "...</a>"));}
+							else
+							{cell.Controls.Add(new LiteralControl("<br><a href=ActionEdit.aspx?id=" + dr["Melvovex_StarCRM_ID"]+ "&mode=edit >" + HttpUtility.HtmlEncode(dr["Melvovex_StarCRM_Title"].ToString().Substring(0,13)) + "...</a>"));}
+						}
 					}
 				}
 			}
-			ContactCommand.Dispose();
+			finally
+			{
+				dr.Close();
+				ContactCommand.Dispose();
+			}
 		}
 
 		private void MonthSelect_SelectedIndexChanged(object sender, System.EventArgs e)

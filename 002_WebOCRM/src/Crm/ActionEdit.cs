@@ -440,6 +440,8 @@ namespace WebOCRM.Crm
                         this.BeforeMinute.Enabled = false;
                     }
                 }
+                reader.Close();
+                helper.Dispose();
             }
             catch (Exception exception)
             {

@@ -246,11 +246,10 @@ namespace WebOCRM.Crm
             {
                 ADOHelper adoh = new ADOHelper();
                 System.Data.OleDb.OleDbDataReader adoDr = adoh.ExecuteRead(strSql);
-                if(adoDr.Read())
-                {
-                    return true;
-                }
-				return false;
+                bool found = adoDr.Read();
+                adoDr.Close();
+                adoh.Dispose();
+                return found;
             }
             catch(Exception ex)
             {

@@ -617,7 +617,8 @@ namespace WebOCRM.Crm
             }
             try
             {
-                OleDbDataReader reader = new ADOHelper().ExecuteRead(text1);
+                ADOHelper helper = new ADOHelper();
+                OleDbDataReader reader = helper.ExecuteRead(text1);
                 while (reader.Read())
                 {
                     this.Melvovex_StarCRM_Id.Text = reader["Melvovex_StarCRM_Id"].ToString();
@@ -704,6 +705,8 @@ namespace WebOCRM.Crm
                         this.Melvovex_StarCRM_IsWeb.Checked = false;
                     }
                 }
+                reader.Close();
+                helper.Dispose();
             }
             catch (Exception exception1)
             {
@@ -717,7 +720,12 @@ namespace WebOCRM.Crm
             text1 = "select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(str) + "'";
             try
             {
-                return new ADOHelper().ExecuteRead(text1).Read();
+                ADOHelper helper = new ADOHelper();
+                OleDbDataReader reader = helper.ExecuteRead(text1);
+                bool found = reader.Read();
+                reader.Close();
+                helper.Dispose();
+                return found;
             }
             catch (Exception exception1)
             {

@@ -65,17 +65,24 @@ namespace WebOCRM.Crm
 			string StrSQL="select * from Melvovex_StarCRM_Service where Melvovex_StarCRM_Name='"+Session["Name"].ToString().Replace("'", "''")+"' and DeleteFlag='N'";
 			ADOHelper myclass = new ADOHelper();
 			OleDbDataReader rs=myclass.ExecuteRead(StrSQL);
-			while(rs.Read())
+			try
 			{
-				// The start is compared by date only, and the end with its time against midnight,
-				// so a record appears on its first and last days.
-				if (Convert.ToDateTime(rs["Melvovex_StarCRM_FromTime"]).Date <= day.Date && Convert.ToDateTime(rs["Melvovex_StarCRM_ToTime"]) >= day.Date)				
-					if(rs["Melvovex_StarCRM_Title"].ToString().Length<16)
-						cell.Controls.Add(new LiteralControl("<br>■<a href=ServiceEdit.aspx?id="+HttpUtility.UrlEncode(rs["Melvovex_StarCRM_ID"].ToString())+"&mode=edit >"+HttpUtility.HtmlEncode(rs["Melvovex_StarCRM_Title"].ToString())+"</a>"));
-					else
-						cell.Controls.Add(new LiteralControl("<br>■<a href=ServiceEdit.aspx?id="+HttpUtility.UrlEncode(rs["Melvovex_StarCRM_ID"].ToString())+"&mode=edit >"+HttpUtility.HtmlEncode(rs["Melvovex_StarCRM_Title"].ToString().Substring(0,13))+"...</a>"));						
+				while(rs.Read())
+				{
+					// The start is compared by date only, and the end with its time against midnight,
+					// so a record appears on its first and last days.
+					if (Convert.ToDateTime(rs["Melvovex_StarCRM_FromTime"]).Date <= day.Date && Convert.ToDateTime(rs["Melvovex_StarCRM_ToTime"]) >= day.Date)				
+						if(rs["Melvovex_StarCRM_Title"].ToString().Length<16)
+							cell.Controls.Add(new LiteralControl("<br>■<a href=ServiceEdit.aspx?id="+HttpUtility.UrlEncode(rs["Melvovex_StarCRM_ID"].ToString())+"&mode=edit >"+HttpUtility.HtmlEncode(rs["Melvovex_StarCRM_Title"].ToString())+"</a>"));
+						else
+							cell.Controls.Add(new LiteralControl("<br>■<a href=ServiceEdit.aspx?id="+HttpUtility.UrlEncode(rs["Melvovex_StarCRM_ID"].ToString())+"&mode=edit >"+HttpUtility.HtmlEncode(rs["Melvovex_StarCRM_Title"].ToString().Substring(0,13))+"...</a>"));						
+				}
 			}
-			myclass.Dispose();
+			finally
+			{
+				rs.Close();
+				myclass.Dispose();
+			}
 		}
 
 		private void MonthSelect_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -305,6 +305,8 @@ namespace WebOCRM.Crm
 							Melvovex_StarCRM_IsPublic.Checked = false;
 						}
 				}
+				myread.Close();
+				myado.Dispose();
 			}
 			catch (Exception E)
 			{
