@@ -149,6 +149,14 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void ReadOnlyUserGetsNoSubmitForANewActionOrService()
+		{
+			Browser browser = LoginAs("只读员工甲", "只读用户", "行动一部");
+			Assert.Contains("disabled", browser.Get("Crm/ActionEdit.aspx?mode=add").Element("BtSubmit"));
+			Assert.Contains("disabled", browser.Get("Crm/ServiceEdit.aspx?mode=add").Element("BtSubmit"));
+		}
+
+		[Fact]
 		public void ServiceMoneyThatIsNoNumberIsRefusedByTheValidator()
 		{
 			Browser browser = LoginAs("服务员工乙", "操作员", "服务部");

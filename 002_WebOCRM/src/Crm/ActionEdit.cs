@@ -90,6 +90,7 @@ namespace WebOCRM.Crm
                     this.Melvovex_StarCRM_Name.ReadOnly = true;
                     this.Melvovex_StarCRM_Name.Text = Session["Name"].ToString();
                     this.Melvovex_StarCRM_Department.Text = Session["Department"].ToString();
+                    this.BtSubmit.Enabled = !GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户");
                 }
                 else
                 {
@@ -456,6 +457,11 @@ namespace WebOCRM.Crm
         /// </summary>
         private void AddData(string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Title, string Melvovex_StarCRM_Time, string Melvovex_StarCRM_CoName, string Melvovex_StarCRM_Type, string Melvovex_StarCRM_Way, string Melvovex_StarCRM_FromTime, string Melvovex_StarCRM_ToTime, string Melvovex_StarCRM_Rate, string Melvovex_StarCRM_Prior, string Melvovex_StarCRM_Client, string Melvovex_StarCRM_Linkman, string Melvovex_StarCRM_Project, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Info, int BeforeDay, int BeforeHour, int BeforeMinute, string IsNotify, string Melvovex_StarCRM_IsPublic, string DeleteFlag)
         {
+            if (GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户"))
+            {
+                this.Msg.Text = "只读用户不能添加记录";
+                return;
+            }
             ADOHelper helper = new ADOHelper();
             string cmdText = "insert into Melvovex_StarCRM_Action(Melvovex_StarCRM_Name,Melvovex_StarCRM_Title,Melvovex_StarCRM_Time,Melvovex_StarCRM_CoName,Melvovex_StarCRM_Type,Melvovex_StarCRM_Way,Melvovex_StarCRM_FromTime,Melvovex_StarCRM_ToTime,Melvovex_StarCRM_Rate,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Client,Melvovex_StarCRM_Linkman,Melvovex_StarCRM_Project,Melvovex_StarCRM_Department,Melvovex_StarCRM_Info,BeforeDay,BeforeHour,BeforeMinute,IsNotify,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('" + SqlText(Melvovex_StarCRM_Name) + "','" + SqlText(Melvovex_StarCRM_Title) + "','" + SqlText(Melvovex_StarCRM_Time) + "','" + SqlText(Melvovex_StarCRM_CoName) + "','" + SqlText(Melvovex_StarCRM_Type) + "','" + SqlText(Melvovex_StarCRM_Way) + "','" + SqlText(Melvovex_StarCRM_FromTime) + "','" + SqlText(Melvovex_StarCRM_ToTime) + "','" + SqlText(Melvovex_StarCRM_Rate) + "','" + SqlText(Melvovex_StarCRM_Prior) + "','" + SqlText(Melvovex_StarCRM_Client) + "','" + SqlText(Melvovex_StarCRM_Linkman) + "','" + SqlText(Melvovex_StarCRM_Project) + "','" + SqlText(Melvovex_StarCRM_Department) + "','" + SqlText(Melvovex_StarCRM_Info) + "'," + BeforeDay + "," + BeforeHour + "," + BeforeMinute + ",'" + SqlText(IsNotify) + "','" + SqlText(Melvovex_StarCRM_IsPublic) + "','" + SqlText(DeleteFlag) + "')";
             helper.ExecuteUpdate(cmdText);
@@ -562,6 +568,12 @@ namespace WebOCRM.Crm
         {
             if (this.ValidateCustom())
             {
+                DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_Action", this.Melvovex_StarCRM_Id.Text);
+                if (stored == null || stored["Melvovex_StarCRM_Name"].ToString() != Session["Name"].ToString() || GlobalWebData.IsIn(Session["RoleCode"].ToString(), "只读用户"))
+                {
+                    this.Msg.Text = "无权复制该记录";
+                    return;
+                }
                 // The new row gets its own id; the id field on the page still shows the source
                 // record.
                 this.AddData(this.Melvovex_StarCRM_Name.Text, this.Melvovex_StarCRM_Title.Text, this.Melvovex_StarCRM_Time.Text, this.Melvovex_StarCRM_CoName.Text, this.Melvovex_StarCRM_Type.Text, this.Melvovex_StarCRM_Way.Text, this.Melvovex_StarCRM_FromTime.Text, this.Melvovex_StarCRM_ToTime.Text, this.Melvovex_StarCRM_Rate.Text, this.Melvovex_StarCRM_Prior.Text, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Linkman.Text, this.Melvovex_StarCRM_Project.Text, this.Melvovex_StarCRM_Department.Text, this.Melvovex_StarCRM_Info.Text, Convert.ToInt32(this.BeforeDay.SelectedItem.Value), Convert.ToInt32(this.BeforeHour.SelectedItem.Value), Convert.ToInt32(this.BeforeMinute.SelectedItem.Value), this.IsNotify.Checked ? "Y" : "N", this.Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", this.DeleteFlag.Checked ? "Y" : "N");

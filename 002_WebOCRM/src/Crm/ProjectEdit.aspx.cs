@@ -181,6 +181,11 @@ namespace WebOCRM.Crm
 			string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_Order,double SumCount,string StartTime,
 			string EndTime, string DeleteFlag, string Info)
 		{
+			if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				Msg.Text="无权修改该记录";
+				return;
+			}
 			string sql="";
 			sql="update [Melvovex_StarCRM_Project] set Melvovex_StarCRM_Project='"+SqlText(Melvovex_StarCRM_Project)+
 				"',Melvovex_StarCRM_Client='"+SqlText(Melvovex_StarCRM_Client)+
@@ -394,6 +399,11 @@ namespace WebOCRM.Crm
 			{
 				return;
 			}
+			if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			string StartTimeValue,EndTimeValue;
 			if(SumCount.Text == "" | SumCount.Text==null )
 			{
@@ -476,6 +486,11 @@ namespace WebOCRM.Crm
 			#region 添加项目
 			if(SourceMelvovex_StarCRM_Title==string.Empty | SourceMelvovex_StarCRM_Title==null)
 			{
+				if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+				{
+					Msg.Text="无权添加记录";
+					return;
+				}
 				AddProject(Melvovex_StarCRM_Project.Text,Melvovex_StarCRM_Client.Text,
 					Melvovex_StarCRM_Employee.Text,Melvovex_StarCRM_Order.Text,Convert.ToDouble(SumCount.Text),
 					StartTimeValue, EndTimeValue, DeleteFlagValue, Info.Text);

@@ -86,6 +86,7 @@ namespace WebOCRM.Crm
 					Melvovex_StarCRM_Rate.Text = "0%";
 					Melvovex_StarCRM_Prior.Text = "一般";
 					Melvovex_StarCRM_Time.Text = DateTime.Now.ToString();
+					BtSubmit.Enabled = !GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户");
 				} 
 				else 
 				{
@@ -322,6 +323,11 @@ namespace WebOCRM.Crm
 
 		private void AddData(string Melvovex_StarCRM_Name,string Melvovex_StarCRM_CoName,string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Type,string Melvovex_StarCRM_Way,string Melvovex_StarCRM_Rate,string Melvovex_StarCRM_FromTime,string Melvovex_StarCRM_ToTime,double Melvovex_StarCRM_Money,string Melvovex_StarCRM_Prior,string Melvovex_StarCRM_Client,string Melvovex_StarCRM_Linkman,string Melvovex_StarCRM_Project,string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Info,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
+			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+			{
+				Msg.Text="只读用户不能添加记录";
+				return;
+			}
 			ADOHelper myado = new ADOHelper();
 			String cmdText;//书写链接语句的变量cmdText			
 			cmdText = "insert into Melvovex_StarCRM_Service(Melvovex_StarCRM_Name,Melvovex_StarCRM_CoName,Melvovex_StarCRM_Title,Melvovex_StarCRM_Time,"
@@ -377,6 +383,12 @@ namespace WebOCRM.Crm
 		private void Btcopy_Click(object sender, System.EventArgs e)
 		{
 			if(!ValidateCustom()) return;
+			DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_Service", Melvovex_StarCRM_Id.Text);
+			if (stored == null || stored["Melvovex_StarCRM_Name"].ToString() != Session["Name"].ToString())
+			{
+				Msg.Text="无权复制该记录";
+				return;
+			}
 			AddData(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_CoName.Text,Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_Way.Text,Melvovex_StarCRM_Rate.Text,Melvovex_StarCRM_FromTime.Text,Melvovex_StarCRM_ToTime.Text,(Melvovex_StarCRM_Money.Text==""?0.0:Convert.ToDouble(Melvovex_StarCRM_Money.Text)),Melvovex_StarCRM_Prior.Text,Melvovex_StarCRM_Client.Text,Melvovex_StarCRM_Linkman.Text,Melvovex_StarCRM_Project.Text,Melvovex_StarCRM_Department.Text, Melvovex_StarCRM_Info.Text,(Melvovex_StarCRM_IsPublic.Checked?"Y":"N"),(DeleteFlag.Checked?"Y":"N"));
 		}
 
