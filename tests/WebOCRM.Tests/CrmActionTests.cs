@@ -149,6 +149,41 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void ReadOnlyUserGetsNoSubmitForANewActionOrService()
+		{
+			Browser browser = LoginAs("只读员工甲", "只读用户", "行动一部");
+			Assert.Contains("disabled", browser.Get("Crm/ActionEdit.aspx?mode=add").Element("BtSubmit"));
+			Assert.Contains("disabled", browser.Get("Crm/ServiceEdit.aspx?mode=add").Element("BtSubmit"));
+		}
+
+		[Fact]
+		public void ServiceMoneyThatIsNoNumberIsRefusedByTheValidator()
+		{
+			Browser browser = LoginAs("服务员工乙", "操作员", "服务部");
+			Page page = browser.Submit(browser.Get("Crm/ServiceEdit.aspx?mode=add"), "BtSubmit", Values("Melvovex_StarCRM_Title", "费用服务乙", "Melvovex_StarCRM_Money", "80元"));
+			Assert.Contains("<td>费用</td><td>不是有效的数字</td>", page.Html);
+			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Service where Melvovex_StarCRM_Title='费用服务乙'"));
+		}
+
+		[Fact]
+		public void SearchFromALaterPageAndDeletingTheLastPageOfActionsOrServicesShowRecords()
+		{
+			Browser browser = LoginAs("末页员工甲", "管理员", "末页部");
+			foreach (string kind in new[] { "Action", "Service" })
+			{
+				for (int i = 0; i < 11; i++)
+				{
+					site.Sql("insert into Melvovex_StarCRM_" + kind + " (Melvovex_StarCRM_Name,Melvovex_StarCRM_Title) values ('末页员工甲','末页" + kind + i + "')");
+				}
+				Page list = browser.Get("Crm/" + kind + ".aspx");
+				Page second = browser.PostBack(list, CrmClientTests.Pager(list));
+				Assert.Single(CrmClientTests.CheckBoxes(browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Title", "末页" + kind + "3"))));
+				Page deleted = browser.Submit(second, "BtnDelete", Values(CrmClientTests.CheckBoxes(second)[0], "on"));
+				Assert.Equal(10, CrmClientTests.CheckBoxes(deleted).Length);
+			}
+		}
+
+		[Fact]
 		public void ProjectIsAddedListedByClientAndPrintedWithTheAmountAsCurrency()
 		{
 			Browser browser = LoginAs("项目经理甲", "管理员", "项目部");
@@ -182,6 +217,15 @@ namespace WebOCRM.Tests
 
 			Page readOnly = LoginAs("项目组员甲", "操作员", "项目部").Get("Crm/ProjectEdit.aspx?ID=" + id);
 			Assert.Null(readOnly.Element("BtEdit"));
+		}
+
+		[Fact]
+		public void ProjectPrintWithAnAmountThatIsNoNumberShowsTheValidator()
+		{
+			site.Sql("insert into Melvovex_StarCRM_Project (Melvovex_StarCRM_Project,SumCount) values ('印项目乙',100)");
+			Browser browser = LoginAs("印项经理乙", "管理员", "项目部");
+			Page edit = browser.Get("Crm/ProjectEdit.aspx?ID=" + site.Sql("select ProjectId from Melvovex_StarCRM_Project where Melvovex_StarCRM_Project='印项目乙'"));
+			Assert.Contains("<td>项目估计总账</td><td>不是有效的数字</td>", browser.Submit(edit, "Button3", Values("SumCount", "一千", "PrintList", "0")).Html);
 		}
 
 		[Fact]

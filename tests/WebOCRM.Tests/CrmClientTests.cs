@@ -35,14 +35,14 @@ namespace WebOCRM.Tests
 		}
 
 		/// <summary>The __doPostBack target of the grid's pager link (the next page).</summary>
-		private static string Pager(Page page)
+		internal static string Pager(Page page)
 		{
 			Match m = Regex.Match(page.Html, "__doPostBack\\(&#39;(DataGrid1\\$[^&]*)&#39;");
 			Assert.True(m.Success, "no pager link");
 			return m.Groups[1].Value;
 		}
 
-		private static string[] CheckBoxes(Page page)
+		internal static string[] CheckBoxes(Page page)
 		{
 			List<string> names = new List<string>();
 			foreach (Match m in Regex.Matches(page.Html, "name=\"([^\"]*ChkDelete)\""))
@@ -246,6 +246,24 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
+		public void DeletingTheLastPageOfClientsOrContactsShowsThePageBefore()
+		{
+			string prefix = "末页" + Tag();
+			for (int i = 0; i < 11; i++)
+			{
+				site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+				site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
+			}
+			Browser browser = Admin();
+			foreach (string list in new[] { "Crm/Client.aspx", "Crm/Linkman.aspx" })
+			{
+				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
+				Page second = browser.PostBack(found, Pager(found));
+				Assert.Equal(10, CheckBoxes(browser.Submit(second, "BtnDelete", Values(CheckBoxes(second)[0], "on"))).Length);
+			}
+		}
+
+		[Fact]
 		public void ContactSearchByMobileListsOnlyThatContact()
 		{
 			string name = "手机" + Tag();
@@ -276,6 +294,19 @@ namespace WebOCRM.Tests
 			Assert.Contains("已成功复制记录", browser.Submit(edit, "Btcopy", Values("Melvovex_StarCRM_Name", name + "b")).Html);
 			Assert.Equal("1", site.Sql("select Melvovex_StarCRM_Sex='' from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
 			Assert.Contains("value=\"" + name + "b\"", browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name + "b")).Html);
+		}
+
+		[Fact]
+		public void ContactWithASexOutsideTheListOpensPrintsAndIsCopied()
+		{
+			string name = "旧性别" + Tag();
+			site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Sex, Melvovex_StarCRM_Phone, Melvovex_StarCRM_Department) values ('" + name + "','未填','010-3','总经理室')");
+			Browser browser = Admin();
+			Page edit = browser.Get("Crm/LinkmanEdit.aspx?id=" + Id("Melvovex_StarCRM_Linkman", name));
+			Assert.Contains("value=\"010-3\"", edit.Element("Melvovex_StarCRM_Phone"));
+			Assert.Contains("<td>联系人姓名</td><td>" + name + "</td>", browser.Submit(edit, "BtPrint", Values("PrintList", "0")).Html);
+			Assert.Contains("已成功复制记录", browser.Submit(edit, "Btcopy", Values("Melvovex_StarCRM_Name", name + "b")).Html);
+			Assert.Equal("|010-3", site.Sql("select Melvovex_StarCRM_Sex, Melvovex_StarCRM_Phone from Melvovex_StarCRM_Linkman where Melvovex_StarCRM_Name='" + name + "b'"));
 		}
 	}
 }

@@ -246,11 +246,10 @@ namespace WebOCRM.Crm
             {
                 ADOHelper adoh = new ADOHelper();
                 System.Data.OleDb.OleDbDataReader adoDr = adoh.ExecuteRead(strSql);
-                if(adoDr.Read())
-                {
-                    return true;
-                }
-				return false;
+                bool found = adoDr.Read();
+                adoDr.Close();
+                adoh.Dispose();
+                return found;
             }
             catch(Exception ex)
             {
@@ -728,6 +727,11 @@ namespace WebOCRM.Crm
 
         private void AddData(string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Linkman,string Melvovex_StarCRM_ClinetType,string Melvovex_StarCRM_Character,string Melvovex_StarCRM_Vocation,string Melvovex_StarCRM_Relation,string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_FirstTime,string Melvovex_StarCRM_LatelyTime,string Melvovex_StarCRM_Country,string Melvovex_StarCRM_Provine,string Melvovex_StarCRM_Region,string Melvovex_StarCRM_City,string Melvovex_StarCRM_Phone,string Melvovex_StarCRM_Fax,string Melvovex_StarCRM_Email,string Melvovex_StarCRM_URL,string Melvovex_StarCRM_Address,string Melvovex_StarCRM_Postnum,string Melvovex_StarCRM_Mproduct,string Melvovex_StarCRM_Muser,string Melvovex_StarCRM_Pdetp,string Melvovex_StarCRM_Mdept,string Melvovex_StarCRM_Corporation,string Melvovex_StarCRM_Manager,int Melvovex_StarCRM_Peoples,double Melvovex_StarCRM_Turnover,string Melvovex_StarCRM_RegTime,string Melvovex_StarCRM_Bank,string Melvovex_StarCRM_BankAccount,string Melvovex_StarCRM_Fstatus,string Melvovex_StarCRM_Farea,string Melvovex_StarCRM_Tax,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Recorder,string Melvovex_StarCRM_IsPublic,string DeleteFlag,string Locked)
         {
+            if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+            {
+                Msg.Text = "无权添加记录";
+                return;
+            }
             ADOHelper adoh = new ADOHelper();
             string strSql = "insert into Melvovex_StarCRM_Client(Melvovex_StarCRM_Name, Melvovex_StarCRM_Linkman, Melvovex_StarCRM_ClinetType, Melvovex_StarCRM_Character, Melvovex_StarCRM_Vocation, Melvovex_StarCRM_Relation, Melvovex_StarCRM_Employee, Melvovex_StarCRM_FirstTime, Melvovex_StarCRM_LatelyTime, Melvovex_StarCRM_Country, Melvovex_StarCRM_Provine, Melvovex_StarCRM_Region, Melvovex_StarCRM_City, Melvovex_StarCRM_Phone, Melvovex_StarCRM_Fax, Melvovex_StarCRM_Email, Melvovex_StarCRM_URL, Melvovex_StarCRM_Address, Melvovex_StarCRM_Postnum, Melvovex_StarCRM_Mproduct, Melvovex_StarCRM_Muser, Melvovex_StarCRM_Pdetp, Melvovex_StarCRM_Mdept, Melvovex_StarCRM_Corporation, Melvovex_StarCRM_Manager, Melvovex_StarCRM_Peoples, Melvovex_StarCRM_Turnover, Melvovex_StarCRM_RegTime, Melvovex_StarCRM_Bank, Melvovex_StarCRM_BankAccount, Melvovex_StarCRM_Fstatus, Melvovex_StarCRM_Farea, Melvovex_StarCRM_Tax, Melvovex_StarCRM_Info, Melvovex_StarCRM_Department, Melvovex_StarCRM_Time, Melvovex_StarCRM_Recorder, Melvovex_StarCRM_IsPublic, DeleteFlag, Locked)"
                 + " values ('" + SqlText(Melvovex_StarCRM_Name) + "','" + SqlText(Melvovex_StarCRM_Linkman) + "','" + SqlText(Melvovex_StarCRM_ClinetType) + "','" + SqlText(Melvovex_StarCRM_Character) + "','" + SqlText(Melvovex_StarCRM_Vocation) + "','" + SqlText(Melvovex_StarCRM_Relation) + "','" + SqlText(Melvovex_StarCRM_Employee) + "','" + SqlText(Melvovex_StarCRM_FirstTime) + "','" + SqlText(Melvovex_StarCRM_LatelyTime) + "','" + SqlText(Melvovex_StarCRM_Country) + "','" + SqlText(Melvovex_StarCRM_Provine) + "','" + SqlText(Melvovex_StarCRM_Region) + "','" + SqlText(Melvovex_StarCRM_City) + "','" + SqlText(Melvovex_StarCRM_Phone) + "','" + SqlText(Melvovex_StarCRM_Fax) + "','" + SqlText(Melvovex_StarCRM_Email) + "','" + SqlText(Melvovex_StarCRM_URL) + "','" + SqlText(Melvovex_StarCRM_Address) + "','" + SqlText(Melvovex_StarCRM_Postnum) + "','" + SqlText(Melvovex_StarCRM_Mproduct) + "','" + SqlText(Melvovex_StarCRM_Muser) + "','" + SqlText(Melvovex_StarCRM_Pdetp) + "','" + SqlText(Melvovex_StarCRM_Mdept) + "','" + SqlText(Melvovex_StarCRM_Corporation) + "','" + SqlText(Melvovex_StarCRM_Manager) + "'," + Melvovex_StarCRM_Peoples + "," + Melvovex_StarCRM_Turnover + ",'" + SqlText(Melvovex_StarCRM_RegTime) + "','" + SqlText(Melvovex_StarCRM_Bank) + "','" + SqlText(Melvovex_StarCRM_BankAccount) + "','" + SqlText(Melvovex_StarCRM_Fstatus) + "','" + SqlText(Melvovex_StarCRM_Farea) + "','" + SqlText(Melvovex_StarCRM_Tax) + "','" + SqlText(Melvovex_StarCRM_Info) + "','" + SqlText(Melvovex_StarCRM_Department) + "','" + SqlText(Melvovex_StarCRM_Time) + "','" + SqlText(Melvovex_StarCRM_Recorder) + "','" + SqlText(Melvovex_StarCRM_IsPublic) + "','" + SqlText(DeleteFlag) + "','" + SqlText(Locked) + "')";
@@ -737,6 +741,12 @@ namespace WebOCRM.Crm
         }
         private void EditData(int Melvovex_StarCRM_Id,string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Linkman,string Melvovex_StarCRM_ClinetType,string Melvovex_StarCRM_Character,string Melvovex_StarCRM_Vocation,string Melvovex_StarCRM_Relation,string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_FirstTime,string Melvovex_StarCRM_LatelyTime,string Melvovex_StarCRM_Country,string Melvovex_StarCRM_Provine,string Melvovex_StarCRM_Region,string Melvovex_StarCRM_City,string Melvovex_StarCRM_Phone,string Melvovex_StarCRM_Fax,string Melvovex_StarCRM_Email,string Melvovex_StarCRM_URL,string Melvovex_StarCRM_Address,string Melvovex_StarCRM_Postnum,string Melvovex_StarCRM_Mproduct,string Melvovex_StarCRM_Muser,string Melvovex_StarCRM_Pdetp,string Melvovex_StarCRM_Mdept,string Melvovex_StarCRM_Corporation,string Melvovex_StarCRM_Manager,int Melvovex_StarCRM_Peoples,double Melvovex_StarCRM_Turnover,string Melvovex_StarCRM_RegTime,string Melvovex_StarCRM_Bank,string Melvovex_StarCRM_BankAccount,string Melvovex_StarCRM_Fstatus,string Melvovex_StarCRM_Farea,string Melvovex_StarCRM_Tax,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Recorder,string Melvovex_StarCRM_IsPublic,string DeleteFlag,string Locked)
         {
+            DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_Client", Melvovex_StarCRM_Id.ToString());
+            if (stored == null || "Y" == stored["Locked"].ToString() || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+            {
+                Msg.Text = "无权修改该记录";
+                return;
+            }
             ADOHelper adoh = new ADOHelper();
             string strSql = "update Melvovex_StarCRM_Client set Melvovex_StarCRM_Name='" + SqlText(Melvovex_StarCRM_Name) + "', Melvovex_StarCRM_Linkman='" + SqlText(Melvovex_StarCRM_Linkman) + "', Melvovex_StarCRM_ClinetType='" + SqlText(Melvovex_StarCRM_ClinetType) + "', Melvovex_StarCRM_Character='" + SqlText(Melvovex_StarCRM_Character) + "', Melvovex_StarCRM_Vocation='" + SqlText(Melvovex_StarCRM_Vocation) + "', Melvovex_StarCRM_Relation='" + SqlText(Melvovex_StarCRM_Relation) + "', Melvovex_StarCRM_Employee='" + SqlText(Melvovex_StarCRM_Employee) + "', Melvovex_StarCRM_FirstTime='" + SqlText(Melvovex_StarCRM_FirstTime) + "', Melvovex_StarCRM_LatelyTime='" + SqlText(Melvovex_StarCRM_LatelyTime) + "', Melvovex_StarCRM_Country='" + SqlText(Melvovex_StarCRM_Country) + "', Melvovex_StarCRM_Provine='" + SqlText(Melvovex_StarCRM_Provine) + "', Melvovex_StarCRM_Region='" + SqlText(Melvovex_StarCRM_Region) + "', Melvovex_StarCRM_City='" + SqlText(Melvovex_StarCRM_City) + "', Melvovex_StarCRM_Phone='" + SqlText(Melvovex_StarCRM_Phone) + "', Melvovex_StarCRM_Fax='" + SqlText(Melvovex_StarCRM_Fax) + "', Melvovex_StarCRM_Email='" + SqlText(Melvovex_StarCRM_Email) + "', Melvovex_StarCRM_URL='" + SqlText(Melvovex_StarCRM_URL) + "', Melvovex_StarCRM_Address='" + SqlText(Melvovex_StarCRM_Address) + "', Melvovex_StarCRM_Postnum='" + SqlText(Melvovex_StarCRM_Postnum) + "', Melvovex_StarCRM_Mproduct='" + SqlText(Melvovex_StarCRM_Mproduct) + "', Melvovex_StarCRM_Muser='" + SqlText(Melvovex_StarCRM_Muser) + "', Melvovex_StarCRM_Pdetp='" + SqlText(Melvovex_StarCRM_Pdetp) + "', Melvovex_StarCRM_Mdept='" + SqlText(Melvovex_StarCRM_Mdept) + "', Melvovex_StarCRM_Corporation='" + SqlText(Melvovex_StarCRM_Corporation) + "', Melvovex_StarCRM_Manager='" + SqlText(Melvovex_StarCRM_Manager) + "', Melvovex_StarCRM_Peoples=" + Melvovex_StarCRM_Peoples + ", Melvovex_StarCRM_Turnover=" + Melvovex_StarCRM_Turnover + ", Melvovex_StarCRM_RegTime='" + SqlText(Melvovex_StarCRM_RegTime) + "', Melvovex_StarCRM_Bank='" + SqlText(Melvovex_StarCRM_Bank) + "', Melvovex_StarCRM_BankAccount='" + SqlText(Melvovex_StarCRM_BankAccount) + "', Melvovex_StarCRM_Fstatus='" + SqlText(Melvovex_StarCRM_Fstatus) + "', Melvovex_StarCRM_Farea='" + SqlText(Melvovex_StarCRM_Farea) + "', Melvovex_StarCRM_Tax='" + SqlText(Melvovex_StarCRM_Tax) + "', Melvovex_StarCRM_Info='" + SqlText(Melvovex_StarCRM_Info) + "', Melvovex_StarCRM_Department='" + SqlText(Melvovex_StarCRM_Department) + "', Melvovex_StarCRM_Time='" + SqlText(Melvovex_StarCRM_Time) + "', Melvovex_StarCRM_Recorder='" + SqlText(Melvovex_StarCRM_Recorder) + "',Melvovex_StarCRM_IsPublic='" + SqlText(Melvovex_StarCRM_IsPublic) + "',DeleteFlag='" + SqlText(DeleteFlag) + "',Locked='" + SqlText(Locked) + "' where Melvovex_StarCRM_Id=" + Melvovex_StarCRM_Id + "";
             Msg.Text = strSql;
@@ -773,6 +783,11 @@ namespace WebOCRM.Crm
         private void Btcopy_Click(object sender, System.EventArgs e)
         {
             if (!this.ValidateCustom()) return;
+            if (GlobalWebData.StoredRecord("Melvovex_StarCRM_Client", Melvovex_StarCRM_Id.Text) == null || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+            {
+                Msg.Text = "无权复制该记录";
+                return;
+            }
             if(this.NotOnly(Melvovex_StarCRM_Name.Text))
             {
                 Msg.Text="请确保客户名的唯一性！建议您修改客户名称后再复制";

@@ -126,6 +126,11 @@ namespace WebOCRM.Crm
 
         private void AddData(string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Sex, string Melvovex_StarCRM_Client, string Melvovex_StarCRM_Dept, string Melvovex_StarCRM_Class, string Melvovex_StarCRM_Work, string Melvovex_StarCRM_Postion, string Melvovex_StarCRM_Tech, string Melvovex_StarCRM_Phone, string Melvovex_StarCRM_Mobile, string Melvovex_StarCRM_Fax, string Melvovex_StarCRM_Email, string Melvovex_StarCRM_Birthday, string Melvovex_StarCRM_Country, string Melvovex_StarCRM_City, string Melvovex_StarCRM_Address, string Melvovex_StarCRM_Postnum, string Melvovex_StarCRM_URL, string Melvovex_StarCRM_Like, string Melvovex_StarCRM_FirstTime, string Melvovex_StarCRM_LatelyTime, int Melvovex_StarCRM_Salary, string Melvovex_StarCRM_NationPlace, string Melvovex_StarCRM_Nation, string Melvovex_StarCRM_Mate, string Melvovex_StarCRM_ContactName, string Melvovex_StarCRM_ContactPhone, string Melvovex_StarCRM_Identity, string Melvovex_StarCRM_Bank, string Melvovex_StarCRM_ATM, string Melvovex_StarCRM_ICQ, string Melvovex_StarCRM_OICQ, string Melvovex_StarCRM_MSN, string Melvovex_StarCRM_LT, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Time, string Melvovex_StarCRM_Recorder, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsMailList, string Melvovex_StarCRM_IsPublic, string DeleteFlag, string Locked)
         {
+            if (GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "只读用户") || GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "录入员"))
+            {
+                this.Msg.Text = "无权添加记录";
+                return;
+            }
             ADOHelper helper = new ADOHelper();
             string s = "insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Sex, Melvovex_StarCRM_Client, Melvovex_StarCRM_Dept, Melvovex_StarCRM_Class, Melvovex_StarCRM_Work, Melvovex_StarCRM_Postion, Melvovex_StarCRM_Tech, Melvovex_StarCRM_Phone, Melvovex_StarCRM_Mobile, Melvovex_StarCRM_Fax, Melvovex_StarCRM_Email, Melvovex_StarCRM_Birthday, Melvovex_StarCRM_Country, Melvovex_StarCRM_City, Melvovex_StarCRM_Address, Melvovex_StarCRM_Postnum, Melvovex_StarCRM_URL, Melvovex_StarCRM_Like, Melvovex_StarCRM_FirstTime, Melvovex_StarCRM_LatelyTime, Melvovex_StarCRM_Salary, Melvovex_StarCRM_NationPlace, Melvovex_StarCRM_Nation, Melvovex_StarCRM_Mate, Melvovex_StarCRM_ContactName, Melvovex_StarCRM_ContactPhone, Melvovex_StarCRM_Identity, Melvovex_StarCRM_Bank, Melvovex_StarCRM_ATM, Melvovex_StarCRM_ICQ, Melvovex_StarCRM_OICQ, Melvovex_StarCRM_MSN, Melvovex_StarCRM_LT, Melvovex_StarCRM_Department, Melvovex_StarCRM_Time, Melvovex_StarCRM_Recorder, Melvovex_StarCRM_Info, Melvovex_StarCRM_IsMailList, Melvovex_StarCRM_IsPublic, DeleteFlag, Locked) values ('" + SqlText(Melvovex_StarCRM_Name) + "','" + SqlText(Melvovex_StarCRM_Sex) + "','" + SqlText(Melvovex_StarCRM_Client) + "','" + SqlText(Melvovex_StarCRM_Dept) + "','" + SqlText(Melvovex_StarCRM_Class) + "','" + SqlText(Melvovex_StarCRM_Work) + "','" + SqlText(Melvovex_StarCRM_Postion) + "','" + SqlText(Melvovex_StarCRM_Tech) + "','" + SqlText(Melvovex_StarCRM_Phone) + "','" + SqlText(Melvovex_StarCRM_Mobile) + "','" + SqlText(Melvovex_StarCRM_Fax) + "','" + SqlText(Melvovex_StarCRM_Email) + "','" + SqlText(Melvovex_StarCRM_Birthday) + "','" + SqlText(Melvovex_StarCRM_Country) + "','" + SqlText(Melvovex_StarCRM_City) + "','" + SqlText(Melvovex_StarCRM_Address) + "','" + SqlText(Melvovex_StarCRM_Postnum) + "','" + SqlText(Melvovex_StarCRM_URL) + "','" + SqlText(Melvovex_StarCRM_Like) + "','" + SqlText(Melvovex_StarCRM_FirstTime) + "','" + SqlText(Melvovex_StarCRM_LatelyTime) + "'," + Melvovex_StarCRM_Salary + ",'" + SqlText(Melvovex_StarCRM_NationPlace) + "','" + SqlText(Melvovex_StarCRM_Nation) + "','" + SqlText(Melvovex_StarCRM_Mate) + "','" + SqlText(Melvovex_StarCRM_ContactName) + "','" + SqlText(Melvovex_StarCRM_ContactPhone) + "','" + SqlText(Melvovex_StarCRM_Identity) + "','" + SqlText(Melvovex_StarCRM_Bank) + "','" + SqlText(Melvovex_StarCRM_ATM) + "','" + SqlText(Melvovex_StarCRM_ICQ) + "','" + SqlText(Melvovex_StarCRM_OICQ) + "','" + SqlText(Melvovex_StarCRM_MSN) + "','" + SqlText(Melvovex_StarCRM_LT) + "','" + SqlText(Melvovex_StarCRM_Department) + "','" + SqlText(Melvovex_StarCRM_Time) + "','" + SqlText(Melvovex_StarCRM_Recorder) + "','" + SqlText(Melvovex_StarCRM_Info) + "','" + SqlText(Melvovex_StarCRM_IsMailList) + "','" + SqlText(Melvovex_StarCRM_IsPublic) + "','" + SqlText(DeleteFlag) + "','" + SqlText(Locked) + "')";
             helper.ExecuteUpdate(s);
@@ -156,7 +161,7 @@ namespace WebOCRM.Crm
                     row2[1] = this.Melvovex_StarCRM_Name.Text;
                     table.Rows.Add(row2);
                 }
-                if (this.Melvovex_StarCRM_Sex.SelectedItem.Text != "")
+                if ((this.Melvovex_StarCRM_Sex.SelectedItem != null) && (this.Melvovex_StarCRM_Sex.SelectedItem.Text != ""))
                 {
                     DataRow row3 = table.NewRow();
                     row3[0] = "性别";
@@ -461,13 +466,18 @@ namespace WebOCRM.Crm
         {
             if (this.ValidateCustom())
             {
+                if ((GlobalWebData.StoredRecord("Melvovex_StarCRM_Linkman", this.Melvovex_StarCRM_Id.Text) == null) || GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "只读用户") || GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "录入员"))
+                {
+                    this.Msg.Text = "无权复制该记录";
+                    return;
+                }
                 if (this.NotOnly(this.Melvovex_StarCRM_Name.Text))
                 {
                     this.Msg.Text = "请确保联系人名的唯一性！建议使用张三2003、张三2这样的形式替代";
                 }
                 else
                 {
-                    this.AddData(this.Melvovex_StarCRM_Name.Text, this.Melvovex_StarCRM_Sex.SelectedItem.Text, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Dept.Text, this.Melvovex_StarCRM_Class.Text, this.Melvovex_StarCRM_Work.Text, this.Melvovex_StarCRM_Postion.Text, this.Melvovex_StarCRM_Tech.Text, this.Melvovex_StarCRM_Phone.Text, this.Melvovex_StarCRM_Mobile.Text, this.Melvovex_StarCRM_Fax.Text, this.Melvovex_StarCRM_Email.Text, this.Melvovex_StarCRM_Birthday.Text, this.Melvovex_StarCRM_Country.Text, this.Melvovex_StarCRM_City.Text, this.Melvovex_StarCRM_Address.Text, this.Melvovex_StarCRM_Postnum.Text, this.Melvovex_StarCRM_URL.Text, this.Melvovex_StarCRM_Like.Text, this.Melvovex_StarCRM_FirstTime.Text, this.Melvovex_StarCRM_LatelyTime.Text, (this.Melvovex_StarCRM_Salary.Text == "") ? 0 : Convert.ToInt32(this.Melvovex_StarCRM_Salary.Text), this.Melvovex_StarCRM_NationPlace.Text, this.Melvovex_StarCRM_Nation.Text, this.Melvovex_StarCRM_Mate.Text, this.Melvovex_StarCRM_ContactName.Text, this.Melvovex_StarCRM_ContactPhone.Text, this.Melvovex_StarCRM_Identity.Text, this.Melvovex_StarCRM_Bank.Text, this.Melvovex_StarCRM_ATM.Text, this.Melvovex_StarCRM_ICQ.Text, this.Melvovex_StarCRM_OICQ.Text, this.Melvovex_StarCRM_MSN.Text, this.Melvovex_StarCRM_LT.Text, this.Melvovex_StarCRM_Department.Text, this.Melvovex_StarCRM_Time.Text, this.Melvovex_StarCRM_Recorder.Text, this.Melvovex_StarCRM_Info.Text, this.Melvovex_StarCRM_IsMailList.Checked ? "Y" : "N", this.Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", this.DeleteFlag.Checked ? "Y" : "N", this.Locked.Checked ? "Y" : "N");
+                    this.AddData(this.Melvovex_StarCRM_Name.Text, (this.Melvovex_StarCRM_Sex.SelectedValue == null) ? "" : this.Melvovex_StarCRM_Sex.SelectedValue, this.Melvovex_StarCRM_Client.Text, this.Melvovex_StarCRM_Dept.Text, this.Melvovex_StarCRM_Class.Text, this.Melvovex_StarCRM_Work.Text, this.Melvovex_StarCRM_Postion.Text, this.Melvovex_StarCRM_Tech.Text, this.Melvovex_StarCRM_Phone.Text, this.Melvovex_StarCRM_Mobile.Text, this.Melvovex_StarCRM_Fax.Text, this.Melvovex_StarCRM_Email.Text, this.Melvovex_StarCRM_Birthday.Text, this.Melvovex_StarCRM_Country.Text, this.Melvovex_StarCRM_City.Text, this.Melvovex_StarCRM_Address.Text, this.Melvovex_StarCRM_Postnum.Text, this.Melvovex_StarCRM_URL.Text, this.Melvovex_StarCRM_Like.Text, this.Melvovex_StarCRM_FirstTime.Text, this.Melvovex_StarCRM_LatelyTime.Text, (this.Melvovex_StarCRM_Salary.Text == "") ? 0 : Convert.ToInt32(this.Melvovex_StarCRM_Salary.Text), this.Melvovex_StarCRM_NationPlace.Text, this.Melvovex_StarCRM_Nation.Text, this.Melvovex_StarCRM_Mate.Text, this.Melvovex_StarCRM_ContactName.Text, this.Melvovex_StarCRM_ContactPhone.Text, this.Melvovex_StarCRM_Identity.Text, this.Melvovex_StarCRM_Bank.Text, this.Melvovex_StarCRM_ATM.Text, this.Melvovex_StarCRM_ICQ.Text, this.Melvovex_StarCRM_OICQ.Text, this.Melvovex_StarCRM_MSN.Text, this.Melvovex_StarCRM_LT.Text, this.Melvovex_StarCRM_Department.Text, this.Melvovex_StarCRM_Time.Text, this.Melvovex_StarCRM_Recorder.Text, this.Melvovex_StarCRM_Info.Text, this.Melvovex_StarCRM_IsMailList.Checked ? "Y" : "N", this.Melvovex_StarCRM_IsPublic.Checked ? "Y" : "N", this.DeleteFlag.Checked ? "Y" : "N", this.Locked.Checked ? "Y" : "N");
                     this.Msg.Text = "已成功复制记录";
                 }
             }
@@ -505,6 +515,12 @@ namespace WebOCRM.Crm
 
         private void EditData(int Melvovex_StarCRM_Id, string Melvovex_StarCRM_Name, string Melvovex_StarCRM_Sex, string Melvovex_StarCRM_Client, string Melvovex_StarCRM_Dept, string Melvovex_StarCRM_Class, string Melvovex_StarCRM_Work, string Melvovex_StarCRM_Postion, string Melvovex_StarCRM_Tech, string Melvovex_StarCRM_Phone, string Melvovex_StarCRM_Mobile, string Melvovex_StarCRM_Fax, string Melvovex_StarCRM_Email, string Melvovex_StarCRM_Birthday, string Melvovex_StarCRM_Country, string Melvovex_StarCRM_City, string Melvovex_StarCRM_Address, string Melvovex_StarCRM_Postnum, string Melvovex_StarCRM_URL, string Melvovex_StarCRM_Like, string Melvovex_StarCRM_FirstTime, string Melvovex_StarCRM_LatelyTime, int Melvovex_StarCRM_Salary, string Melvovex_StarCRM_NationPlace, string Melvovex_StarCRM_Nation, string Melvovex_StarCRM_Mate, string Melvovex_StarCRM_ContactName, string Melvovex_StarCRM_ContactPhone, string Melvovex_StarCRM_Identity, string Melvovex_StarCRM_Bank, string Melvovex_StarCRM_ATM, string Melvovex_StarCRM_ICQ, string Melvovex_StarCRM_OICQ, string Melvovex_StarCRM_MSN, string Melvovex_StarCRM_LT, string Melvovex_StarCRM_Department, string Melvovex_StarCRM_Time, string Melvovex_StarCRM_Recorder, string Melvovex_StarCRM_Info, string Melvovex_StarCRM_IsMailList, string Melvovex_StarCRM_IsPublic, string DeleteFlag, string Locked)
         {
+            DataRow stored = GlobalWebData.StoredRecord("Melvovex_StarCRM_Linkman", Melvovex_StarCRM_Id.ToString());
+            if ((stored == null) || ("Y" == stored["Locked"].ToString()) || GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "只读用户") || GlobalWebData.IsIn(base.Session["RoleCode"].ToString(), "录入员"))
+            {
+                this.Msg.Text = "无权修改该记录";
+                return;
+            }
             ADOHelper helper = new ADOHelper();
             string s = "update Melvovex_StarCRM_Linkman set Melvovex_StarCRM_Name='" + SqlText(Melvovex_StarCRM_Name) + "', Melvovex_StarCRM_Sex='" + SqlText(Melvovex_StarCRM_Sex) + "', Melvovex_StarCRM_Client='" + SqlText(Melvovex_StarCRM_Client) + "', Melvovex_StarCRM_Dept='" + SqlText(Melvovex_StarCRM_Dept) + "', Melvovex_StarCRM_Class='" + SqlText(Melvovex_StarCRM_Class) + "', Melvovex_StarCRM_Work='" + SqlText(Melvovex_StarCRM_Work) + "', Melvovex_StarCRM_Postion='" + SqlText(Melvovex_StarCRM_Postion) + "', Melvovex_StarCRM_Tech='" + SqlText(Melvovex_StarCRM_Tech) + "', Melvovex_StarCRM_Phone='" + SqlText(Melvovex_StarCRM_Phone) + "', Melvovex_StarCRM_Mobile='" + SqlText(Melvovex_StarCRM_Mobile) + "', Melvovex_StarCRM_Fax='" + SqlText(Melvovex_StarCRM_Fax) + "', Melvovex_StarCRM_Email='" + SqlText(Melvovex_StarCRM_Email) + "', Melvovex_StarCRM_Birthday='" + SqlText(Melvovex_StarCRM_Birthday) + "', Melvovex_StarCRM_Country='" + SqlText(Melvovex_StarCRM_Country) + "', Melvovex_StarCRM_City='" + SqlText(Melvovex_StarCRM_City) + "', Melvovex_StarCRM_Address='" + SqlText(Melvovex_StarCRM_Address) + "', Melvovex_StarCRM_Postnum='" + SqlText(Melvovex_StarCRM_Postnum) + "', Melvovex_StarCRM_URL='" + SqlText(Melvovex_StarCRM_URL) + "', Melvovex_StarCRM_Like='" + SqlText(Melvovex_StarCRM_Like) + "', Melvovex_StarCRM_FirstTime='" + SqlText(Melvovex_StarCRM_FirstTime) + "', Melvovex_StarCRM_LatelyTime='" + SqlText(Melvovex_StarCRM_LatelyTime) + "', Melvovex_StarCRM_Salary=" + Melvovex_StarCRM_Salary + ", Melvovex_StarCRM_NationPlace='" + SqlText(Melvovex_StarCRM_NationPlace) + "', Melvovex_StarCRM_Nation='" + SqlText(Melvovex_StarCRM_Nation) + "', Melvovex_StarCRM_Mate='" + SqlText(Melvovex_StarCRM_Mate) + "', Melvovex_StarCRM_ContactName='" + SqlText(Melvovex_StarCRM_ContactName) + "', Melvovex_StarCRM_ContactPhone='" + SqlText(Melvovex_StarCRM_ContactPhone) + "', Melvovex_StarCRM_Identity='" + SqlText(Melvovex_StarCRM_Identity) + "', Melvovex_StarCRM_Bank='" + SqlText(Melvovex_StarCRM_Bank) + "', Melvovex_StarCRM_ATM='" + SqlText(Melvovex_StarCRM_ATM) + "', Melvovex_StarCRM_ICQ='" + SqlText(Melvovex_StarCRM_ICQ) + "', Melvovex_StarCRM_OICQ='" + SqlText(Melvovex_StarCRM_OICQ) + "', Melvovex_StarCRM_MSN='" + SqlText(Melvovex_StarCRM_MSN) + "', Melvovex_StarCRM_LT='" + SqlText(Melvovex_StarCRM_LT) + "', Melvovex_StarCRM_Department='" + SqlText(Melvovex_StarCRM_Department) + "', Melvovex_StarCRM_Time='" + SqlText(Melvovex_StarCRM_Time) + "', Melvovex_StarCRM_Recorder='" + SqlText(Melvovex_StarCRM_Recorder) + "', Melvovex_StarCRM_Info='" + SqlText(Melvovex_StarCRM_Info) + "', Melvovex_StarCRM_IsMailList='" + SqlText(Melvovex_StarCRM_IsMailList) + "',Melvovex_StarCRM_IsPublic='" + SqlText(Melvovex_StarCRM_IsPublic) + "',DeleteFlag='" + SqlText(DeleteFlag) + "',Locked='" + SqlText(Locked) + "' where Melvovex_StarCRM_Id=" + Melvovex_StarCRM_Id + "";
             helper.ExecuteUpdate(s);
@@ -617,12 +633,17 @@ namespace WebOCRM.Crm
             }
             try
             {
-                OleDbDataReader reader = new ADOHelper().ExecuteRead(text1);
+                ADOHelper helper = new ADOHelper();
+                OleDbDataReader reader = helper.ExecuteRead(text1);
                 while (reader.Read())
                 {
                     this.Melvovex_StarCRM_Id.Text = reader["Melvovex_StarCRM_Id"].ToString();
                     this.Melvovex_StarCRM_Name.Text = reader["Melvovex_StarCRM_Name"].ToString();
-                    this.Melvovex_StarCRM_Sex.Items.FindByValue(reader["Melvovex_StarCRM_Sex"].ToString()).Selected = true;
+                    ListItem sex = this.Melvovex_StarCRM_Sex.Items.FindByValue(reader["Melvovex_StarCRM_Sex"].ToString());
+                    if (sex != null)
+                    {
+                        sex.Selected = true;
+                    }
                     this.Melvovex_StarCRM_Client.Text = reader["Melvovex_StarCRM_Client"].ToString();
                     this.Melvovex_StarCRM_Dept.Text = reader["Melvovex_StarCRM_Dept"].ToString();
                     this.Melvovex_StarCRM_Class.Text = reader["Melvovex_StarCRM_Class"].ToString();
@@ -700,6 +721,8 @@ namespace WebOCRM.Crm
                         this.Melvovex_StarCRM_IsWeb.Checked = false;
                     }
                 }
+                reader.Close();
+                helper.Dispose();
             }
             catch (Exception exception1)
             {
@@ -713,7 +736,12 @@ namespace WebOCRM.Crm
             text1 = "select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(str) + "'";
             try
             {
-                return new ADOHelper().ExecuteRead(text1).Read();
+                ADOHelper helper = new ADOHelper();
+                OleDbDataReader reader = helper.ExecuteRead(text1);
+                bool found = reader.Read();
+                reader.Close();
+                helper.Dispose();
+                return found;
             }
             catch (Exception exception1)
             {
