@@ -172,6 +172,11 @@ namespace WebOCRM.Crm
 
 		private void BtnDelete_Click(object sender, System.EventArgs e)
 		{
+			//只读用户和录入员不能删除，与加载时启用按钮的规则相同
+			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户") || GlobalWebData.IsIn(Session["RoleCode"].ToString(),"录入员"))
+			{
+				return;
+			}
 		
 			CheckBox ChkD;
 			TextBox T1;

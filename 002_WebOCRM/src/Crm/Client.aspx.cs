@@ -354,6 +354,11 @@ namespace WebOCRM.Crm
 
 		private void BtnDelete_Click(object sender, System.EventArgs e)
 		{
+			//删除只给管理员，与加载时启用按钮的规则相同
+			if (!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				return;
+			}
 			for (int i=0;i<DataGrid1.Items.Count;i++)
 			{					
 				CheckBox ChkDelete=  ((CheckBox)(DataGrid1.Items[i].FindControl("ChkDelete")));						

@@ -163,6 +163,11 @@ namespace WebOCRM.Employee
 	
 		private void BtnDelete_Click(object sender, System.EventArgs e)
 		{
+			//删除只给管理员，与加载时启用按钮的规则相同
+			if (!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				return;
+			}
 			//先遍历dataGrid中的每一行，从中找出每一个Check的选定状态
 			for(int i=0; i<DataGrid1.Items.Count;i++)
 			{

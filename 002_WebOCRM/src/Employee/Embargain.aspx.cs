@@ -167,6 +167,11 @@ namespace WebOCRM.Employee
 
 		private void BtnDelete_Click(object sender,System.EventArgs e)
 		{
+			//删除只给管理员，与加载时启用按钮的规则相同
+			if (!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				return;
+			}
 			{//删除
 				System.Web.UI.WebControls.CheckBox Cbdelete; 
 				System.Web.UI.WebControls.TextBox Tbhid;

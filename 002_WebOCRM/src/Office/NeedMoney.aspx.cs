@@ -160,6 +160,11 @@ namespace WebOCRM.Office
 
 		private void BtnDelete_Click(object sender, System.EventArgs e)
 		{
+			//删除只给管理员，与加载时启用按钮的规则相同
+			if (!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				return;
+			}
 			CheckBox ch;
 			TextBox txt;
 

@@ -171,6 +171,11 @@ namespace WebOCRM.Office
 
 		private void BtnDelete_Click(object sender, System.EventArgs e)
 		{
+			//删除只给管理员，与加载时启用按钮的规则相同
+			if (!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
+			{
+				return;
+			}
 			//----------逐条删除记录，打＂删＂的记录放进回收站----------------
 			for(int i=0;i<DataGrid1.Items.Count;i++) 
 			{
