@@ -228,7 +228,7 @@ namespace WebOCRM.Tests
 		}
 
 		[Fact]
-		public void SearchFromTheSecondPageOfClientsOrContactsShowsItsResult()
+		public void SearchOrDeleteFromTheSecondPageOfClientsOrContactsShowsRows()
 		{
 			string prefix = "二页" + Tag();
 			for (int i = 0; i < 11; i++)
@@ -242,23 +242,7 @@ namespace WebOCRM.Tests
 				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
 				Page second = browser.PostBack(found, Pager(found));
 				Assert.Single(CheckBoxes(browser.Submit(second, "Button1", Values("Melvovex_StarCRM_Name", prefix + "3"))));
-			}
-		}
-
-		[Fact]
-		public void DeletingTheLastPageOfClientsOrContactsShowsThePageBefore()
-		{
-			string prefix = "末页" + Tag();
-			for (int i = 0; i < 11; i++)
-			{
-				site.Sql("insert into Melvovex_StarCRM_Client (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
-				site.Sql("insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department) values ('" + prefix + i + "','总经理室')");
-			}
-			Browser browser = Admin();
-			foreach (string list in new[] { "Crm/Client.aspx", "Crm/Linkman.aspx" })
-			{
-				Page found = browser.Submit(browser.Get(list), "Button1", Values("Melvovex_StarCRM_Name", prefix));
-				Page second = browser.PostBack(found, Pager(found));
+				second = browser.PostBack(found, Pager(found));
 				Assert.Equal(10, CheckBoxes(browser.Submit(second, "BtnDelete", Values(CheckBoxes(second)[0], "on"))).Length);
 			}
 		}
