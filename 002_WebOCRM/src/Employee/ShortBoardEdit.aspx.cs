@@ -145,6 +145,11 @@ namespace WebOCRM.Employee
 			}
 			if (Request.QueryString["mode"]=="add")
 			{
+				if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+				{
+					Msg.Text="只读用户不能添加记录";
+					return;
+				}
 				AddData(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Prior.Text,Melvovex_StarCRM_Rate.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_Employee.Text,Melvovex_StarCRM_Info.Text,(Melvovex_StarCRM_IsCompany.Checked?"Y":"N"),(Melvovex_StarCRM_IsPublic.Checked?"Y":"N"),(DeleteFlag.Checked?"Y":"N"));
 			}
 			else
@@ -300,11 +305,6 @@ namespace WebOCRM.Employee
 		}
 		private void AddData(string Melvovex_StarCRM_Title ,string Melvovex_StarCRM_Author ,string Melvovex_StarCRM_Time ,string Melvovex_StarCRM_Prior ,string Melvovex_StarCRM_Rate ,string Melvovex_StarCRM_Department ,string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_IsCompany,string Melvovex_StarCRM_IsPublic, string DeleteFlag)
 		{
-			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
-			{
-				Msg.Text="只读用户不能添加记录";
-				return;
-			}
 			ADOHelper aHelper =new ADOHelper();
 			string sql="insert into Melvovex_StarCRM_ShortBoard(Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,Melvovex_StarCRM_Time,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Rate,Melvovex_StarCRM_Department,Melvovex_StarCRM_Employee,Melvovex_StarCRM_Info,Melvovex_StarCRM_IsCompany,Melvovex_StarCRM_IsPublic,DeleteFlag)" + 
 				" values ('" +SqlText(Melvovex_StarCRM_Title)+ "','" +SqlText(Melvovex_StarCRM_Author)+ "','" +SqlText(Melvovex_StarCRM_Time)+ "','" +SqlText(Melvovex_StarCRM_Prior)+ "','" +SqlText(Melvovex_StarCRM_Rate)+ "','" +SqlText(Melvovex_StarCRM_Department)+ "','"+SqlText(Melvovex_StarCRM_Employee)+ "','"+SqlText(Melvovex_StarCRM_Info)+"','"+SqlText(Melvovex_StarCRM_IsCompany)+"','"+SqlText(Melvovex_StarCRM_IsPublic)+"','"+SqlText(DeleteFlag)+"')";

@@ -157,6 +157,11 @@ namespace WebOCRM.Office
 				return;
 			if(Request.QueryString["mode"] =="add")
 			{
+				if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+				{
+					Msg.Text="只读用户不能添加记录";
+					return;
+				}
 				AddData(Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_Title.Text
 					,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text
 					,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,
@@ -351,11 +356,6 @@ namespace WebOCRM.Office
 			string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,
 			string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
-			if(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
-			{
-				Msg.Text="只读用户不能添加记录";
-				return;
-			}
 			ADOHelper msAccess=new ADOHelper();
 			string strSQL = "insert into Melvovex_StarCRM_NeedMoney(Melvovex_StarCRM_Type,Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,Melvovex_StarCRM_Time,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_OKTime,Melvovex_StarCRM_OKMan,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('" + SqlText(Melvovex_StarCRM_Type) + "','" + SqlText(Melvovex_StarCRM_Title)  + "','" + SqlText(Melvovex_StarCRM_Author)  + "','" + SqlText(Melvovex_StarCRM_Time) + "','"  + SqlText(Melvovex_StarCRM_Info) + "','" + SqlText(Melvovex_StarCRM_Department) + "','"  + SqlText(Melvovex_StarCRM_OKTime) + "','" + SqlText(Melvovex_StarCRM_OKMan)  + "','" + SqlText(Melvovex_StarCRM_IsChecked) + "','"  + SqlText(Melvovex_StarCRM_IsPublic) + "','"+ SqlText(DeleteFlag) +"')";
 

@@ -201,6 +201,11 @@ namespace WebOCRM.Office
 
 			if (Request.QueryString["mode"]=="add") 
 			{
+				if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+				{
+					Msg.Text="只读用户不能添加记录";
+					return;
+				}
 				AddData(Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_OKTime.Text,Melvovex_StarCRM_OKMan.Text,Melvovex_StarCRM_IsChecked.Checked?"Y":"N",Melvovex_StarCRM_IsPublic.Checked?"Y":"N",DeleteFlag.Checked?"Y":"N");
 			}
 			else 
@@ -405,11 +410,6 @@ namespace WebOCRM.Office
 		//--------------增加记录------------------
 		private void AddData(string Melvovex_StarCRM_Type,string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_OKTime,string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
-			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
-			{
-				Msg.Text="只读用户不能添加记录";
-				return;
-			}
 			//----------增加记录--------------------
 			ADOHelper myHelper=new ADOHelper();
 			string strSql = "insert into Melvovex_StarCRM_NeedReimb(Melvovex_StarCRM_Type,Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,Melvovex_StarCRM_Time,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_OKTime,Melvovex_StarCRM_OKMan,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('"+SqlText(Melvovex_StarCRM_Type)+"','"+SqlText(Melvovex_StarCRM_Title)+"','"+SqlText(Melvovex_StarCRM_Author)+"','"+SqlText(Melvovex_StarCRM_Time)+"','"+SqlText(Melvovex_StarCRM_Info)+"','"+SqlText(Melvovex_StarCRM_Department)+"','"+SqlText(Melvovex_StarCRM_OKTime)+"','"+SqlText(Melvovex_StarCRM_OKMan)+"','"+SqlText(Melvovex_StarCRM_IsChecked)+"','"+SqlText(Melvovex_StarCRM_IsPublic)+"','"+SqlText(DeleteFlag)+"')";

@@ -149,6 +149,11 @@ namespace WebOCRM.Office
 			}
 			if (Request.QueryString["mode"]=="add")
 			{
+				if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
+				{
+					Msg.Text="只读用户不能添加记录";
+					return;
+				}
 				AddData(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_StartTime.Text,Melvovex_StarCRM_EndTime.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_OKTime.Text,Melvovex_StarCRM_OKMan.Text,Melvovex_StarCRM_IsChecked.Checked?"Y":"N",Melvovex_StarCRM_IsPublic.Checked?"Y":"N",DeleteFlag.Checked?"Y":"N");
 			}
 			else
@@ -244,11 +249,6 @@ namespace WebOCRM.Office
 		}
 		private void AddData(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_StartTime, string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_OKTime,string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
-			if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"只读用户"))
-			{
-				Msg.Text="只读用户不能添加记录";
-				return;
-			}
 			WebOCRM.include.ADOHelper ado=new WebOCRM.include.ADOHelper();
 			string sql="insert into Melvovex_StarCRM_OutSide(Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,";
 			sql+="Melvovex_StarCRM_Time,Melvovex_StarCRM_StartTime,Melvovex_StarCRM_EndTime,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_OKTime,Melvovex_StarCRM_OKMan,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ";
