@@ -20,7 +20,7 @@ namespace WebOCRM.Tests
 			AppDomain.CurrentDomain.SetData("DataDirectory", dir);
 			string db = Path.Combine(dir, "ClassPub.db");
 			File.Delete(db);
-			ProcessStartInfo start = new ProcessStartInfo("bash", "-c \"sqlite3 '" + db + "' < '" + Path.Combine(SiteFixture.Repo, "002_WebOCRM", "src", "App_Data", "WebOCRM.sql") + "'\"");
+			ProcessStartInfo start = new ProcessStartInfo("bash", "-c \"sqlite3 '" + db + "' < '" + Path.Combine(SiteFixture.Repo, "WebOCRM", "src", "App_Data", "WebOCRM.sql") + "'\"");
 			start.UseShellExecute = false;
 			Process.Start(start).WaitForExit();
 		}

@@ -14,7 +14,7 @@ namespace WebOCRM.Tests
 	}
 
 	/// <summary>
-	/// Starts the site as the README does (002_WebOCRM/start.sh), on a free port, serving a fresh
+	/// Starts the site as the README does (WebOCRM/start.sh), on a free port, serving a fresh
 	/// copy of src/ with a database made from the schema, and stops it afterwards.
 	/// </summary>
 	public class SiteFixture : IDisposable
@@ -28,11 +28,11 @@ namespace WebOCRM.Tests
 		public SiteFixture()
 		{
 			Root = Path.Combine(Path.GetTempPath(), "webocrm-site-" + Guid.NewGuid().ToString("N"));
-			CopySite(Path.Combine(Repo, "002_WebOCRM", "src"), Root);
+			CopySite(Path.Combine(Repo, "WebOCRM", "src"), Root);
 			DbPath = Path.Combine(Root, "App_Data", "WebOCRM.db");
 			int port = FreePort();
 			BaseUrl = "http://127.0.0.1:" + port + "/";
-			ProcessStartInfo start = new ProcessStartInfo("bash", "-c \"exec '" + Path.Combine(Repo, "002_WebOCRM", "start.sh") + "' > '" + Root + ".log' 2>&1\"");
+			ProcessStartInfo start = new ProcessStartInfo("bash", "-c \"exec '" + Path.Combine(Repo, "WebOCRM", "start.sh") + "' > '" + Root + ".log' 2>&1\"");
 			start.UseShellExecute = false;
 			start.EnvironmentVariables["WEBROOT"] = Root;
 			start.EnvironmentVariables["PORT"] = port.ToString();
@@ -147,7 +147,7 @@ namespace WebOCRM.Tests
 		private static string FindRepo()
 		{
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(dir, "002_WebOCRM")))
+			while (!Directory.Exists(Path.Combine(dir, "WebOCRM")))
 			{
 				dir = Path.GetDirectoryName(dir.TrimEnd('/'));
 			}

@@ -7,7 +7,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 root=${WEBROOT:-$here/src}
 port=${PORT:-8080}
 
-newest=$(find "$here/src" "$here/../001_ClassPub/src" "$here/../stubs" -name '*.cs' -newer "$here/src/bin/WebOCRM.dll" 2>/dev/null | head -1 || true)
+newest=$(find "$here/src" "$here/../ClassPub/src" "$here/../stubs" -name '*.cs' -newer "$here/src/bin/WebOCRM.dll" 2>/dev/null | head -1 || true)
 if [ ! -f "$here/src/bin/WebOCRM.dll" ] || [ -n "$newest" ]; then
     dotnet build "$here/WebOCRM.csproj" -nologo -v q
 fi
