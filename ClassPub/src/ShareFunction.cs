@@ -299,11 +299,11 @@ namespace ClassPub
                     // The value must be "true" or "false" text; the bool is written as 1 or 0.
                     if (bool.Parse(Values.ToString()))
                     {
-                        Values1 = (1).ToString();
+                        Values1 = "1";
                     }
                     else
                     {
-                        Values1 = (0).ToString();
+                        Values1 = "0";
                     }
                     break;
             }

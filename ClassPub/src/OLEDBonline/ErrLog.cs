@@ -65,8 +65,7 @@ namespace ClassPub.OLEDBonline
 
 		public DataSet GetLogList()
 		{
-			DataSet ds = oper.GetDataSet("select * from ErrLog order by ErrTime Desc");
-			return ds;
+			return oper.GetDataSet("select * from ErrLog order by ErrTime Desc");
 		}
 	}
 }

@@ -75,10 +75,10 @@ namespace WebOCRM.include
 			OleDbCommand myCommand = new System.Data.OleDb.OleDbCommand(sql,conn);
 			DataSet myDataSet = new DataSet();
 
-			System.Data.OleDb.OleDbDataAdapter myCommand1 = new OleDbDataAdapter(myCommand);
+			System.Data.OleDb.OleDbDataAdapter adapter = new OleDbDataAdapter(myCommand);
 			try
 			{
-				myCommand1.Fill(myDataSet);
+				adapter.Fill(myDataSet);
 			}
 			finally
 			{
@@ -186,10 +186,10 @@ namespace WebOCRM.include
 			OleDbCommand myCommand = new System.Data.OleDb.OleDbCommand(sql,conn);
 			DataSet myDataSet = new DataSet();
 
-			System.Data.OleDb.OleDbDataAdapter myCommand1 = new OleDbDataAdapter(myCommand);
+			System.Data.OleDb.OleDbDataAdapter adapter = new OleDbDataAdapter(myCommand);
 			try
 			{
-				myCommand1.Fill(myDataSet);
+				adapter.Fill(myDataSet);
 			}
 			finally
 			{
@@ -220,12 +220,12 @@ namespace WebOCRM.include
 			int height = width + labelHeight + titleHeight+15;
 			int pieWidth= width;	
 
-			ArrayList pieColor = new ArrayList();
+			ArrayList barColor = new ArrayList();
 			Random rd = new Random();
 
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
-				pieColor.Add(new SolidBrush(Color.FromArgb(rd.Next(255),rd.Next(255),rd.Next(255))));
+				barColor.Add(new SolidBrush(Color.FromArgb(rd.Next(255),rd.Next(255),rd.Next(255))));
 			}
 
 			Bitmap conv = new Bitmap(width,height);
@@ -252,7 +252,7 @@ namespace WebOCRM.include
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
 				barHeight = Convert.ToSingle(myDataSet.Tables[0].Rows[i][dataColumnName]) / (AllTotal > 0 ? Math.Max(AllTotal,MaxTotal*count/2) : AllTotal) *count*halfWidth;
-				g.FillRectangle((SolidBrush)(Brush)pieColor[i],barSpace*(i+1)+barWidth*i,lowPos-barHeight,barWidth,barHeight);
+				g.FillRectangle((SolidBrush)barColor[i],barSpace*(i+1)+barWidth*i,lowPos-barHeight,barWidth,barHeight);
 			}
 
 			StringFormat FormatTitle = new StringFormat();
@@ -264,7 +264,7 @@ namespace WebOCRM.include
 			g.DrawRectangle(new Pen(Color.Black,2),0,height-labelHeight,width,labelHeight);
 			for(int i=0;i<myDataSet.Tables[0].Rows.Count;i++)
 			{
-				g.FillRectangle((SolidBrush)pieColor[i],5,height-labelHeight+ fontlabel.Height *i+5,10,10);
+				g.FillRectangle((SolidBrush)barColor[i],5,height-labelHeight+ fontlabel.Height *i+5,10,10);
 				g.DrawString(Convert.ToString(myDataSet.Tables[0].Rows[i][labelColumnName]) + " - " + Convert.ToString( myDataSet.Tables[0].Rows[i][dataColumnName]),
 					fontlabel,fontBrush,20,height-labelHeight+ fontlabel.Height *i+1);
 				

@@ -121,9 +121,8 @@ namespace WebOCRM.include{
 					
   				
 					float fltValue = pfcCounter.NextValue();
-					object objValue = fltValue.ToString();
 					
-					lblValue.Text = strCategory + " -> " + strCounter + " = " + ((string)objValue);
+					lblValue.Text = strCategory + " -> " + strCounter + " = " + fltValue.ToString();
 				}
 			}catch(InvalidOperationException){
 				// InvalidOperationException gets a readable message; any other error shows its
@@ -169,10 +168,9 @@ namespace WebOCRM.include{
 				PerformanceCounter pfcCounter = new PerformanceCounter(strCategory, strCounter, strInstance );
  
 				float fltValue = pfcCounter.NextValue();
-				object objValue = fltValue.ToString();
  
 				lblHelpCounter.Text = pfcCounter.CounterHelp;
-				lblValue.Text = strCategory + " -> " + strCounter + " -> " + strInstance + " = " + ((string)objValue);
+				lblValue.Text = strCategory + " -> " + strCounter + " -> " + strInstance + " = " + fltValue.ToString();
 				
 			}catch(InvalidOperationException){
 				lblError.Text = "This category doesn't provide any instance information, no accurate data can be returned.";
