@@ -76,9 +76,8 @@ namespace WebOCRM.Crm
 			if(Request.QueryString["Client"]!=string.Empty&&Request.QueryString["Client"]!=null)
 			{sqlStr=sqlStr+" AND Melvovex_StarCRM_Client = '"+SqlText(Request.QueryString["Client"])+"'"; }
 			sqlStr +=" order by Melvovex_StarCRM_Id desc";
-			DataSet myDataSet=new DataSet();
 			include.ADOHelper sqlPublicObj =new include.ADOHelper();
-			myDataSet=sqlPublicObj.ExecuteGet(sqlStr);
+			DataSet myDataSet=sqlPublicObj.ExecuteGet(sqlStr);
 			sqlPublicObj.Dispose();
 			DataGrid1.PageSize=System.Convert.ToInt32(Session["PageSizeB"].ToString());
 			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=myDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,myDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
@@ -185,7 +184,7 @@ namespace WebOCRM.Crm
 				ChkD = (CheckBox) DataGrid1.Items[i].FindControl("ChkDelete");
 				T1 = (TextBox) DataGrid1.Items[i].FindControl("TextBox1");
 				if(ChkD.Checked)
-				{	DoDelete(System.Convert.ToInt32(T1.CssClass.ToString()),"Y"); }
+				{	DoDelete(System.Convert.ToInt32(T1.CssClass),"Y"); }
 			}
 			BindDbGrid(Melvovex_StarCRM_Name.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_CoName.Text,Melvovex_StarCRM_Type.Text,Melvovex_StarCRM_FromTime.Text,Melvovex_StarCRM_ToTime.Text,Melvovex_StarCRM_Linkman.Text,Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Info.Text);
 		}

@@ -100,8 +100,8 @@ namespace WebOCRM.Crm
 			{sqlStr="select * from Melvovex_StarCRM_Action where Melvovex_StarCRM_Name='" + SqlText(Session["Name"].ToString()) + "' and DeleteFlag='N'";}
 			if (GlobalWebData.IsIn(Session["RightCode"].ToString(),"系统管理员"))
 			{sqlStr="select * from Melvovex_StarCRM_Action where DeleteFlag='N'";}
-			include.ADOHelper ContactCommand = new include.ADOHelper();
-			OleDbDataReader dr =  ContactCommand.ExecuteRead(sqlStr);
+			include.ADOHelper helper = new include.ADOHelper();
+			OleDbDataReader dr =  helper.ExecuteRead(sqlStr);
 			try
 			{
 				while (dr.Read())
@@ -128,7 +128,7 @@ namespace WebOCRM.Crm
 			finally
 			{
 				dr.Close();
-				ContactCommand.Dispose();
+				helper.Dispose();
 			}
 		}
 

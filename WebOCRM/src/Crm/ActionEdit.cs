@@ -361,15 +361,14 @@ namespace WebOCRM.Crm
         /// </summary>
         private void ReadData()
         {
-            string selectCmdText = "";
-            string str2 = base.Request.QueryString["id"];
+            string idText = base.Request.QueryString["id"];
             int id;
-            if (!int.TryParse(str2, out id))
+            if (!int.TryParse(idText, out id))
             {
                 return;
             }
             // The id is parsed to an int first, so only digits reach the SQL text.
-            selectCmdText = "select * from  [Melvovex_StarCRM_Action] where  Melvovex_StarCRM_Id=" + id;
+            string selectCmdText = "select * from  [Melvovex_StarCRM_Action] where  Melvovex_StarCRM_Id=" + id;
             try
             {
                 ADOHelper helper = new ADOHelper();

@@ -138,9 +138,8 @@ namespace WebOCRM.Crm
 				SQLstr = SQLstr +" AND Melvovex_StarCRM_Mproduct like '%"+EscapeSql(Melvovex_StarCRM_Mproduct)+"%'" ;
 			}
 			SQLstr += " order by Melvovex_StarCRM_Id desc";
-			DataSet objDataSet  =new DataSet();
 			WebOCRM.include.ADOHelper objADOHelper =new ADOHelper();
-			objDataSet  = objADOHelper.ExecuteGet(SQLstr);
+			DataSet objDataSet  = objADOHelper.ExecuteGet(SQLstr);
 			objADOHelper.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
 			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=objDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,objDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
@@ -157,7 +156,7 @@ namespace WebOCRM.Crm
 				DataRow objRow=objTable.NewRow();
 				for(int ic=0;ic<DataGrid1.Columns.Count;ic++)
 				{
-					objRow[ic]=((System.Web.UI.WebControls.TableCell)(DataGrid1.Items[ir].Cells[ic])).Text;
+					objRow[ic]=DataGrid1.Items[ir].Cells[ic].Text;
 				}
 				objTable.Rows.Add(objRow);
 			}			
@@ -365,7 +364,7 @@ namespace WebOCRM.Crm
 				TextBox TextBox1=  ((TextBox)(DataGrid1.Items[i].FindControl("TextBox1")));
 				if (ChkDelete.Checked)
 				{
-					DoDelete(Convert.ToInt32(TextBox1.CssClass.ToString()),"Y");	
+					DoDelete(Convert.ToInt32(TextBox1.CssClass),"Y");	
 				}		
 			}		
 			BindDbGrid(

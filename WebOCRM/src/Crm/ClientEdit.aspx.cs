@@ -240,8 +240,7 @@ namespace WebOCRM.Crm
 
         private bool NotOnly(string str)
         {
-            string strSql="";
-            strSql="select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Client] where  Melvovex_StarCRM_Name='" + SqlText(str) +"'";
+            string strSql="select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Client] where  Melvovex_StarCRM_Name='" + SqlText(str) +"'";
             try
             {
                 ADOHelper adoh = new ADOHelper();
@@ -260,8 +259,7 @@ namespace WebOCRM.Crm
 
         private void BindFile(string str)
         {
-            string strSql="";
-            strSql="select Melvovex_StarCRM_Name,Melvovex_StarCRM_id,Melvovex_StarCRM_Info from  [Melvovex_StarCRM_File] where  Melvovex_StarCRM_Client='" + SqlText(str) +"' and DeleteFlag='N'";
+            string strSql="select Melvovex_StarCRM_Name,Melvovex_StarCRM_id,Melvovex_StarCRM_Info from  [Melvovex_StarCRM_File] where  Melvovex_StarCRM_Client='" + SqlText(str) +"' and DeleteFlag='N'";
             try
             {
                 ADOHelper adoh = new ADOHelper();
@@ -283,8 +281,7 @@ namespace WebOCRM.Crm
         }
         private void BindImage(string str)
         {
-            string strSql="";
-            strSql="select Melvovex_StarCRM_Name,Melvovex_StarCRM_id,Melvovex_StarCRM_Info from  [Melvovex_StarCRM_Image] where  Melvovex_StarCRM_Client='" + SqlText(str) +"' and DeleteFlag='N'";
+            string strSql="select Melvovex_StarCRM_Name,Melvovex_StarCRM_id,Melvovex_StarCRM_Info from  [Melvovex_StarCRM_Image] where  Melvovex_StarCRM_Client='" + SqlText(str) +"' and DeleteFlag='N'";
             try
             {
                 ADOHelper adoh = new ADOHelper();

@@ -107,15 +107,14 @@ namespace WebOCRM.Crm
             }
             // The Client query-string value matches exactly and is ANDed with the Client text box
             // filter, so both must hold.
-            string str2 = this.Request.QueryString["Client"];
-            if ((str2 != string.Empty) && (str2 != null))
+            string client = this.Request.QueryString["Client"];
+            if ((client != string.Empty) && (client != null))
             {
-                str = str + " AND Melvovex_StarCRM_Client = '" + SqlText(str2) + "'";
+                str = str + " AND Melvovex_StarCRM_Client = '" + SqlText(client) + "'";
             }
             str = str + " order by Melvovex_StarCRM_Id desc";
-            DataSet dataSet = new DataSet();
             ADOHelper helper = new ADOHelper();
-            dataSet = helper.ExecuteGet(str);
+            DataSet dataSet = helper.ExecuteGet(str);
             helper.Dispose();
             // A missing PageSizeB session value throws at ToString.
             this.DataGrid1.PageSize = Convert.ToInt32(this.Session["PageSizeB"].ToString());
@@ -171,12 +170,12 @@ namespace WebOCRM.Crm
             for (int i = 0; i < this.DataGrid1.Items.Count; i++)
             {
                 CheckBox box = (CheckBox) this.DataGrid1.Items[i].FindControl("ChkDelete");
-                TextBox box2 = (TextBox) this.DataGrid1.Items[i].FindControl("TextBox1");
+                TextBox hiddenBox = (TextBox) this.DataGrid1.Items[i].FindControl("TextBox1");
                 if (box.Checked)
                 {
                     // The row id is read from the hidden text box's CssClass and must parse as an
                     // int, or Convert throws. Flag 'Y' moves the row to the recycle bin.
-                    this.DoDelete(Convert.ToInt32(box2.CssClass.ToString()), "Y");
+                    this.DoDelete(Convert.ToInt32(hiddenBox.CssClass), "Y");
                 }
             }
             // Rebinding with the current filters drops the moved rows from the active list.
@@ -282,9 +281,9 @@ namespace WebOCRM.Crm
                 for (int i = 0; i < this.DataGrid1.Items.Count; i++)
                 {
                     CheckBox box = (CheckBox) this.DataGrid1.Items[i].FindControl("ChkDelete");
-                    TextBox box2 = (TextBox) this.DataGrid1.Items[i].FindControl("TextBox1");
+                    TextBox hiddenBox = (TextBox) this.DataGrid1.Items[i].FindControl("TextBox1");
                     // A row whose text box AccessKey is "Y" starts with its checkbox ticked.
-                    if (box2.AccessKey == "Y")
+                    if (hiddenBox.AccessKey == "Y")
                     {
                         box.Checked = true;
                     }

@@ -618,23 +618,23 @@ namespace WebOCRM.Crm
 
         private void ReadData()
         {
-            string text1 = "";
-            string str2 = base.Request.QueryString["id"];
-            string str3 = base.Request.QueryString["StrName"];
-            if (str2 != null)
+            string sql = "";
+            string idText = base.Request.QueryString["id"];
+            string strName = base.Request.QueryString["StrName"];
+            if (idText != null)
             {
                 int id;
-                int.TryParse(str2, out id);
-                text1 = "select * from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Id=" + id;
+                int.TryParse(idText, out id);
+                sql = "select * from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Id=" + id;
             }
-            if (str3 != null)
+            if (strName != null)
             {
-                text1 = "select top 1 * from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(str3) + "'";
+                sql = "select top 1 * from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(strName) + "'";
             }
             try
             {
                 ADOHelper helper = new ADOHelper();
-                OleDbDataReader reader = helper.ExecuteRead(text1);
+                OleDbDataReader reader = helper.ExecuteRead(sql);
                 while (reader.Read())
                 {
                     this.Melvovex_StarCRM_Id.Text = reader["Melvovex_StarCRM_Id"].ToString();
@@ -732,12 +732,11 @@ namespace WebOCRM.Crm
 
         private bool NotOnly(string str)
         {
-            string text1 = "";
-            text1 = "select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(str) + "'";
+            string sql = "select Melvovex_StarCRM_Name from  [Melvovex_StarCRM_Linkman] where  Melvovex_StarCRM_Name='" + SqlText(str) + "'";
             try
             {
                 ADOHelper helper = new ADOHelper();
-                OleDbDataReader reader = helper.ExecuteRead(text1);
+                OleDbDataReader reader = helper.ExecuteRead(sql);
                 bool found = reader.Read();
                 reader.Close();
                 helper.Dispose();

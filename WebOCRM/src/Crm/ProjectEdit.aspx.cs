@@ -150,8 +150,7 @@ namespace WebOCRM.Crm
 			string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_Order,double SumCount,string StartTime,
 			string EndTime, string DeleteFlag, string Info)
 		{
-			string sql="";
-			sql="Insert into [Melvovex_StarCRM_Project] (Melvovex_StarCRM_Project,Melvovex_StarCRM_Client,"
+			string sql="Insert into [Melvovex_StarCRM_Project] (Melvovex_StarCRM_Project,Melvovex_StarCRM_Client,"
 				+"Melvovex_StarCRM_Employee,Melvovex_StarCRM_Order,SumCount,StartTime,EndTime,"
 				+"DeleteFlag,Info) VALUES ('"+SqlText(Melvovex_StarCRM_Project)+"','"
 				+SqlText(Melvovex_StarCRM_Client)+"','"+SqlText(Melvovex_StarCRM_Employee)+"','"
@@ -186,8 +185,7 @@ namespace WebOCRM.Crm
 				Msg.Text="无权修改该记录";
 				return;
 			}
-			string sql="";
-			sql="update [Melvovex_StarCRM_Project] set Melvovex_StarCRM_Project='"+SqlText(Melvovex_StarCRM_Project)+
+			string sql="update [Melvovex_StarCRM_Project] set Melvovex_StarCRM_Project='"+SqlText(Melvovex_StarCRM_Project)+
 				"',Melvovex_StarCRM_Client='"+SqlText(Melvovex_StarCRM_Client)+
 				"',Melvovex_StarCRM_Employee='"+SqlText(Melvovex_StarCRM_Employee)+
 				"',Melvovex_StarCRM_Order='"+SqlText(Melvovex_StarCRM_Order)+
@@ -243,10 +241,10 @@ namespace WebOCRM.Crm
 		private void FillControls()
 		{
 			string strsql="";
-			string EmployeeID = Request.QueryString["ID"];
+			string idText = Request.QueryString["ID"];
 			string StrName=Request.QueryString["StrName"];
 			int projectKey;
-			if(EmployeeID !=null && int.TryParse(EmployeeID, out projectKey))
+			if(idText !=null && int.TryParse(idText, out projectKey))
 			{
 				strsql="select * from  [Melvovex_StarCRM_Project] where  ProjectId="+projectKey;
 			}
@@ -451,7 +449,7 @@ namespace WebOCRM.Crm
 				return;
 			}
 			string StartTimeValue,EndTimeValue;
-			string SourceMelvovex_StarCRM_Title=ProjectId.Text;
+			string SourceProjectId=ProjectId.Text;
 			if(SumCount.Text == "" | SumCount.Text==null )
 			{
 				SumCount.Text="0";
@@ -484,7 +482,7 @@ namespace WebOCRM.Crm
 				DeleteFlagValue="N";
 			}
 			#region 添加项目
-			if(SourceMelvovex_StarCRM_Title==string.Empty | SourceMelvovex_StarCRM_Title==null)
+			if(SourceProjectId==string.Empty | SourceProjectId==null)
 			{
 				if(!GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员"))
 				{

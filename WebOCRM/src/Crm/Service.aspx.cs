@@ -103,9 +103,8 @@ namespace WebOCRM.Crm
 				strsql += " AND Melvovex_StarCRM_Client = '" + SqlText(Client) + "'";
 			}
 			strsql=strsql+" order by Melvovex_StarCRM_Id desc";
-			DataSet ds=new DataSet ();
 			ADOHelper db=new ADOHelper();
-			ds=db.ExecuteGet(strsql);
+			DataSet ds=db.ExecuteGet(strsql);
 			db.Dispose();
 			DataGrid1.PageSize = Convert.ToInt32(Session ["PageSizeB"].ToString());
 			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=ds.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,ds.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
@@ -233,7 +232,7 @@ namespace WebOCRM.Crm
 				txtDel=(TextBox)DataGrid1.Items[i].FindControl("TextBox1");
 				if(chk.Checked) 
 				{
-					DoDelete(Convert.ToInt32(txtDel.CssClass.ToString()),"Y");
+					DoDelete(Convert.ToInt32(txtDel.CssClass),"Y");
 				}
 			}
 			BindDbGrid(Melvovex_StarCRM_Name.Text, Melvovex_StarCRM_Time.Text, Melvovex_StarCRM_CoName.Text, Melvovex_StarCRM_Type.Text, Melvovex_StarCRM_Way.Text, Melvovex_StarCRM_Title.Text, Melvovex_StarCRM_Linkman.Text, Melvovex_StarCRM_Info.Text, Melvovex_StarCRM_Client.Text);

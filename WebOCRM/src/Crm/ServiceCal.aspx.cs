@@ -32,12 +32,12 @@ namespace WebOCRM.Crm
 		{
 		// fill in the months
 			DateTime currentMonth = new DateTime(DateTime.Today.Year, 1, 1);
-			ListItem selectedItem;
+			ListItem monthItem;
 			int i;
 			for (i = 0; i < 12; i ++)
 			{
-				selectedItem = new ListItem(currentMonth.ToString("MMMM"), currentMonth.Month.ToString());
-				MonthSelect.Items.Add(selectedItem);
+				monthItem = new ListItem(currentMonth.ToString("MMMM"), currentMonth.Month.ToString());
+				MonthSelect.Items.Add(monthItem);
 				currentMonth = currentMonth.AddMonths(1);
 			}
 			
@@ -63,8 +63,8 @@ namespace WebOCRM.Crm
 			// Runs once for every day cell drawn, so all of the user's undeleted records are read
 			// again for each cell. Quotes in the name are doubled to keep the SQL literal intact.
 			string StrSQL="select * from Melvovex_StarCRM_Service where Melvovex_StarCRM_Name='"+Session["Name"].ToString().Replace("'", "''")+"' and DeleteFlag='N'";
-			ADOHelper myclass = new ADOHelper();
-			OleDbDataReader rs=myclass.ExecuteRead(StrSQL);
+			ADOHelper helper = new ADOHelper();
+			OleDbDataReader rs=helper.ExecuteRead(StrSQL);
 			try
 			{
 				while(rs.Read())
@@ -81,7 +81,7 @@ namespace WebOCRM.Crm
 			finally
 			{
 				rs.Close();
-				myclass.Dispose();
+				helper.Dispose();
 			}
 		}
 

@@ -260,11 +260,10 @@ namespace WebOCRM.Crm
 		}
 		private void ReadData()
 		{//获得记录链接string
-			string sqlReadDate = "";
 			string id = Request.QueryString["id"];
 			int idValue;
 			int.TryParse(id, out idValue);
-			sqlReadDate = "select * from  [Melvovex_StarCRM_Service] where  Melvovex_StarCRM_Id="+idValue;		
+			string sqlReadDate = "select * from  [Melvovex_StarCRM_Service] where  Melvovex_StarCRM_Id="+idValue;		
 			try
 			{	
 				ADOHelper myado = new ADOHelper();
