@@ -66,9 +66,8 @@ namespace WebOCRM.Employee
 			}
 			sqlstr+=" order by Melvovex_StarCRM_Id desc";
 
-			DataSet ds1=new DataSet();
 			ADOHelper sqlhelper = new ADOHelper();
-			ds1=sqlhelper.ExecuteGet(sqlstr);
+			DataSet ds1=sqlhelper.ExecuteGet(sqlstr);
 			sqlhelper.Dispose();
 			this.DataGrid1.PageSize=System.Convert.ToInt32(Session["PageSizeB"].ToString());
 			if (this.DataGrid1.CurrentPageIndex*this.DataGrid1.PageSize>=ds1.Tables[0].Rows.Count) this.DataGrid1.CurrentPageIndex=Math.Max(0,ds1.Tables[0].Rows.Count-1)/this.DataGrid1.PageSize;
@@ -172,14 +171,14 @@ namespace WebOCRM.Employee
 			for(int i=0; i<DataGrid1.Items.Count;i++)
 			{
 				CheckBox cb = (System.Web.UI.WebControls.CheckBox)this.DataGrid1.Items[i].FindControl("ChkDelete"); 
-				TextBox deleteflag = (TextBox)this.DataGrid1.Items[i].FindControl("TextBox1"); 
+				TextBox tb = (TextBox)this.DataGrid1.Items[i].FindControl("TextBox1"); 
 				if (cb.Checked==true)
 				{  //再看其选定状态，如果选定，就直接执行编辑方法，如果为选择，就不干任何事情。
-					DoDelete(Convert.ToInt32(deleteflag.CssClass.ToString()),"Y");
+					DoDelete(Convert.ToInt32(tb.CssClass),"Y");
 				}
 				else
 				{
-					DoDelete(Convert.ToInt32(deleteflag.CssClass.ToString()),"N");
+					DoDelete(Convert.ToInt32(tb.CssClass),"N");
 				}
 			}
 			//最后重新绑定

@@ -116,7 +116,7 @@ namespace WebOCRM.Employee
 			}
 			sql+=" Order by Name ";
 			this.Trace.Write("sql",sql);
-			DataSet ds1=new DataSet();
+			DataSet ds1;
 			using(OperationClass myconn=new OperationClass(true,true,false))
 			{
 				ds1=myconn.GetDataSet(sql);
@@ -134,7 +134,7 @@ namespace WebOCRM.Employee
 		void BindDbGrid()
 		{
 			string  sql="select * from Melvovex_StarCRM_DepartMent where DeleteFlag='N' Order by Name ";
-			DataSet ds1=new DataSet();
+			DataSet ds1;
 			using(OperationClass myconn=new OperationClass(true,true,false))
 			{
 				ds1=myconn.GetDataSet(sql);

@@ -157,8 +157,7 @@ namespace WebOCRM.Employee
 			string DeleteFlag,string Info )
 		{	
 					
-			string sql="";
-			sql="Insert into [Melvovex_StarCRM_DepartMent] (Name,Manager,Phone,Fax,Address,Postnum,Btime,DeleteFlag,Info) VALUES ('"+ Name.Replace("'","''") +"','"+ Manager.Replace("'","''") +"','"+ Phone.Replace("'","''") +"','"+ Fax.Replace("'","''") +"','"+ Address.Replace("'","''") +"','"+ Postnum.Replace("'","''") +"','"+ Btime.Replace("'","''") +"','"+ DeleteFlag +"','"+ Info.Replace("'","''") +"')";
+			string sql="Insert into [Melvovex_StarCRM_DepartMent] (Name,Manager,Phone,Fax,Address,Postnum,Btime,DeleteFlag,Info) VALUES ('"+ Name.Replace("'","''") +"','"+ Manager.Replace("'","''") +"','"+ Phone.Replace("'","''") +"','"+ Fax.Replace("'","''") +"','"+ Address.Replace("'","''") +"','"+ Postnum.Replace("'","''") +"','"+ Btime.Replace("'","''") +"','"+ DeleteFlag +"','"+ Info.Replace("'","''") +"')";
 			this.Trace.Write("sql",sql);		
 			using(OperationClass myconn=new OperationClass(true,true,false))
 			{
@@ -170,8 +169,7 @@ namespace WebOCRM.Employee
 			string DeleteFlag,string Info )
 		{	
 					
-			string sql="";
-			sql="update [Melvovex_StarCRM_DepartMent] set Name='"+ Name.Replace("'","''") +"',Manager='"+ Manager.Replace("'","''") +"',Phone='"+
+			string sql="update [Melvovex_StarCRM_DepartMent] set Name='"+ Name.Replace("'","''") +"',Manager='"+ Manager.Replace("'","''") +"',Phone='"+
 				Phone.Replace("'","''") +"',Fax='"+ Fax.Replace("'","''") +"',Address='"+ Address.Replace("'","''") +"',Postnum='"+ Postnum.Replace("'","''")+ "',Btime='"+
 				Btime.Replace("'","''") +"',DeleteFlag='"+ DeleteFlag +"',Info='"+ Info.Replace("'","''") +"'  where DepartmentCode='"+ 
 				DepartmentCode.Replace("'","''") +"'";

@@ -351,13 +351,13 @@ namespace WebOCRM.Employee
 
 		private bool ValidateCustom()
 		{
-			System.Collections.ArrayList mm=new System.Collections.ArrayList();
+			System.Collections.ArrayList al=new System.Collections.ArrayList();
 			//验证是否符合规定
-			mm.Add(new WebOCRM.include.ValidateInfo("项目名称",Melvovex_StarCRM_Project.Text,WebOCRM.include.CheckType.IsNotEmpty));
-			mm.Add(new WebOCRM.include.ValidateInfo("甲方签字日期",Melvovex_StarCRM_ASignDate.Text,WebOCRM.include.CheckType.IsDate));
-			mm.Add(new WebOCRM.include.ValidateInfo("乙方签字日期",Melvovex_StarCRM_BSginDate.Text,WebOCRM.include.CheckType.IsDate));
+			al.Add(new WebOCRM.include.ValidateInfo("项目名称",Melvovex_StarCRM_Project.Text,WebOCRM.include.CheckType.IsNotEmpty));
+			al.Add(new WebOCRM.include.ValidateInfo("甲方签字日期",Melvovex_StarCRM_ASignDate.Text,WebOCRM.include.CheckType.IsDate));
+			al.Add(new WebOCRM.include.ValidateInfo("乙方签字日期",Melvovex_StarCRM_BSginDate.Text,WebOCRM.include.CheckType.IsDate));
 			
-			DataTable dt=WebOCRM.include.Validator.ValidateList(mm);
+			DataTable dt=WebOCRM.include.Validator.ValidateList(al);
 			if(dt.Rows.Count>0)
 			{
 				DGValidate.DataSource=dt.DefaultView;

@@ -39,43 +39,42 @@ namespace WebOCRM.Employee
 
 		private void BindDbGrid(string Melvovex_StarCRM_Project,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_subscribe,string Melvovex_StarCRM_A,string Melvovex_StarCRM_B)
 		{ 
-			string a;
-			a=DropDownList1.SelectedIndex==0?
+			string sql;
+			sql=DropDownList1.SelectedIndex==0?
 				"select * from Melvovex_StarCRM_BargainEm where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )":
 				"select * from Melvovex_StarCRM_BargainEm where DeleteFlag='Y' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )";
 			
 			if(Melvovex_StarCRM_Project!= string.Empty && Melvovex_StarCRM_Project!=null)
 			{
-				a=a+" AND Melvovex_StarCRM_Project like '%"+SqlText(Melvovex_StarCRM_Project)+"%'";
+				sql=sql+" AND Melvovex_StarCRM_Project like '%"+SqlText(Melvovex_StarCRM_Project)+"%'";
 			}
 			if(Melvovex_StarCRM_B!= string.Empty && Melvovex_StarCRM_B!=null)
 			{
-				a=a+" AND Melvovex_StarCRM_B like '%"+SqlText(Melvovex_StarCRM_B)+"%'";
+				sql=sql+" AND Melvovex_StarCRM_B like '%"+SqlText(Melvovex_StarCRM_B)+"%'";
 			}
 			if(Melvovex_StarCRM_subscribe!= string.Empty && Melvovex_StarCRM_subscribe!=null)
 			{
-				a=a+" AND Melvovex_StarCRM_subscribe like '%"+SqlText(Melvovex_StarCRM_subscribe)+"%'";
+				sql=sql+" AND Melvovex_StarCRM_subscribe like '%"+SqlText(Melvovex_StarCRM_subscribe)+"%'";
 			}
 			if(Melvovex_StarCRM_Info!= string.Empty && Melvovex_StarCRM_Info!=null)
 			{
-				a=a+" AND Melvovex_StarCRM_Info like '%"+SqlText(Melvovex_StarCRM_Info)+"%'";
+				sql=sql+" AND Melvovex_StarCRM_Info like '%"+SqlText(Melvovex_StarCRM_Info)+"%'";
 			}
 			if(Melvovex_StarCRM_A!= string.Empty && Melvovex_StarCRM_A!=null)
 			{
-				a=a+" AND Melvovex_StarCRM_A like '%"+SqlText(Melvovex_StarCRM_A)+"%'";
+				sql=sql+" AND Melvovex_StarCRM_A like '%"+SqlText(Melvovex_StarCRM_A)+"%'";
 			}
 					
 			
-			a+=" order by Melvovex_StarCRM_Id desc";
+			sql+=" order by Melvovex_StarCRM_Id desc";
 			 
-			DataSet dscmd =new DataSet();
 			WebOCRM.include.ADOHelper mydb=new WebOCRM.include.ADOHelper();
-			dscmd =mydb.ExecuteGet(a);
+			DataSet ds =mydb.ExecuteGet(sql);
 			mydb.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
-			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=dscmd.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,dscmd.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
+			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=ds.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,ds.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
 
-			DataGrid1.DataSource =dscmd.Tables[0].DefaultView ;
+			DataGrid1.DataSource =ds.Tables[0].DefaultView ;
 			DataGrid1.DataBind();
 		}
 		private void Page_Load(object sender, System.EventArgs e)
@@ -87,8 +86,6 @@ namespace WebOCRM.Employee
 				DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"]);
 				 
 				BindDbGrid(Melvovex_StarCRM_Project.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_subscribe.Text,Melvovex_StarCRM_A.Text,Melvovex_StarCRM_B.Text);
-				Label Lgrid;
-				Lgrid=this.Lgrid;
 				
 				 System.Web.UI.WebControls.CheckBox Cbdelete; 
 				 System.Web.UI.WebControls.TextBox Tbhid;
@@ -184,7 +181,7 @@ namespace WebOCRM.Employee
 					Tbhid=(System.Web.UI.WebControls.TextBox)DataGrid1.Items[i].FindControl("TextBox1"); 
 					if (Cbdelete.Checked)  
 					{
-						DoDelete(Convert.ToInt32(Tbhid.CssClass.ToString()),"Y");
+						DoDelete(Convert.ToInt32(Tbhid.CssClass),"Y");
 					}
 				}
 			}

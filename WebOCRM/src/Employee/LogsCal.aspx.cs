@@ -68,8 +68,7 @@ namespace WebOCRM.Employee
 
                 // The text is the month name in the current culture. The value is the month number
                 // 1-12, which the date handlers parse.
-                ListItem TempListItem = new ListItem(FirstMonth.ToString("MMMM"), FirstMonth.Month.ToString());
-                MonthSelect.Items.Add(TempListItem);
+                MonthSelect.Items.Add(new ListItem(FirstMonth.ToString("MMMM"), FirstMonth.Month.ToString()));
 
                 FirstMonth = FirstMonth.AddMonths(1);
             }

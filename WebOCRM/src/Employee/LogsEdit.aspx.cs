@@ -290,11 +290,11 @@ namespace WebOCRM.Employee
         {
 
             string strSql;
-            string sRegister;
-            sRegister = Request.QueryString["id"];
+            string strID;
+            strID = Request.QueryString["id"];
             try
             {
-                strSql = "select * from  [Melvovex_StarCRM_WorkLogs] where  Melvovex_StarCRM_Id=" + Convert.ToInt32(sRegister);
+                strSql = "select * from  [Melvovex_StarCRM_WorkLogs] where  Melvovex_StarCRM_Id=" + Convert.ToInt32(strID);
                 WebOCRM.include.ADOHelper TheHelper = new WebOCRM.include.ADOHelper();
 
                 System.Data.OleDb.OleDbDataReader TheReader = TheHelper.ExecuteRead(strSql);

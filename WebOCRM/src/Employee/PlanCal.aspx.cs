@@ -64,8 +64,7 @@ namespace WebOCRM.Employee
 			
 			for(int j=0; j<12; j++)
 			{
-				ListItem liNew = new ListItem(dt.ToString("MMMM"), dt.Month.ToString());
-				MonthSelect.Items.Add(liNew);
+				MonthSelect.Items.Add(new ListItem(dt.ToString("MMMM"), dt.Month.ToString()));
 				
 				dt = dt.AddMonths(1);
 			}

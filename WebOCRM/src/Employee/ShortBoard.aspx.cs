@@ -48,11 +48,11 @@ namespace WebOCRM.Employee
 				Lgrid.Text="当前页有"+DataGrid1.Items.Count.ToString()+"条记录; 当前设置"+DataGrid1.PageSize.ToString()+"条记录/每页"; 
 				for(int i=0;i<DataGrid1.Items.Count;i++)
 				{  
-					CheckBox Chk_Complete=(CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
+					CheckBox cb=(CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
 					TextBox tb=(TextBox)DataGrid1.Items[i].FindControl("TextBox1");				
 					if(tb.AccessKey=="Y")
 					{                    
-						Chk_Complete.Checked=true;  
+						cb.Checked=true;  
 					}     
 				}
 				if (!(GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员")))
@@ -151,9 +151,8 @@ namespace WebOCRM.Employee
 				sql=sql+" AND Melvovex_StarCRM_Employee like '%"+SqlText(Melvovex_StarCRM_Employee)+"%'";
 			}
 			sql=sql+" order by Melvovex_StarCRM_Id desc";
-			DataSet objDataSet =new DataSet();
 			ADOHelper aHelper=new ADOHelper();
-			objDataSet = aHelper.ExecuteGet(sql);
+			DataSet objDataSet = aHelper.ExecuteGet(sql);
 			aHelper.Dispose();
 			DataGrid1.PageSize =Convert.ToInt32(Session["PageSizeB"].ToString());
 			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=objDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,objDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
@@ -201,11 +200,11 @@ namespace WebOCRM.Employee
 			}
 			for (int i=0;i<DataGrid1.Items.Count;i++)
 			{  
-				CheckBox Chk_Complete=(CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
+				CheckBox cb=(CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
 				TextBox tb=(TextBox)DataGrid1.Items[i].FindControl("TextBox1");				
-				if(Chk_Complete.Checked)
+				if(cb.Checked)
 				{
-					DoDelete(Convert.ToInt32(tb.CssClass.ToString()),"Y");                    
+					DoDelete(Convert.ToInt32(tb.CssClass),"Y");                    
 				}
 			}   
 			BindDbGrid(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Info.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Prior.Text,Melvovex_StarCRM_Rate.Text,Melvovex_StarCRM_Employee.Text);

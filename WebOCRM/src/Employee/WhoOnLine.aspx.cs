@@ -55,9 +55,8 @@ namespace WebOCRM.Employee
 				sql="select * from Melvovex_StarCRM_Employee where IsOnline='Y' and  DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+Session["Department"].ToString().Replace("'","''")+"' )";
 		   
 			sql=sql+" order by Melvovex_StarCRM_Department ";
-			DataSet objDataSet =new DataSet();
 			ADOHelper aHelper=new ADOHelper();
-			objDataSet = aHelper.ExecuteGet(sql);
+			DataSet objDataSet = aHelper.ExecuteGet(sql);
 			aHelper.Dispose();
 			DataGrid1.PageSize =Convert.ToInt32(Session["PageSizeB"].ToString());
 			this.DataGrid1.DataSource=objDataSet.Tables[0].DefaultView;
