@@ -280,7 +280,7 @@ namespace WebOCRM.Office
 				return;
 			}
 			ADOHelper myHelper=new ADOHelper();
-			string select="insert into Melvovex_StarCRM_Knowledge(" +
+			string sql="insert into Melvovex_StarCRM_Knowledge(" +
 				"Melvovex_StarCRM_Name" +
 				",Melvovex_StarCRM_Class" +
 				",Melvovex_StarCRM_Prior" +
@@ -300,7 +300,7 @@ namespace WebOCRM.Office
 				"','"+SqlText(DeleteFlag)+
 				"')";
 			
-			myHelper.ExecuteUpdate(select);
+			myHelper.ExecuteUpdate(sql);
 			myHelper.Dispose();
 			Msg.Text="已成功添加记录";
 		}
@@ -318,7 +318,7 @@ namespace WebOCRM.Office
 				return;
 			}
 			ADOHelper myHelper=new ADOHelper();
-			string select="update Melvovex_StarCRM_Knowledge set " +
+			string sql="update Melvovex_StarCRM_Knowledge set " +
 					"Melvovex_StarCRM_Name='"+
 					SqlText(Melvovex_StarCRM_Name)+
 					"',Melvovex_StarCRM_Class='"+SqlText(Melvovex_StarCRM_Class)+
@@ -329,7 +329,7 @@ namespace WebOCRM.Office
 					"',Locked='"+SqlText(Locked)+
 					"',DeleteFlag='"+SqlText(DeleteFlag)+
 					"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
-			myHelper.ExecuteUpdate(select);
+			myHelper.ExecuteUpdate(sql);
 			myHelper.Dispose();
 			Msg.Text="已成功修改记录";
 		}

@@ -167,10 +167,10 @@ namespace WebOCRM.Office
 		private void ReadData()
 		{			
 			String SelStr="";
-			String ACTION;
-			ACTION=Request.QueryString["id"];
+			String id;
+			id=Request.QueryString["id"];
 			try{
-				SelStr="select * from  [Melvovex_StarCRM_Meeting] where  Melvovex_StarCRM_Id="+Convert.ToInt32(ACTION);
+				SelStr="select * from  [Melvovex_StarCRM_Meeting] where  Melvovex_StarCRM_Id="+Convert.ToInt32(id);
 				ADOHelper dbHelper=new ADOHelper();
 				OleDbDataReader dbRead=dbHelper.ExecuteRead(SelStr);
 				while(dbRead.Read())
@@ -244,8 +244,7 @@ namespace WebOCRM.Office
 		private void AddData(string Melvovex_StarCRM_Name,string Melvovex_StarCRM_Chair,string Melvovex_StarCRM_StartTime,string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_People,string Melvovex_StarCRM_Prior,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_IsPublic,string Locked,string DeleteFlag)
 		{     
 			ADOHelper dbHelper=new ADOHelper();
-			String SqlStr = "";
-			SqlStr = "insert into Melvovex_StarCRM_Meeting(Melvovex_StarCRM_Name,Melvovex_StarCRM_Chair,Melvovex_StarCRM_StartTime,Melvovex_StarCRM_EndTime,Melvovex_StarCRM_People,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Department,Melvovex_StarCRM_Info,Melvovex_StarCRM_IsPublic,Locked,DeleteFlag) values ('"+SqlText(Melvovex_StarCRM_Name)+"','"+SqlText(Melvovex_StarCRM_Chair)+"','"+SqlText(Melvovex_StarCRM_StartTime)+"','"+SqlText(Melvovex_StarCRM_EndTime)+"','"+SqlText(Melvovex_StarCRM_People)+"','"+SqlText(Melvovex_StarCRM_Prior)+"','"+SqlText(Melvovex_StarCRM_Department)+"','"+SqlText(Melvovex_StarCRM_Info)+"','"+SqlText(Melvovex_StarCRM_IsPublic)+"','"+SqlText(Locked)+"','"+SqlText(DeleteFlag)+"')";
+			String SqlStr = "insert into Melvovex_StarCRM_Meeting(Melvovex_StarCRM_Name,Melvovex_StarCRM_Chair,Melvovex_StarCRM_StartTime,Melvovex_StarCRM_EndTime,Melvovex_StarCRM_People,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Department,Melvovex_StarCRM_Info,Melvovex_StarCRM_IsPublic,Locked,DeleteFlag) values ('"+SqlText(Melvovex_StarCRM_Name)+"','"+SqlText(Melvovex_StarCRM_Chair)+"','"+SqlText(Melvovex_StarCRM_StartTime)+"','"+SqlText(Melvovex_StarCRM_EndTime)+"','"+SqlText(Melvovex_StarCRM_People)+"','"+SqlText(Melvovex_StarCRM_Prior)+"','"+SqlText(Melvovex_StarCRM_Department)+"','"+SqlText(Melvovex_StarCRM_Info)+"','"+SqlText(Melvovex_StarCRM_IsPublic)+"','"+SqlText(Locked)+"','"+SqlText(DeleteFlag)+"')";
 			dbHelper.ExecuteUpdate(SqlStr);
 			dbHelper.Dispose();
 			Msg.Text="已成功添加记录";			
@@ -274,8 +273,7 @@ namespace WebOCRM.Office
 				return;
 			}
 			ADOHelper dbHelper=new ADOHelper();
-			String SqlStr = "";
-			SqlStr = "update Melvovex_StarCRM_Meeting set Melvovex_StarCRM_Name='"+SqlText(Melvovex_StarCRM_Name)+"',Melvovex_StarCRM_Chair='"+SqlText(Melvovex_StarCRM_Chair)+"',Melvovex_StarCRM_StartTime='"+SqlText(Melvovex_StarCRM_StartTime)+"',Melvovex_StarCRM_EndTime='"+SqlText(Melvovex_StarCRM_EndTime)+"',Melvovex_StarCRM_People='"+SqlText(Melvovex_StarCRM_People)+"',Melvovex_StarCRM_Prior='"+SqlText(Melvovex_StarCRM_Prior)+"',Melvovex_StarCRM_Department='"+SqlText(Melvovex_StarCRM_Department)+"',Melvovex_StarCRM_Info='"+SqlText(Melvovex_StarCRM_Info)+"',Melvovex_StarCRM_IsPublic='"+SqlText(Melvovex_StarCRM_IsPublic)+"',Locked='"+SqlText(Locked)+"',DeleteFlag='"+SqlText(DeleteFlag)+"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
+			String SqlStr = "update Melvovex_StarCRM_Meeting set Melvovex_StarCRM_Name='"+SqlText(Melvovex_StarCRM_Name)+"',Melvovex_StarCRM_Chair='"+SqlText(Melvovex_StarCRM_Chair)+"',Melvovex_StarCRM_StartTime='"+SqlText(Melvovex_StarCRM_StartTime)+"',Melvovex_StarCRM_EndTime='"+SqlText(Melvovex_StarCRM_EndTime)+"',Melvovex_StarCRM_People='"+SqlText(Melvovex_StarCRM_People)+"',Melvovex_StarCRM_Prior='"+SqlText(Melvovex_StarCRM_Prior)+"',Melvovex_StarCRM_Department='"+SqlText(Melvovex_StarCRM_Department)+"',Melvovex_StarCRM_Info='"+SqlText(Melvovex_StarCRM_Info)+"',Melvovex_StarCRM_IsPublic='"+SqlText(Melvovex_StarCRM_IsPublic)+"',Locked='"+SqlText(Locked)+"',DeleteFlag='"+SqlText(DeleteFlag)+"' where Melvovex_StarCRM_Id="+Melvovex_StarCRM_Id+"";
 			dbHelper.ExecuteUpdate(SqlStr);
 			dbHelper.Dispose();
 			Msg.Text="已成功修改记录";		

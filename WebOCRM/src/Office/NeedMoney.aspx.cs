@@ -64,10 +64,9 @@ namespace WebOCRM.Office
 			strSQL = strSQL +" order by Melvovex_StarCRM_Id desc";
 
 
-			DataSet objDataSet = new DataSet();
-			ADOHelper msAccess=new ADOHelper();
-			objDataSet = msAccess.ExecuteGet(strSQL);
-			msAccess.Dispose();
+			ADOHelper dbHelper=new ADOHelper();
+			DataSet objDataSet = dbHelper.ExecuteGet(strSQL);
+			dbHelper.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
 			// 删除、查询后页数变少时，停在最后一页
 			if (DataGrid1.CurrentPageIndex*DataGrid1.PageSize>=objDataSet.Tables[0].Rows.Count) DataGrid1.CurrentPageIndex=Math.Max(0,objDataSet.Tables[0].Rows.Count-1)/DataGrid1.PageSize;
@@ -90,11 +89,11 @@ namespace WebOCRM.Office
 				//选择操作
 				for (int i = 0; i < DataGrid1.Items.Count; i++)
 				{
-					CheckBox ChkMail = (CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
+					CheckBox chkDelete = (CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
 					TextBox txtChk =(TextBox)DataGrid1.Items[i].FindControl("TextBox1");
 					if (txtChk.AccessKey =="Y")
 					{
-						ChkMail.Checked = true;
+						chkDelete.Checked = true;
 					}
 				}
 				BtnDelete.Enabled = false;
@@ -174,11 +173,11 @@ namespace WebOCRM.Office
 				txt = (TextBox)DataGrid1.Items[i].FindControl("TextBox1");
 				if (ch.Checked)
 				{
-					DoDelete(Convert.ToInt32(txt.CssClass.ToString()),"Y");
+					DoDelete(Convert.ToInt32(txt.CssClass),"Y");
 				}
 				else
 				{
-					DoDelete(Convert.ToInt32(txt.CssClass.ToString()),"N");
+					DoDelete(Convert.ToInt32(txt.CssClass),"N");
 				}
 			}
 			//重新绑定
@@ -193,10 +192,10 @@ namespace WebOCRM.Office
 
 		private void DoDelete(int id,string YorN)
 		{
-			ADOHelper msAccess=new ADOHelper();
+			ADOHelper dbHelper=new ADOHelper();
 			string strSQL = "update Melvovex_StarCRM_NeedMoney set DeleteFlag='"+YorN+"' where Melvovex_StarCRM_Id=" +id+"" ;
-			msAccess.ExecuteUpdate(strSQL);
-			msAccess.Dispose();
+			dbHelper.ExecuteUpdate(strSQL);
+			dbHelper.Dispose();
 		}
 	}
 }

@@ -295,8 +295,8 @@ namespace WebOCRM.Office
 			strSQL = "select * from  [Melvovex_StarCRM_NeedMoney] where  Melvovex_StarCRM_Id="+Id;
 			try
 			{
-				ADOHelper msAccess=new ADOHelper();
-				System.Data.OleDb.OleDbDataReader objReader=msAccess.ExecuteRead(strSQL);
+				ADOHelper dbHelper=new ADOHelper();
+				System.Data.OleDb.OleDbDataReader objReader=dbHelper.ExecuteRead(strSQL);
 				while(objReader.Read())
 				{
 					Melvovex_StarCRM_Id.Text = objReader["Melvovex_StarCRM_Id"].ToString();
@@ -342,7 +342,7 @@ namespace WebOCRM.Office
 
 				}
 				objReader.Close();
-				msAccess.Dispose();
+				dbHelper.Dispose();
 			}
 			catch(Exception Exp)
 			{
@@ -356,11 +356,11 @@ namespace WebOCRM.Office
 			string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,
 			string Melvovex_StarCRM_IsPublic,string DeleteFlag)
 		{
-			ADOHelper msAccess=new ADOHelper();
+			ADOHelper dbHelper=new ADOHelper();
 			string strSQL = "insert into Melvovex_StarCRM_NeedMoney(Melvovex_StarCRM_Type,Melvovex_StarCRM_Title,Melvovex_StarCRM_Author,Melvovex_StarCRM_Time,Melvovex_StarCRM_Info,Melvovex_StarCRM_Department,Melvovex_StarCRM_OKTime,Melvovex_StarCRM_OKMan,Melvovex_StarCRM_IsChecked,Melvovex_StarCRM_IsPublic,DeleteFlag) values ('" + SqlText(Melvovex_StarCRM_Type) + "','" + SqlText(Melvovex_StarCRM_Title)  + "','" + SqlText(Melvovex_StarCRM_Author)  + "','" + SqlText(Melvovex_StarCRM_Time) + "','"  + SqlText(Melvovex_StarCRM_Info) + "','" + SqlText(Melvovex_StarCRM_Department) + "','"  + SqlText(Melvovex_StarCRM_OKTime) + "','" + SqlText(Melvovex_StarCRM_OKMan)  + "','" + SqlText(Melvovex_StarCRM_IsChecked) + "','"  + SqlText(Melvovex_StarCRM_IsPublic) + "','"+ SqlText(DeleteFlag) +"')";
 
-			msAccess.ExecuteUpdate(strSQL);
-			msAccess.Dispose();
+			dbHelper.ExecuteUpdate(strSQL);
+			dbHelper.Dispose();
 			Msg.Text="已成功添加记录";					
 		}
 
@@ -375,7 +375,7 @@ namespace WebOCRM.Office
 				Msg.Text="无权修改该记录";
 				return;
 			}
-			ADOHelper msAccess=new ADOHelper();
+			ADOHelper dbHelper=new ADOHelper();
 			string strSQL;
 			strSQL = "update Melvovex_StarCRM_NeedMoney set Melvovex_StarCRM_Type='"+SqlText(Melvovex_StarCRM_Type)+"'";
 			strSQL = strSQL+ ",Melvovex_StarCRM_Title='"+SqlText(Melvovex_StarCRM_Title)+"',Melvovex_StarCRM_Author='"+SqlText(Melvovex_StarCRM_Author)+"'";
@@ -385,8 +385,8 @@ namespace WebOCRM.Office
 			strSQL = strSQL+ ",Melvovex_StarCRM_IsPublic='"+SqlText(Melvovex_StarCRM_IsPublic)+"',DeleteFlag='"+SqlText(DeleteFlag)+"'";
 			strSQL = strSQL+ " where Melvovex_StarCRM_Id=" +Melvovex_StarCRM_Id+"" ;
 
-			msAccess.ExecuteUpdate(strSQL);
-			msAccess.Dispose();
+			dbHelper.ExecuteUpdate(strSQL);
+			dbHelper.Dispose();
 			Msg.Text="已成功修改记录";					
 		}
 

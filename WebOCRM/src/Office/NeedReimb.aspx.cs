@@ -39,7 +39,6 @@ namespace WebOCRM.Office
 		private void BindDbGrid(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Info)
 		{
 			string Strsql;
-			DataSet ds=new DataSet();
 
 			Strsql = DropDownList1.SelectedIndex == 0 ? "select * from Melvovex_StarCRM_NeedReimb where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='" + SqlText(Session["Department"].ToString()) + "' )" : "select * from Melvovex_StarCRM_NeedReimb where DeleteFlag='Y' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='" + SqlText(Session["Department"].ToString()) + "' )";
 			if(Melvovex_StarCRM_Title!=string.Empty && Melvovex_StarCRM_Title!=null)
@@ -68,7 +67,7 @@ namespace WebOCRM.Office
 
 
 			ADOHelper myHelper=new ADOHelper();
-			ds=myHelper.ExecuteGet(Strsql);
+			DataSet ds=myHelper.ExecuteGet(Strsql);
 			myHelper.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
 			// 删除、查询后页数变少时，停在最后一页
@@ -183,11 +182,11 @@ namespace WebOCRM.Office
 				TextBox tbd=(TextBox)(DataGrid1.Items[i].FindControl("TextBox1"));
 				if (ch.Checked)
 				{
-					this.DoDelete(Convert.ToInt32(tbd.CssClass.ToString()),"Y");   //放进回收站
+					this.DoDelete(Convert.ToInt32(tbd.CssClass),"Y");   //放进回收站
 				}
 				else
 				{
-					this.DoDelete(Convert.ToInt32(tbd.CssClass.ToString()),"N");   //从回收站拿出来
+					this.DoDelete(Convert.ToInt32(tbd.CssClass),"N");   //从回收站拿出来
 				}
 
 			}

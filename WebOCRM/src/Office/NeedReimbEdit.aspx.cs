@@ -235,84 +235,84 @@ namespace WebOCRM.Office
 		private void BtPrint_Click(object sender, System.EventArgs e)
 		{
 
-			System.Data.DataTable pp=new DataTable();
+			System.Data.DataTable dt=new DataTable();
 
-			pp.Columns.Add(new DataColumn("描述",typeof(string)));
-			pp.Columns.Add(new DataColumn("对应值",typeof(string)));
+			dt.Columns.Add(new DataColumn("描述",typeof(string)));
+			dt.Columns.Add(new DataColumn("对应值",typeof(string)));
 
 
 			//---增加行
-			DataRow mm;
+			DataRow dr;
 			if (Melvovex_StarCRM_Id.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="编号";
-				mm[1]=Melvovex_StarCRM_Id.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="编号";
+				dr[1]=Melvovex_StarCRM_Id.Text;
+				dt.Rows.Add(dr);
 			}
 			if (Melvovex_StarCRM_Type.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="报销类型";
-				mm[1]=Melvovex_StarCRM_Type.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="报销类型";
+				dr[1]=Melvovex_StarCRM_Type.Text;
+				dt.Rows.Add(dr);
 			}
 
 			if (Melvovex_StarCRM_Title.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="报销事由";
-				mm[1]=Melvovex_StarCRM_Title.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="报销事由";
+				dr[1]=Melvovex_StarCRM_Title.Text;
+				dt.Rows.Add(dr);
 			}
 
 
 			if (Melvovex_StarCRM_Author.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="申请人";
-				mm[1]=Melvovex_StarCRM_Author.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="申请人";
+				dr[1]=Melvovex_StarCRM_Author.Text;
+				dt.Rows.Add(dr);
 			}
 			if (Melvovex_StarCRM_Time.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="申请日期";
-				mm[1]=Melvovex_StarCRM_Time.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="申请日期";
+				dr[1]=Melvovex_StarCRM_Time.Text;
+				dt.Rows.Add(dr);
 			}
 			if (Melvovex_StarCRM_Department.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="所在部门";
-				mm[1]=Melvovex_StarCRM_Department.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="所在部门";
+				dr[1]=Melvovex_StarCRM_Department.Text;
+				dt.Rows.Add(dr);
 			}
 			if (Melvovex_StarCRM_OKTime.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="批准日期";
-				mm[1]=Melvovex_StarCRM_OKTime.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="批准日期";
+				dr[1]=Melvovex_StarCRM_OKTime.Text;
+				dt.Rows.Add(dr);
 			}
 			if (Melvovex_StarCRM_OKMan.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="批准人";
-				mm[1]=Melvovex_StarCRM_OKMan.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="批准人";
+				dr[1]=Melvovex_StarCRM_OKMan.Text;
+				dt.Rows.Add(dr);
 			}
 
 			if (Melvovex_StarCRM_Info.Text!="")
 			{
-				mm=pp.NewRow();
-				mm[0]="详情";
-				mm[1]=Melvovex_StarCRM_Info.Text;
-				pp.Rows.Add(mm);
+				dr=dt.NewRow();
+				dr[0]="详情";
+				dr[1]=Melvovex_StarCRM_Info.Text;
+				dt.Rows.Add(dr);
 			}
 
 
-			Session["PrintInfo"]=pp;
+			Session["PrintInfo"]=dt;
 			//--要打印的区域：没有指定--
 			Session["title"]="报销登记表";
 			//========显示在当前页===============

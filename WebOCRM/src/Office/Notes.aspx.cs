@@ -82,9 +82,8 @@ namespace WebOCRM.Office
 
 			sqlstr=sqlstr+" order by Melvovex_StarCRM_Id desc";
 
-			DataSet ds = new DataSet();
 			ADOHelper ado=new ADOHelper();
-			ds = ado.ExecuteGet(sqlstr);
+			DataSet ds = ado.ExecuteGet(sqlstr);
 			ado.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
 			// 删除、查询后页数变少时，停在最后一页
@@ -193,7 +192,7 @@ namespace WebOCRM.Office
 				mycheck = (CheckBox) DataGrid1.Items[i].FindControl("ChkDelete");
 				mytext = (TextBox) DataGrid1.Items[i].FindControl("TextBox1");
 				if(mycheck.Checked==true)
-					DoDelete(Convert.ToInt32(mytext.CssClass.ToString()),"Y");
+					DoDelete(Convert.ToInt32(mytext.CssClass),"Y");
 
 			}
 			BindDbGrid(Melvovex_StarCRM_Title.Text,Melvovex_StarCRM_Author.Text,Melvovex_StarCRM_Time.Text,Melvovex_StarCRM_Department.Text,Melvovex_StarCRM_Info.Text);

@@ -231,13 +231,12 @@ namespace WebOCRM.Office
 		private void ReadData()
 		{
 			string sqlstr="";
-			string ret="";
-			ret=Request.QueryString["id"];
+			string id=Request.QueryString["id"];
 			try
 			{
-				sqlstr="select * from  [Melvovex_StarCRM_Notes] where  Melvovex_StarCRM_Id=" + Convert.ToInt32(ret) ;
-				ADOHelper my=new ADOHelper();
-				OleDbDataReader mydata=my.ExecuteRead(sqlstr);
+				sqlstr="select * from  [Melvovex_StarCRM_Notes] where  Melvovex_StarCRM_Id=" + Convert.ToInt32(id) ;
+				ADOHelper ado=new ADOHelper();
+				OleDbDataReader mydata=ado.ExecuteRead(sqlstr);
 				while(mydata.Read())
 				{
 					Melvovex_StarCRM_Id.Text=mydata["Melvovex_StarCRM_Id"].ToString();
@@ -284,7 +283,7 @@ namespace WebOCRM.Office
 					}
 				}
 				mydata.Close();
-				my.Dispose();
+				ado.Dispose();
 			}
 			catch(Exception ep)
 			{

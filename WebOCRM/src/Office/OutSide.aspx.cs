@@ -41,8 +41,7 @@ namespace WebOCRM.Office
 		
 		private void BindDbGrid(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_Info)
 		{
-			string sqlselect="";
-			sqlselect=DropDownList1.SelectedIndex==0?"select * from Melvovex_StarCRM_OutSide where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )":"select * from Melvovex_StarCRM_OutSide where DeleteFlag='Y' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )";
+			string sqlselect=DropDownList1.SelectedIndex==0?"select * from Melvovex_StarCRM_OutSide where DeleteFlag='N' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )":"select * from Melvovex_StarCRM_OutSide where DeleteFlag='Y' and (Melvovex_StarCRM_IsPublic='Y' or Melvovex_StarCRM_Department='"+SqlText(Session["Department"].ToString())+"' )";
 			if (Melvovex_StarCRM_Title!=string.Empty&Melvovex_StarCRM_Title!=null)
 			{
 				sqlselect=sqlselect+" AND Melvovex_StarCRM_Title like '%"+SqlText(Melvovex_StarCRM_Title)+"%'";
@@ -65,9 +64,8 @@ namespace WebOCRM.Office
 			}
 			sqlselect+=" order by Melvovex_StarCRM_Id desc";
 
-			DataSet ds = new DataSet();
 			WebOCRM.include.ADOHelper ado=new WebOCRM.include.ADOHelper();
-			ds=ado.ExecuteGet(sqlselect);
+			DataSet ds=ado.ExecuteGet(sqlselect);
 			ado.Dispose();
 			DataGrid1.PageSize=Convert.ToInt32(Session["PageSizeB"].ToString());
 			// 删除、查询后页数变少时，停在最后一页
@@ -96,8 +94,8 @@ namespace WebOCRM.Office
 				for (int i=0;i<DataGrid1.Items.Count;i++)
 				{
 					System.Web.UI.WebControls.CheckBox CbDelete=(System.Web.UI.WebControls.CheckBox)DataGrid1.Items[i].FindControl("ChkDelete");
-					System.Web.UI.WebControls.TextBox txtIsChecked=(System.Web.UI.WebControls.TextBox)DataGrid1.Items[i].FindControl("TextBox1");
-					if (txtIsChecked.AccessKey =="Y")
+					System.Web.UI.WebControls.TextBox txtDeleteFlag=(System.Web.UI.WebControls.TextBox)DataGrid1.Items[i].FindControl("TextBox1");
+					if (txtDeleteFlag.AccessKey =="Y")
 					{
 						CbDelete.Checked=true;
 					}
@@ -165,7 +163,7 @@ namespace WebOCRM.Office
 				System.Web.UI.WebControls.TextBox txtid=(System.Web.UI.WebControls.TextBox)DataGrid1.Items[i].FindControl("TextBox1");
 				if (CbDelete.Checked)
 				{
-					DoDelete(Convert.ToInt32(txtid.CssClass.ToString()),"Y");
+					DoDelete(Convert.ToInt32(txtid.CssClass),"Y");
 				}
 			}
 			BindDbGrid(this.Melvovex_StarCRM_Title.Text,this.Melvovex_StarCRM_Author.Text,this.Melvovex_StarCRM_Time.Text,this.Melvovex_StarCRM_Department.Text,this.Melvovex_StarCRM_Info.Text);
