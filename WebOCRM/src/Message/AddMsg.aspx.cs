@@ -87,7 +87,7 @@ namespace WebOCRM.Message
 			string Melvovex_StarCRM_Title = this.Melvovex_StarCRM_Title.Text;
 			string Melvovex_StarCRM_Time=System.DateTime.Now.ToString();
 			string Melvovex_StarCRM_IsChecked="N";
-			string Melvovex_StarCRM_Type = this.Melvovex_StarCRM_Type.SelectedItem.Text.ToString();
+			string Melvovex_StarCRM_Type = this.Melvovex_StarCRM_Type.SelectedItem.Text;
 			string Melvovex_StarCRM_Status = "act";
 			string Melvovex_StarCRM_Email = this.Melvovex_StarCRM_Email.Text;
 			string Melvovex_StarCRM_Info = this.Melvovex_StarCRM_Info.Text;

@@ -18,8 +18,7 @@ namespace WebOCRM.Message
 		//设置消息为废弃状态
 		private void DoDelete(int id)
 		{
-			string cmdText="";
-			cmdText = "update Melvovex_StarCRM_Message set Melvovex_StarCRM_Status='del'  where Melvovex_StarCRM_id=" + id + " and Melvovex_StarCRM_To=?";
+			string cmdText = "update Melvovex_StarCRM_Message set Melvovex_StarCRM_Status='del'  where Melvovex_StarCRM_id=" + id + " and Melvovex_StarCRM_To=?";
 			ADOHelper ah = new ADOHelper();
 			ah.ExecuteUpdate(cmdText, Session["Name"].ToString());
 		}

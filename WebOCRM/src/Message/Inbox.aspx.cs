@@ -34,20 +34,19 @@ namespace WebOCRM.Message
 				BindDbGrid(Session["Name"].ToString(),Session["Status"].ToString(),Session["direct"].ToString());   
 			}
 		}
-		private void BindDbGrid(string to,string Status,string direct)
+		private void BindDbGrid(string name,string Status,string direct)
 		{
 			string cmdText="";
 			if (direct=="to")
 			{
-				cmdText = "select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_To='" + SqlText(to) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
+				cmdText = "select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_To='" + SqlText(name) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
 			}
 			else
 			{
-				cmdText = "select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_From='" + SqlText(to) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
+				cmdText = "select * from Melvovex_StarCRM_Message where Melvovex_StarCRM_From='" + SqlText(name) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
 			}
-			DataSet ds = new DataSet();
 			ADOHelper ah = new ADOHelper();
-			ds = ah.ExecuteGet(cmdText);
+			DataSet ds = ah.ExecuteGet(cmdText);
 			ah.Dispose();
 			DataGrid1.DataSource=ds.Tables[0].DefaultView; 
 			DataGrid1.DataBind();

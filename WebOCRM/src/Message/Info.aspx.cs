@@ -57,8 +57,7 @@ namespace WebOCRM.Message
 				{
 					this.Melvovex_StarCRM_From.Text = Request.QueryString["id"] ;
 				}
-				int Id = Convert.ToInt32(this.Melvovex_StarCRM_From.Text.ToString());
-				ReadData(Id);   
+				ReadData(Convert.ToInt32(this.Melvovex_StarCRM_From.Text));   
 			}
 		}
 		//读消息
@@ -99,16 +98,16 @@ namespace WebOCRM.Message
 			
 		}
 		//获取用户消息列表的最后一个消息ID
-		public static int GetLast(string to,string Status,string direct)
+		public static int GetLast(string name,string Status,string direct)
 		{
 			string cmdText="";
 			if (direct=="to")
 			{
-				cmdText = "select top 1 Melvovex_StarCRM_Id from Melvovex_StarCRM_Message where Melvovex_StarCRM_To='" + SqlText(to) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
+				cmdText = "select top 1 Melvovex_StarCRM_Id from Melvovex_StarCRM_Message where Melvovex_StarCRM_To='" + SqlText(name) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
 			}
 			else
 			{
-				cmdText = "select top 1 Melvovex_StarCRM_Id from Melvovex_StarCRM_Message where Melvovex_StarCRM_From='" + SqlText(to) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
+				cmdText = "select top 1 Melvovex_StarCRM_Id from Melvovex_StarCRM_Message where Melvovex_StarCRM_From='" + SqlText(name) + "'  and Melvovex_StarCRM_Status='" + SqlText(Status) + "' order by Melvovex_StarCRM_Id desc";
 			}
 			System.Data.OleDb.OleDbDataReader myReader=null;
 			ADOHelper ah = new ADOHelper();

@@ -72,9 +72,8 @@ namespace WebOCRM.Tools
             if (City != string.Empty && City != null)
                 strSql = strSql + " AND City like '%" + SqlText(City) + "%'";
             strSql = strSql + " order by City desc";
-            DataSet objds = new DataSet();
             WebOCRM.include.ADOHelper conn = new WebOCRM.include.ADOHelper();
-            objds = conn.ExecuteGet(strSql); 
+            DataSet objds = conn.ExecuteGet(strSql); 
             conn.Dispose();
             // Session["PageSizeB"] must be set, or ToString on null throws here.
             DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeB"].ToString());
@@ -120,21 +119,20 @@ namespace WebOCRM.Tools
                 this.BindGrid(AreaCoding.Text, ZIP.Text, City.Text);
         }
 
-        void BindDbGrid(int Melvovex_StarCRM_Ctype)
+        void BindDbGrid(int provinceId)
         {
             string strSql;
             // A province value of 0 lists every city, not cities with ProvinceID 0.
-            if (Melvovex_StarCRM_Ctype == 0)
+            if (provinceId == 0)
             {
                  strSql = "select * from Melvovex_StarCRM_City order by City";
             }
             else
             {
-                strSql = "select * from Melvovex_StarCRM_City where ProvinceID="+Melvovex_StarCRM_Ctype+" order by City";
+                strSql = "select * from Melvovex_StarCRM_City where ProvinceID="+provinceId+" order by City";
             }
-            DataSet objds = new DataSet();
             WebOCRM.include.ADOHelper conn = new WebOCRM.include.ADOHelper();
-            objds = conn.ExecuteGet(strSql); 
+            DataSet objds = conn.ExecuteGet(strSql); 
             conn.Dispose();
             DataGrid1.PageSize = Convert.ToInt32(Session["PageSizeB"].ToString());
             DataGrid1.DataSource = objds.Tables[0].DefaultView;

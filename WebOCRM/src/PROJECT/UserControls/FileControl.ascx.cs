@@ -78,8 +78,8 @@ namespace PROJECT.UserControls {
                     }
                     txtFile.PostedFile.SaveAs(Server.MapPath(folder + "\\" + fileName));
                     txtMessage.Text = "Uploaded successfully: " + HttpUtility.HtmlEncode(txtFile.PostedFile.FileName) + "<br>";
-                }catch(Exception closeEx){
-                    txtMessage.Text = "<font color=red>Error Uploading " + HttpUtility.HtmlEncode(txtFile.PostedFile.FileName) + "<br> " + HttpUtility.HtmlEncode(closeEx.Message) + "<br>If problems persist, ensure file is saved and not in use or open.</font>";
+                }catch(Exception ex){
+                    txtMessage.Text = "<font color=red>Error Uploading " + HttpUtility.HtmlEncode(txtFile.PostedFile.FileName) + "<br> " + HttpUtility.HtmlEncode(ex.Message) + "<br>If problems persist, ensure file is saved and not in use or open.</font>";
                 }
             }catch{
                 txtMessage.Text = "<font color=red>File name invalid.</font>";
