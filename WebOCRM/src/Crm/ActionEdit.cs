@@ -446,7 +446,7 @@ namespace WebOCRM.Crm
             catch (Exception exception)
             {
                 // Read errors are shown on the page instead of stopping it.
-                this.Msg.Text = exception.Message.ToString();
+                this.Msg.Text = exception.Message;
             }
         }
 

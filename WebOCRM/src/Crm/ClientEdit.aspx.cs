@@ -252,7 +252,7 @@ namespace WebOCRM.Crm
             }
             catch(Exception ex)
             {
-                Msg.Text=ex.Message.ToString();
+                Msg.Text=ex.Message;
             }
 			return false;
         }
@@ -276,7 +276,7 @@ namespace WebOCRM.Crm
             }
             catch(Exception ex)
             {
-                Msg.Text=ex.Message.ToString();
+                Msg.Text=ex.Message;
             }
         }
         private void BindImage(string str)
@@ -298,7 +298,7 @@ namespace WebOCRM.Crm
             }
             catch(Exception ex)
             {
-                Msg.Text=ex.Message.ToString();
+                Msg.Text=ex.Message;
             }
         }
 
@@ -718,7 +718,7 @@ namespace WebOCRM.Crm
             }
             catch (Exception ex)
             {
-                Msg.Text = ex.Message.ToString();
+                Msg.Text = ex.Message;
             }
         }
 

@@ -310,7 +310,7 @@ namespace WebOCRM.Crm
 			}
 			catch (Exception E)
 			{
-				Msg.Text=E.Message.ToString();
+				Msg.Text=E.Message;
 			} 
 	
 		}

@@ -400,7 +400,7 @@ namespace WebOCRM.Employee
             }
             catch(System.Exception e)
             {
-                this.Msg.Text = e.Message.ToString();
+                this.Msg.Text = e.Message;
             }
 		}
 

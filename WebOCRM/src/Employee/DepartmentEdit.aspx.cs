@@ -185,7 +185,7 @@ namespace WebOCRM.Employee
 			}
 			catch(System.Exception error)
 			{
-				Msg.Text=error.Message.ToString();
+				Msg.Text=error.Message;
 			}
 
 		}
@@ -250,7 +250,7 @@ namespace WebOCRM.Employee
 			}
 			catch(System.Exception error)
 			{
-				Label5.Text=error.Message.ToString();
+				Label5.Text=error.Message;
 			}
 		}
 		#endregion

@@ -308,7 +308,7 @@ namespace WebOCRM.Employee
 			}
 			catch(Exception ex)
 			{
-				Msg.Text=ex.Message.ToString();
+				Msg.Text=ex.Message;
 			}
 		}
 		

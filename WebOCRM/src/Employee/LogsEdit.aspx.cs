@@ -340,7 +340,7 @@ namespace WebOCRM.Employee
             }
             catch (Exception excData)
             {
-                Msg.Text = excData.Message.ToString();
+                Msg.Text = excData.Message;
             }
         }
 

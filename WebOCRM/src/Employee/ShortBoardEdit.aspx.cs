@@ -300,7 +300,7 @@ namespace WebOCRM.Employee
 			}
 			catch (Exception e)
 			{
-				Msg.Text=e.Message.ToString();
+				Msg.Text=e.Message;
 			}
 		}
 		private void AddData(string Melvovex_StarCRM_Title ,string Melvovex_StarCRM_Author ,string Melvovex_StarCRM_Time ,string Melvovex_StarCRM_Prior ,string Melvovex_StarCRM_Rate ,string Melvovex_StarCRM_Department ,string Melvovex_StarCRM_Employee,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_IsCompany,string Melvovex_StarCRM_IsPublic, string DeleteFlag)

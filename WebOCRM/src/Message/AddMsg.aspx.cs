@@ -108,7 +108,7 @@ namespace WebOCRM.Message
 				}
 				catch(Exception ex)
 				{
-					Msg1.Text = "外部Email发送失败！"+ ex.Message.ToString();		
+					Msg1.Text = "外部Email发送失败！"+ ex.Message;		
 				}	
 			}
 		}

@@ -285,7 +285,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception theError)
 			{
-				Msg.Text=theError.Message.ToString();
+				Msg.Text=theError.Message;
 			}
 		}
 

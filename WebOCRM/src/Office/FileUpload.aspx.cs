@@ -157,7 +157,7 @@ namespace WebOCRM.Office
 			{
 				// Any failure, including a failed connection or insert, shows only the exception
 				// text on the page.
-				message.InnerHtml=err.Message.ToString();
+				message.InnerHtml=err.Message;
 			}
 		}
 

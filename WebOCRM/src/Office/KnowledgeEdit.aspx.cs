@@ -245,7 +245,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception eR)
 			{
-				Msg.Text=eR.Message.ToString();			
+				Msg.Text=eR.Message;			
 			}
 
 		}

@@ -372,7 +372,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception Exp)
 			{
-				Msg.Text=Exp.Message.ToString();
+				Msg.Text=Exp.Message;
 			}
 		}
 

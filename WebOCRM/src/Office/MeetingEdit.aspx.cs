@@ -215,7 +215,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception ee)
 			{
-				Msg.Text=ee.Message.ToString();
+				Msg.Text=ee.Message;
 			}	
 		}
 		/// <summary>

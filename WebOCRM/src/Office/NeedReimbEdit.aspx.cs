@@ -401,7 +401,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception ex)
 			{
-				Msg.Text=ex.Message.ToString();
+				Msg.Text=ex.Message;
 			}
 
 		}

@@ -287,7 +287,7 @@ namespace WebOCRM.Office
 			}
 			catch(Exception ep)
 			{
-				Msg.Text=ep.Message.ToString();
+				Msg.Text=ep.Message;
 			}
 		}
 		private void AddData(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_Info,

@@ -298,7 +298,7 @@ namespace WebOCRM.Office
 			}				
 			catch(System.Exception ee)
 			{
-				Msg.Text = ee.Message.ToString();
+				Msg.Text = ee.Message;
 			}
 		}
 

@@ -366,7 +366,7 @@ namespace WebOCRM.Storehouse
 				}
 				catch(Exception ee)
 				{
-					Msg.Text=ee.Message.ToString();
+					Msg.Text=ee.Message;
 				}			
 			}
         /// <summary>

@@ -159,7 +159,7 @@ namespace WebOCRM.Tools
             }
             catch (Exception e)
             {
-                Msg.Text = e.Message.ToString();
+                Msg.Text = e.Message;
             }
         }
     }
