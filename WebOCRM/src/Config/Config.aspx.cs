@@ -49,7 +49,6 @@ namespace WebOCRM.Config
 		private void ReadData()
 		{
 			string strSQL="";
-			string id=Request.QueryString ["id"];
 			
 
 			strSQL="select top 1 * from  [Melvovex_StarCRM_Company] ";
@@ -80,7 +79,7 @@ namespace WebOCRM.Config
 			}
 			catch(System.Exception exc)
 			{
-				this.Msg.Text = exc.Message.ToString();
+				this.Msg.Text = exc.Message;
 			}
 			
 		}

@@ -156,277 +156,277 @@ namespace WebOCRM.Crm
                 }
                 if (this.Melvovex_StarCRM_Name.Text != "")
                 {
-                    DataRow row2 = table.NewRow();
-                    row2[0] = "联系人姓名";
-                    row2[1] = this.Melvovex_StarCRM_Name.Text;
-                    table.Rows.Add(row2);
+                    DataRow row = table.NewRow();
+                    row[0] = "联系人姓名";
+                    row[1] = this.Melvovex_StarCRM_Name.Text;
+                    table.Rows.Add(row);
                 }
                 if ((this.Melvovex_StarCRM_Sex.SelectedItem != null) && (this.Melvovex_StarCRM_Sex.SelectedItem.Text != ""))
                 {
-                    DataRow row3 = table.NewRow();
-                    row3[0] = "性别";
-                    row3[1] = this.Melvovex_StarCRM_Sex.SelectedItem.Text;
-                    table.Rows.Add(row3);
+                    DataRow row = table.NewRow();
+                    row[0] = "性别";
+                    row[1] = this.Melvovex_StarCRM_Sex.SelectedItem.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Client.Text != "")
                 {
-                    DataRow row4 = table.NewRow();
-                    row4[0] = "公司";
-                    row4[1] = this.Melvovex_StarCRM_Client.Text;
-                    table.Rows.Add(row4);
+                    DataRow row = table.NewRow();
+                    row[0] = "公司";
+                    row[1] = this.Melvovex_StarCRM_Client.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Dept.Text != "")
                 {
-                    DataRow row5 = table.NewRow();
-                    row5[0] = "客户部门";
-                    row5[1] = this.Melvovex_StarCRM_Dept.Text;
-                    table.Rows.Add(row5);
+                    DataRow row = table.NewRow();
+                    row[0] = "客户部门";
+                    row[1] = this.Melvovex_StarCRM_Dept.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Class.Text != "")
                 {
-                    DataRow row6 = table.NewRow();
-                    row6[0] = "联系人类型";
-                    row6[1] = this.Melvovex_StarCRM_Class.Text;
-                    table.Rows.Add(row6);
+                    DataRow row = table.NewRow();
+                    row[0] = "联系人类型";
+                    row[1] = this.Melvovex_StarCRM_Class.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Work.Text != "")
                 {
-                    DataRow row7 = table.NewRow();
-                    row7[0] = "职业";
-                    row7[1] = this.Melvovex_StarCRM_Work.Text;
-                    table.Rows.Add(row7);
+                    DataRow row = table.NewRow();
+                    row[0] = "职业";
+                    row[1] = this.Melvovex_StarCRM_Work.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Postion.Text != "")
                 {
-                    DataRow row8 = table.NewRow();
-                    row8[0] = "职位";
-                    row8[1] = this.Melvovex_StarCRM_Postion.Text;
-                    table.Rows.Add(row8);
+                    DataRow row = table.NewRow();
+                    row[0] = "职位";
+                    row[1] = this.Melvovex_StarCRM_Postion.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Tech.Text != "")
                 {
-                    DataRow row9 = table.NewRow();
-                    row9[0] = "职称";
-                    row9[1] = this.Melvovex_StarCRM_Tech.Text;
-                    table.Rows.Add(row9);
+                    DataRow row = table.NewRow();
+                    row[0] = "职称";
+                    row[1] = this.Melvovex_StarCRM_Tech.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Phone.Text != "")
                 {
-                    DataRow row10 = table.NewRow();
-                    row10[0] = "电话";
-                    row10[1] = this.Melvovex_StarCRM_Phone.Text;
-                    table.Rows.Add(row10);
+                    DataRow row = table.NewRow();
+                    row[0] = "电话";
+                    row[1] = this.Melvovex_StarCRM_Phone.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Mobile.Text != "")
                 {
-                    DataRow row11 = table.NewRow();
-                    row11[0] = "手机";
-                    row11[1] = this.Melvovex_StarCRM_Mobile.Text;
-                    table.Rows.Add(row11);
+                    DataRow row = table.NewRow();
+                    row[0] = "手机";
+                    row[1] = this.Melvovex_StarCRM_Mobile.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Fax.Text != "")
                 {
-                    DataRow row12 = table.NewRow();
-                    row12[0] = "传真号码";
-                    row12[1] = this.Melvovex_StarCRM_Fax.Text;
-                    table.Rows.Add(row12);
+                    DataRow row = table.NewRow();
+                    row[0] = "传真号码";
+                    row[1] = this.Melvovex_StarCRM_Fax.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Email.Text != "")
                 {
-                    DataRow row13 = table.NewRow();
-                    row13[0] = "电子邮件";
-                    row13[1] = this.Melvovex_StarCRM_Email.Text;
-                    table.Rows.Add(row13);
+                    DataRow row = table.NewRow();
+                    row[0] = "电子邮件";
+                    row[1] = this.Melvovex_StarCRM_Email.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Birthday.Text != "")
                 {
-                    DataRow row14 = table.NewRow();
-                    row14[0] = "生日";
-                    row14[1] = this.Melvovex_StarCRM_Birthday.Text;
-                    table.Rows.Add(row14);
+                    DataRow row = table.NewRow();
+                    row[0] = "生日";
+                    row[1] = this.Melvovex_StarCRM_Birthday.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Country.Text != "")
                 {
-                    DataRow row15 = table.NewRow();
-                    row15[0] = "国家";
-                    row15[1] = this.Melvovex_StarCRM_Country.Text;
-                    table.Rows.Add(row15);
+                    DataRow row = table.NewRow();
+                    row[0] = "国家";
+                    row[1] = this.Melvovex_StarCRM_Country.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_City.Text != "")
                 {
-                    DataRow row16 = table.NewRow();
-                    row16[0] = "城市";
-                    row16[1] = this.Melvovex_StarCRM_City.Text;
-                    table.Rows.Add(row16);
+                    DataRow row = table.NewRow();
+                    row[0] = "城市";
+                    row[1] = this.Melvovex_StarCRM_City.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Email.Text != "")
                 {
-                    DataRow row17 = table.NewRow();
-                    row17[0] = "电子邮件";
-                    row17[1] = this.Melvovex_StarCRM_Email.Text;
-                    table.Rows.Add(row17);
+                    DataRow row = table.NewRow();
+                    row[0] = "电子邮件";
+                    row[1] = this.Melvovex_StarCRM_Email.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Address.Text != "")
                 {
-                    DataRow row18 = table.NewRow();
-                    row18[0] = "地址";
-                    row18[1] = this.Melvovex_StarCRM_Address.Text;
-                    table.Rows.Add(row18);
+                    DataRow row = table.NewRow();
+                    row[0] = "地址";
+                    row[1] = this.Melvovex_StarCRM_Address.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Postnum.Text != "")
                 {
-                    DataRow row19 = table.NewRow();
-                    row19[0] = "邮编";
-                    row19[1] = this.Melvovex_StarCRM_Postnum.Text;
-                    table.Rows.Add(row19);
+                    DataRow row = table.NewRow();
+                    row[0] = "邮编";
+                    row[1] = this.Melvovex_StarCRM_Postnum.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_URL.Text != "")
                 {
-                    DataRow row20 = table.NewRow();
-                    row20[0] = "主页";
-                    row20[1] = this.Melvovex_StarCRM_URL.Text;
-                    table.Rows.Add(row20);
+                    DataRow row = table.NewRow();
+                    row[0] = "主页";
+                    row[1] = this.Melvovex_StarCRM_URL.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Like.Text != "")
                 {
-                    DataRow row21 = table.NewRow();
-                    row21[0] = "兴趣爱好";
-                    row21[1] = this.Melvovex_StarCRM_Like.Text;
-                    table.Rows.Add(row21);
+                    DataRow row = table.NewRow();
+                    row[0] = "兴趣爱好";
+                    row[1] = this.Melvovex_StarCRM_Like.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_FirstTime.Text != "")
                 {
-                    DataRow row22 = table.NewRow();
-                    row22[0] = "第一次会谈时间";
-                    row22[1] = this.Melvovex_StarCRM_FirstTime.Text;
-                    table.Rows.Add(row22);
+                    DataRow row = table.NewRow();
+                    row[0] = "第一次会谈时间";
+                    row[1] = this.Melvovex_StarCRM_FirstTime.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_LatelyTime.Text != "")
                 {
-                    DataRow row23 = table.NewRow();
-                    row23[0] = "最近联络时间";
-                    row23[1] = this.Melvovex_StarCRM_LatelyTime.Text;
-                    table.Rows.Add(row23);
+                    DataRow row = table.NewRow();
+                    row[0] = "最近联络时间";
+                    row[1] = this.Melvovex_StarCRM_LatelyTime.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Salary.Text != "")
                 {
-                    DataRow row24 = table.NewRow();
-                    row24[0] = "年薪";
-                    row24[1] = this.Melvovex_StarCRM_Salary.Text;
-                    table.Rows.Add(row24);
+                    DataRow row = table.NewRow();
+                    row[0] = "年薪";
+                    row[1] = this.Melvovex_StarCRM_Salary.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_NationPlace.Text != "")
                 {
-                    DataRow row25 = table.NewRow();
-                    row25[0] = "籍贯";
-                    row25[1] = this.Melvovex_StarCRM_NationPlace.Text;
-                    table.Rows.Add(row25);
+                    DataRow row = table.NewRow();
+                    row[0] = "籍贯";
+                    row[1] = this.Melvovex_StarCRM_NationPlace.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Nation.Text != "")
                 {
-                    DataRow row26 = table.NewRow();
-                    row26[0] = "民族";
-                    row26[1] = this.Melvovex_StarCRM_Nation.Text;
-                    table.Rows.Add(row26);
+                    DataRow row = table.NewRow();
+                    row[0] = "民族";
+                    row[1] = this.Melvovex_StarCRM_Nation.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Mate.Text != "")
                 {
-                    DataRow row27 = table.NewRow();
-                    row27[0] = "配偶姓名";
-                    row27[1] = this.Melvovex_StarCRM_Mate.Text;
-                    table.Rows.Add(row27);
+                    DataRow row = table.NewRow();
+                    row[0] = "配偶姓名";
+                    row[1] = this.Melvovex_StarCRM_Mate.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_ContactName.Text != "")
                 {
-                    DataRow row28 = table.NewRow();
-                    row28[0] = "紧急联系人姓名";
-                    row28[1] = this.Melvovex_StarCRM_ContactName.Text;
-                    table.Rows.Add(row28);
+                    DataRow row = table.NewRow();
+                    row[0] = "紧急联系人姓名";
+                    row[1] = this.Melvovex_StarCRM_ContactName.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_ContactPhone.Text != "")
                 {
-                    DataRow row29 = table.NewRow();
-                    row29[0] = "紧急联系电话";
-                    row29[1] = this.Melvovex_StarCRM_ContactPhone.Text;
-                    table.Rows.Add(row29);
+                    DataRow row = table.NewRow();
+                    row[0] = "紧急联系电话";
+                    row[1] = this.Melvovex_StarCRM_ContactPhone.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Identity.Text != "")
                 {
-                    DataRow row30 = table.NewRow();
-                    row30[0] = "身份证号码";
-                    row30[1] = this.Melvovex_StarCRM_Identity.Text;
-                    table.Rows.Add(row30);
+                    DataRow row = table.NewRow();
+                    row[0] = "身份证号码";
+                    row[1] = this.Melvovex_StarCRM_Identity.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Bank.Text != "")
                 {
-                    DataRow row31 = table.NewRow();
-                    row31[0] = "开户银行";
-                    row31[1] = this.Melvovex_StarCRM_Bank.Text;
-                    table.Rows.Add(row31);
+                    DataRow row = table.NewRow();
+                    row[0] = "开户银行";
+                    row[1] = this.Melvovex_StarCRM_Bank.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_ATM.Text != "")
                 {
-                    DataRow row32 = table.NewRow();
-                    row32[0] = "银行账户";
-                    row32[1] = this.Melvovex_StarCRM_ATM.Text;
-                    table.Rows.Add(row32);
+                    DataRow row = table.NewRow();
+                    row[0] = "银行账户";
+                    row[1] = this.Melvovex_StarCRM_ATM.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_ICQ.Text != "")
                 {
-                    DataRow row33 = table.NewRow();
-                    row33[0] = "ICQ";
-                    row33[1] = this.Melvovex_StarCRM_ICQ.Text;
-                    table.Rows.Add(row33);
+                    DataRow row = table.NewRow();
+                    row[0] = "ICQ";
+                    row[1] = this.Melvovex_StarCRM_ICQ.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_OICQ.Text != "")
                 {
-                    DataRow row34 = table.NewRow();
-                    row34[0] = "OICQ";
-                    row34[1] = this.Melvovex_StarCRM_OICQ.Text;
-                    table.Rows.Add(row34);
+                    DataRow row = table.NewRow();
+                    row[0] = "OICQ";
+                    row[1] = this.Melvovex_StarCRM_OICQ.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_MSN.Text != "")
                 {
-                    DataRow row35 = table.NewRow();
-                    row35[0] = "MSN";
-                    row35[1] = this.Melvovex_StarCRM_MSN.Text;
-                    table.Rows.Add(row35);
+                    DataRow row = table.NewRow();
+                    row[0] = "MSN";
+                    row[1] = this.Melvovex_StarCRM_MSN.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_LT.Text != "")
                 {
-                    DataRow row36 = table.NewRow();
-                    row36[0] = "小灵通";
-                    row36[1] = this.Melvovex_StarCRM_LT.Text;
-                    table.Rows.Add(row36);
+                    DataRow row = table.NewRow();
+                    row[0] = "小灵通";
+                    row[1] = this.Melvovex_StarCRM_LT.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Department.Text != "")
                 {
-                    DataRow row37 = table.NewRow();
-                    row37[0] = "相关部门";
-                    row37[1] = this.Melvovex_StarCRM_Department.Text;
-                    table.Rows.Add(row37);
+                    DataRow row = table.NewRow();
+                    row[0] = "相关部门";
+                    row[1] = this.Melvovex_StarCRM_Department.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Time.Text != "")
                 {
-                    DataRow row38 = table.NewRow();
-                    row38[0] = "录入时间";
-                    row38[1] = this.Melvovex_StarCRM_Time.Text;
-                    table.Rows.Add(row38);
+                    DataRow row = table.NewRow();
+                    row[0] = "录入时间";
+                    row[1] = this.Melvovex_StarCRM_Time.Text;
+                    table.Rows.Add(row);
                 }
                 if (this.Melvovex_StarCRM_Recorder.Text != "")
                 {
-                    DataRow row39 = table.NewRow();
-                    row39[0] = "录入人员";
-                    row39[1] = this.Melvovex_StarCRM_Recorder.Text;
-                    table.Rows.Add(row39);
+                    DataRow row = table.NewRow();
+                    row[0] = "录入人员";
+                    row[1] = this.Melvovex_StarCRM_Recorder.Text;
+                    table.Rows.Add(row);
                 }
             }
             if (this.CheckBox1.Checked && (this.Melvovex_StarCRM_Info.Text != ""))
             {
-                DataRow row40 = table.NewRow();
-                row40[0] = "备注";
-                row40[1] = this.Melvovex_StarCRM_Info.Text;
-                table.Rows.Add(row40);
+                DataRow row = table.NewRow();
+                row[0] = "备注";
+                row[1] = this.Melvovex_StarCRM_Info.Text;
+                table.Rows.Add(row);
             }
             base.Session["PrintInfo"] = table;
             base.Session["title"] = "联系人资料";
@@ -724,9 +724,9 @@ namespace WebOCRM.Crm
                 reader.Close();
                 helper.Dispose();
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                this.Msg.Text = exception1.Message.ToString();
+                this.Msg.Text = exception.Message;
             }
         }
 
@@ -742,9 +742,9 @@ namespace WebOCRM.Crm
                 helper.Dispose();
                 return found;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                this.Msg.Text = exception1.Message.ToString();
+                this.Msg.Text = exception.Message;
             }
             return false;
         }

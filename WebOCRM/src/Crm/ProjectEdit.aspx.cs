@@ -56,7 +56,6 @@ namespace WebOCRM.Crm
 			if (!IsPostBack) 
 			{
 				string type=Request.QueryString["type"];
-				string ID=Request.QueryString["ID"];
 				if(type=="new")
 				{
 					BtEdit.Text="新增项目";
@@ -207,7 +206,7 @@ namespace WebOCRM.Crm
 			}
 			catch (Exception exc)
 			{
-				Msg.Text=exc.Message.ToString();
+				Msg.Text=exc.Message;
 			}
 		}
 		/// <summary>
@@ -282,7 +281,7 @@ namespace WebOCRM.Crm
 			}
 			catch (Exception exc)
 			{
-				Msg.Text=exc.Message.ToString();
+				Msg.Text=exc.Message;
 			}
 		}
 		#region 点击图片进入日期计算器

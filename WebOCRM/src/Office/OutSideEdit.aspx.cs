@@ -196,25 +196,25 @@ namespace WebOCRM.Office
 			try
 			{
 				WebOCRM.include.ADOHelper ado=new WebOCRM.include.ADOHelper();
-				OleDbDataReader objval=ado.ExecuteRead(sqlselect);
-				while (objval.Read()==true)
+				OleDbDataReader reader=ado.ExecuteRead(sqlselect);
+				while (reader.Read()==true)
 				{
-					Melvovex_StarCRM_Id.Text=objval["Melvovex_StarCRM_Id"].ToString();
-					Melvovex_StarCRM_Title.Text=objval["Melvovex_StarCRM_Title"].ToString();
-					Melvovex_StarCRM_Author.Text=objval["Melvovex_StarCRM_Author"].ToString();
-					Melvovex_StarCRM_Time.Text=objval["Melvovex_StarCRM_Time"].ToString();
-					Melvovex_StarCRM_StartTime.Text=objval["Melvovex_StarCRM_StartTime"].ToString();
-					Melvovex_StarCRM_EndTime.Text=objval["Melvovex_StarCRM_EndTime"].ToString();
-					Melvovex_StarCRM_Department.Text=objval["Melvovex_StarCRM_Department"].ToString();
-					Melvovex_StarCRM_Info.Text=objval["Melvovex_StarCRM_Info"].ToString();
-					Melvovex_StarCRM_OKTime.Text=objval["Melvovex_StarCRM_OKTime"].ToString();
-					Melvovex_StarCRM_OKMan.Text=objval["Melvovex_StarCRM_OKMan"].ToString();
-					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员")&& objval["Melvovex_StarCRM_OKMan"].ToString()=="")
+					Melvovex_StarCRM_Id.Text=reader["Melvovex_StarCRM_Id"].ToString();
+					Melvovex_StarCRM_Title.Text=reader["Melvovex_StarCRM_Title"].ToString();
+					Melvovex_StarCRM_Author.Text=reader["Melvovex_StarCRM_Author"].ToString();
+					Melvovex_StarCRM_Time.Text=reader["Melvovex_StarCRM_Time"].ToString();
+					Melvovex_StarCRM_StartTime.Text=reader["Melvovex_StarCRM_StartTime"].ToString();
+					Melvovex_StarCRM_EndTime.Text=reader["Melvovex_StarCRM_EndTime"].ToString();
+					Melvovex_StarCRM_Department.Text=reader["Melvovex_StarCRM_Department"].ToString();
+					Melvovex_StarCRM_Info.Text=reader["Melvovex_StarCRM_Info"].ToString();
+					Melvovex_StarCRM_OKTime.Text=reader["Melvovex_StarCRM_OKTime"].ToString();
+					Melvovex_StarCRM_OKMan.Text=reader["Melvovex_StarCRM_OKMan"].ToString();
+					if (GlobalWebData.IsIn(Session["RoleCode"].ToString(),"管理员")&& reader["Melvovex_StarCRM_OKMan"].ToString()=="")
 					{
 						this.Melvovex_StarCRM_OKMan.Text=Session["Name"].ToString();
 						this.Melvovex_StarCRM_OKTime.Text=DateTime.Now.ToString();
 					}
-					if ("Y"==objval["DeleteFlag"].ToString())
+					if ("Y"==reader["DeleteFlag"].ToString())
 					{
 						DeleteFlag.Checked=true;
 					}
@@ -222,7 +222,7 @@ namespace WebOCRM.Office
 					{
 						DeleteFlag.Checked=false;
 					}
-					if ("Y"==objval["Melvovex_StarCRM_IsPublic"].ToString())
+					if ("Y"==reader["Melvovex_StarCRM_IsPublic"].ToString())
 					{
 						Melvovex_StarCRM_IsPublic.Checked=true;
 					}
@@ -230,7 +230,7 @@ namespace WebOCRM.Office
 					{
 						Melvovex_StarCRM_IsPublic.Checked=false;
 					}
-					if ("Y"==objval["Melvovex_StarCRM_IsChecked"].ToString())
+					if ("Y"==reader["Melvovex_StarCRM_IsChecked"].ToString())
 					{
 						Melvovex_StarCRM_IsChecked.Checked=true;
 					}
@@ -239,12 +239,12 @@ namespace WebOCRM.Office
 						Melvovex_StarCRM_IsChecked.Checked=false;
 					}
 				}
-				objval.Close();
+				reader.Close();
 				ado.Dispose();
 			}
 			catch(Exception e)
 			{
-				Msg.Text=e.Message.ToString();
+				Msg.Text=e.Message;
 			}
 		}
 		private void AddData(string Melvovex_StarCRM_Title,string Melvovex_StarCRM_Author,string Melvovex_StarCRM_Time,string Melvovex_StarCRM_StartTime, string Melvovex_StarCRM_EndTime,string Melvovex_StarCRM_Info,string Melvovex_StarCRM_Department,string Melvovex_StarCRM_OKTime,string Melvovex_StarCRM_OKMan,string Melvovex_StarCRM_IsChecked,string Melvovex_StarCRM_IsPublic,string DeleteFlag)

@@ -218,7 +218,6 @@ namespace WebOCRM.include
 			int titleHeight = fonttitle.Height + 15;
 
 			int height = width + labelHeight + titleHeight+15;
-			int pieWidth= width;	
 
 			ArrayList barColor = new ArrayList();
 			Random rd = new Random();
