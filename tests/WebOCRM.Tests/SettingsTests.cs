@@ -63,9 +63,9 @@ namespace WebOCRM.Tests
 		[Fact]
 		public void SettingsButtonsAreDisabledWithoutSystemAdministrator()
 		{
-			site.AddEmployee("设置员八", "pw", "客户,库存", "管理员", "总经理室");
+			site.AddEmployee("设置员", "pw", "客户,库存", "管理员", "总经理室");
 			Browser browser = new Browser(site);
-			browser.Login("设置员八", "pw");
+			browser.Login("设置员", "pw");
 			foreach (string path in new[] { "Config/Config.aspx", "Config/Backup.aspx" })
 			{
 				Assert.NotNull(Page.Attr(browser.Get(path).Element("Button1"), "disabled"));
@@ -133,9 +133,9 @@ namespace WebOCRM.Tests
 			Assert.Contains("不能为空", errors);
 			Assert.Equal("0", site.Sql("select count(*) from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name=''"));
 
-			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "八号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Linkman", "王经理", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
+			Page added = browser.Submit(empty, "BtSubmit", Values("Melvovex_StarCRM_Name", "一号供应商", "Melvovex_StarCRM_Phone", "0571-1234", "Melvovex_StarCRM_Linkman", "王经理", "Melvovex_StarCRM_Time", "2020-1-1", "Melvovex_StarCRM_Department", "采购部"));
 			Assert.Contains("已成功添加记录", added.Html);
-			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name='八号供应商'");
+			string id = site.Sql("select Melvovex_StarCRM_Id from Melvovex_StarCRM_Provide where Melvovex_StarCRM_Name='一号供应商'");
 
 			Page edit = browser.Get("Storehouse/ProvideEdit.aspx?id=" + id);
 			Assert.Equal("0571-1234", edit.Fields()["Melvovex_StarCRM_Phone"]);
@@ -146,47 +146,47 @@ namespace WebOCRM.Tests
 			Page print = browser.Submit(edited, "BtPrint");
 			Assert.EndsWith("/include/PrintInfo.aspx", print.Url.AbsolutePath);
 			Assert.Equal("?title=供应商", Uri.UnescapeDataString(print.Url.Query));
-			Assert.Contains("八号供应商", print.Html);
+			Assert.Contains("一号供应商", print.Html);
 
 			Page list = browser.Get("Storehouse/Provide.aspx");
-			Assert.Contains("<a href=\"ProvideEdit.aspx?id=" + id + "\">八号供应商</a>", list.Html);
+			Assert.Contains("<a href=\"ProvideEdit.aspx?id=" + id + "\">一号供应商</a>", list.Html);
 		}
 
 		[Fact]
 		public void SupplierListShowsPublicAndOwnDepartmentOutsideTheRecycleBin()
 		{
 			site.Sql("insert into Melvovex_StarCRM_Provide (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department, Melvovex_StarCRM_IsPublic, DeleteFlag) values "
-				+ "('本部门供应商八','总经理室','N','N'), ('他部门供应商八','销售部','N','N'), ('公开供应商八','销售部','Y','N'), ('回收站供应商八','总经理室','Y','Y')");
+				+ "('本部门供应商','总经理室','N','N'), ('他部门供应商','销售部','N','N'), ('公开供应商','销售部','Y','N'), ('回收站供应商','总经理室','Y','Y')");
 			string html = Admin().Get("Storehouse/Provide.aspx").Html;
-			Assert.Contains("本部门供应商八", html);
-			Assert.Contains("公开供应商八", html);
-			Assert.DoesNotContain("他部门供应商八", html);
-			Assert.DoesNotContain("回收站供应商八", html);
+			Assert.Contains("本部门供应商", html);
+			Assert.Contains("公开供应商", html);
+			Assert.DoesNotContain("他部门供应商", html);
+			Assert.DoesNotContain("回收站供应商", html);
 		}
 
 		[Fact]
 		public void ChartDrawsAPieOrABarOfATableAndRefusesOddTableNames()
 		{
-			site.Sql("create table if not exists ChartTest8 (Amount INTEGER, Label TEXT); delete from ChartTest8; insert into ChartTest8 values (30,'甲'), (50,'乙'), (20,'丙')");
+			site.Sql("create table if not exists ChartTest (Amount INTEGER, Label TEXT); delete from ChartTest; insert into ChartTest values (30,'甲'), (50,'乙'), (20,'丙')");
 			Browser browser = Admin();
 			foreach (string type in new[] { "&imgtype=1", "" })
 			{
-				Page chart = browser.Get("include/GenDataChart.aspx?tableName=ChartTest8&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300" + type);
+				Page chart = browser.Get("include/GenDataChart.aspx?tableName=ChartTest&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300" + type);
 				Assert.Equal("image/jpeg", chart.ContentType);
 				Assert.Equal(300, JpegWidth(chart.Bytes));
 			}
-			Page refused = browser.Get("include/GenDataChart.aspx?tableName=ChartTest8;drop%20table%20ChartTest8&dataColumnName=Amount&labelColumnName=Label&width=300");
+			Page refused = browser.Get("include/GenDataChart.aspx?tableName=ChartTest;drop%20table%20ChartTest&dataColumnName=Amount&labelColumnName=Label&width=300");
 			Assert.Equal(System.Net.HttpStatusCode.InternalServerError, refused.Status);
 			Assert.NotEqual("image/jpeg", refused.ContentType);
-			Assert.Equal("3", site.Sql("select count(*) from ChartTest8"));
+			Assert.Equal("3", site.Sql("select count(*) from ChartTest"));
 		}
 
 		[Fact]
 		public void ChartOfAnEmptyTableOrOfEmptyValuesOrNumberLabelsIsAnImage()
 		{
-			site.Sql("create table if not exists ChartEmpty8 (Amount INTEGER, Label TEXT); create table if not exists ChartNull8 (Amount INTEGER, Label TEXT); delete from ChartNull8; insert into ChartNull8 values (30,'甲'), (50,NULL), (NULL,'丙')");
+			site.Sql("create table if not exists ChartEmpty (Amount INTEGER, Label TEXT); create table if not exists ChartNull (Amount INTEGER, Label TEXT); delete from ChartNull; insert into ChartNull values (30,'甲'), (50,NULL), (NULL,'丙')");
 			Browser browser = Admin();
-			foreach (string query in new[] { "ChartEmpty8&labelColumnName=Label", "ChartNull8&labelColumnName=Label", "ChartNull8&labelColumnName=Amount" })
+			foreach (string query in new[] { "ChartEmpty&labelColumnName=Label", "ChartNull&labelColumnName=Label", "ChartNull&labelColumnName=Amount" })
 			{
 				foreach (string type in new[] { "&imgtype=1", "" })
 				{
@@ -198,8 +198,8 @@ namespace WebOCRM.Tests
 		[Fact]
 		public void ChartBarOfAValueFarAboveTheAverageStaysBelowTheTitle()
 		{
-			site.Sql("create table if not exists ChartHigh8 (Amount INTEGER, Label TEXT); delete from ChartHigh8; insert into ChartHigh8 values (10,'甲'), (10,'乙'), (100,'丙')");
-			Page chart = Admin().Get("include/GenDataChart.aspx?tableName=ChartHigh8&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300");
+			site.Sql("create table if not exists ChartHigh (Amount INTEGER, Label TEXT); delete from ChartHigh; insert into ChartHigh values (10,'甲'), (10,'乙'), (100,'丙')");
+			Page chart = Admin().Get("include/GenDataChart.aspx?tableName=ChartHigh&dataColumnName=Amount&labelColumnName=Label&title=%E9%94%80%E5%94%AE&width=300");
 			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(new MemoryStream(chart.Bytes)))
 			{
 				System.Drawing.Color top = image.GetPixel(245, 2);
@@ -210,9 +210,9 @@ namespace WebOCRM.Tests
 		[Fact]
 		public void NavTypeWithoutAKnownLayoutOpensAgain()
 		{
-			site.AddEmployee("导航员八", "pw", "客户", "录入员", "销售部", "");
+			site.AddEmployee("导航员", "pw", "客户", "录入员", "销售部", "");
 			Browser browser = new Browser(site);
-			browser.Login("导航员八", "pw");
+			browser.Login("导航员", "pw");
 			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
 			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("include/NavType.aspx").Status);
 		}
@@ -272,11 +272,11 @@ namespace WebOCRM.Tests
 		[Fact]
 		public void ContactListExportsToWord()
 		{
-			site.AddEmployee("导出员八", "pw", "客户", "管理员", "导出部八");
-			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1000 where Melvovex_StarCRM_Name='导出员八';"
-				+ "insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department, Melvovex_StarCRM_IsPublic, DeleteFlag) values ('导出联系人甲','导出部八','N','N'), ('导出联系人乙','导出部八','N','N')");
+			site.AddEmployee("导出员", "pw", "客户", "管理员", "导出部");
+			site.Sql("update Melvovex_StarCRM_Employee set PageSizeB=1000 where Melvovex_StarCRM_Name='导出员';"
+				+ "insert into Melvovex_StarCRM_Linkman (Melvovex_StarCRM_Name, Melvovex_StarCRM_Department, Melvovex_StarCRM_IsPublic, DeleteFlag) values ('导出联系人甲','导出部','N','N'), ('导出联系人乙','导出部','N','N')");
 			Browser browser = new Browser(site);
-			browser.Login("导出员八", "pw");
+			browser.Login("导出员", "pw");
 			Assert.Equal(System.Net.HttpStatusCode.OK, browser.Get("Crm/Linkman.aspx").Status);
 			Page word = browser.Get("include/exportWord.aspx");
 			Assert.Equal("application/vnd.ms-word", word.ContentType);
