@@ -101,7 +101,6 @@ namespace WebOCRM.Office
 					// checked.
 					src.Read(Buffer,0,intFileLength);
 
-
 					String strComm="INSERT INTO Melvovex_StarCRM_File " +
 								"(Melvovex_StarCRM_Ole, Melvovex_StarCRM_ContentType, Melvovex_StarCRM_Name, Melvovex_StarCRM_Size,Melvovex_StarCRM_Info,Melvovex_StarCRM_Client,Melvovex_StarCRM_Linkman,Melvovex_StarCRM_Project,Melvovex_StarCRM_Employee,Melvovex_StarCRM_Class,Melvovex_StarCRM_Time,Melvovex_StarCRM_Prior,Melvovex_StarCRM_Uploader,Melvovex_StarCRM_Department,Melvovex_StarCRM_IsPublic)" +
 								"VALUES (?, ?, ?, ?, ?,?,?,?,?,?,?,?, ?,?,?)";
